@@ -1,0 +1,110 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace lorreBex.dataStruct
+{
+    /// <summary>
+    /// アイドル
+    /// </summary>
+    [Serializable, StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public class lorrebexMsgRegExp_A1
+    {
+        /// <summary>
+        /// EDW_ID
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 128)]
+        public string EDW_ID = string.Empty;
+
+        /// <summary>
+        /// コピーライト入力者Au-ID
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 640)]
+        public string USER_COPYRIGHT_AU_ID = string.Empty;
+
+        /// <summary>
+        /// コピーライト入力者氏名
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
+        public string USER_COPYRIGHT_AU_NAME = string.Empty;
+
+        /// <summary>
+        /// コピーライト入力者社CD
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+        public string USER_COPYRIGHT_COMPANY_CODE = string.Empty;
+
+        /// <summary>
+        /// コピーライト入力者社名
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
+        public string USER_COPYRIGHT_CO_COMPANY = string.Empty;
+
+        /// <summary>
+        /// コピーライト入力者部署CD
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+        public string USER_COPYRIGHT_DP_CD = string.Empty;
+
+        /// <summary>
+        /// コピーライト入力者部署名
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
+        public string USER_COPYRIGHT_DP_NAME = string.Empty;
+
+        /// <summary>
+        /// メッセージ通知先者AU-ID
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 640)]
+        public string USER_LOGIN_AU_ID = string.Empty;
+
+        /// <summary>
+        /// メッセージ通知先者氏名
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
+        public string USER_LOGIN_AU_NAME = string.Empty;
+
+        /// <summary>
+        /// メッセージ通知先者社CD
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+        public string USER_LOGIN_COMPANY_CODE = string.Empty;
+
+        /// <summary>
+        /// メッセージ通知先者社名
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
+        public string USER_LOGIN_CO_COMPANY = string.Empty;
+
+        /// <summary>
+        /// メッセージ通知先者部署CD
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+        public string USER_LOGIN_DP_CD = string.Empty;
+
+        /// <summary>
+        /// メッセージ通知先者部署名
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
+        public string USER_LOGIN_DP_NAME = string.Empty;
+
+        /// <summary>
+        /// メッセージコード
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
+        public string MESSAGE_CODE = string.Empty;
+
+        /// <summary>
+        /// メッセージ作成日
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+        public string MESSAGE_DATE = string.Empty;
+
+        /// <summary>
+        /// 符号種別
+        /// </summary>
+        [MarshalAs(UnmanagedType.I4)]
+        public int CODE_KIND = 0;
+
+
+    }
+}

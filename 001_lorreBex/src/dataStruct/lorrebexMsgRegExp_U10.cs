@@ -1,0 +1,78 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace lorreBex.dataStruct
+{
+    /// <summary>
+    /// Sequential layout with Pack = 1 puts the fields in declaration order with no padding.
+    /// Reordering, inserting or resizing any field therefore shifts every later offset. With the
+    /// default ANSI char set the record is 5808 bytes.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [Serializable]
+    public class lorrebexMsgRegExp_U10
+    {
+        /// <summary>
+        /// A ByValTStr buffer keeps its last slot for the terminating null. This field holds at
+        /// most 127 characters, and longer values are cut off when marshaled.
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 128)]
+        public string EDW_ID = string.Empty;
+
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 640)]      // 80x8
+        public string USER_COPYRIGHT_AU_ID = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]      // 64x8
+        public string USER_COPYRIGHT_AU_NAME = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]      // 8x8
+        public string USER_COPYRIGHT_COMPANY_CODE = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]      // 64x8
+        public string USER_COPYRIGHT_CO_COMPANY = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]      // 8x8
+        public string USER_COPYRIGHT_DP_CD = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]      // 64x8
+        public string USER_COPYRIGHT_DP_NAME = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 640)]      // 80x8
+        public string USER_LOGIN_AU_ID = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]      // 64x8
+        public string USER_LOGIN_AU_NAME = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]      // 8x8
+        public string USER_LOGIN_COMPANY_CODE = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]      // 64x8
+        public string USER_LOGIN_CO_COMPANY = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]      // 8x8
+        public string USER_LOGIN_DP_CD = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]      // 64x8
+        public string USER_LOGIN_DP_NAME = string.Empty;
+        
+        /// <summary>
+        /// Starts at offset 4736: 128 bytes of EDW_ID plus two 2304-byte user blocks.
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
+        public string MESSAGE_CODE = string.Empty;
+
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+        public string MESSAGE_DATE = string.Empty;
+        
+        /*  executing repository&directory. 0-디렉토리, 1-파일, 2-리파지토리. 사용자 로그인 세션 시작 여부 추적 및 동일 세션 정보 반복 저장 여부 확인 용으로 사용*/
+        [MarshalAs(UnmanagedType.I4)]
+        public int CODE_KIND = 0;
+        /// <summary>
+        /// Offset 4780, after the 4-byte CODE_KIND. At most 1023 characters survive marshaling.
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 1024)]
+        public string FILE_NAME = string.Empty;	//	변경된 파일 명 : FILE_COPYRIGHT가 변경된 파일 중 일부일 경우 변경된 파일명, 전체 변경일 경우 FOLDER 의 Full String
+
+        /*  U10 - SVN(master/service) - 저장소&디렉토리 자체 생성,복사, 쿼리,이동 같이 단순
+                    U11 - SVN(master/service) - 파일 생성,쿼리,이동
+                    U12 - SVN(master/service) - 파일 내용의 변경
+                    U13 - SVN(master/service) - 파일의 복사본 생성
+                    U14 - SVN(master/service) - 파일의 복사본 변경
+                    U15 - SVN(master/service) - be dominant file for tracer, Connect file <-> file 
+                    U16 - SVN(master/service) - be dominant file for tracer, Rename file <-> new file name
+         */ 
+        [MarshalAs(UnmanagedType.I4)]
+        public int FILE_COMMEND = 0;
+        
+
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace lorreBex.dataStruct
+{
+    /// <summary>
+    /// Same byte layout as lorrebexMsgRegExp_U13 to U15, 5812 bytes with the default ANSI char set.
+    /// Serializable affects .NET serialization only. The unmanaged layout is fixed by field order,
+    /// Pack and the MarshalAs sizes alone.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [Serializable]
+    public class lorrebexMsgRegExp_U16
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 128)]
+        public string EDW_ID = string.Empty;
+
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 640)]      // 80x8
+        public string USER_COPYRIGHT_AU_ID = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]      // 64x8
+        public string USER_COPYRIGHT_AU_NAME = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]      // 8x8
+        public string USER_COPYRIGHT_COMPANY_CODE = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]      // 64x8
+        public string USER_COPYRIGHT_CO_COMPANY = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]      // 8x8
+        public string USER_COPYRIGHT_DP_CD = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]      // 64x8
+        public string USER_COPYRIGHT_DP_NAME = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 640)]      // 80x8
+        public string USER_LOGIN_AU_ID = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]      // 64x8
+        public string USER_LOGIN_AU_NAME = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]      // 8x8
+        public string USER_LOGIN_COMPANY_CODE = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]      // 64x8
+        public string USER_LOGIN_CO_COMPANY = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]      // 8x8
+        public string USER_LOGIN_DP_CD = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]      // 64x8
+        public string USER_LOGIN_DP_NAME = string.Empty;
+        
+        /// <summary>
+        /// 4736 is the sum of EDW_ID and both user blocks.
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 8)]
+        public string MESSAGE_CODE = string.Empty;
+
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+        public string MESSAGE_DATE = string.Empty;
+        
+        /*  executing repository&directory. 0-디렉토리, 1-파일, 2-리파지토리. 사용자 로그인 세션 시작 여부 추적 및 동일 세션 정보 반복 저장 여부 확인 용으로 사용*/
+        [MarshalAs(UnmanagedType.I4)]
+        public int CODE_KIND = 0;
+        /// <summary>
+        /// At most 1023 characters. A longer path is truncated silently when marshaled rather than
+        /// rejected.
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 1024)]
+        public string FILE_NAME = string.Empty;//	변경된 파일 명 : FILE_COPYRIGHT가 변경된 파일 중 일부일 경우 변경된 파일명, 전체 변경일 경우 FOLDER 의 Full String
+
+        /// <summary>
+        /// Offset 5804. FILE_ACT follows at 5808.
+        /// </summary>
+        [MarshalAs(UnmanagedType.I4)]
+        public int FILE_COPYRIGHT = 0; /*  1 - Modified node,  2- Item New */
+        
+        [MarshalAs(UnmanagedType.I4)]
+        public int FILE_ACT = 0; /*  U10 - SVN(master/service) - 저장소&디렉토리 자체 생성,복사, 쿼리,이동 같이 단순: 1-Moved node, 2-Item New, 3-Item Actions
+                    U11 - SVN(master/service) - 파일 생성,쿼리,이동: 1-Moved node, 3-Item Actions
+                    U12 - SVN(master/service) - 파일 내용의 변경: 3-Item Actions
+                    U13 - SVN(master/service) - 파일의 복사본 생성: 3-Item Actions
+                    U14 - SVN(master/service) - 파일의 복사본 변경: 3-Item Actions
+                    U15 - SVN(master/service) - be dominant file for tracer, Connect file <-> file : 3-Item Actions
+                    U16 - SVN(master/service) - be dominant file for tracer, Rename file <-> new file name: 3-Item Actions */
+        
+    }
+}
