@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -8,7 +8,7 @@ using System.Security.Principal;
 using System.ServiceProcess;
 using System.Threading;
 using System.Windows.Forms;
-using lorreBexRemoveCmd.dataStruct;
+using lorreBex.dataStruct;
 using lorreBexRemoveCmd.tool;
 using System.Management;
 using System.DirectoryServices;
@@ -28,7 +28,7 @@ namespace lorreBexRemoveCmd
         /// <summary>
         /// Fixed install location. Every file under it except excludedFileName is deleted.
         /// </summary>
-        private String targetDirectory = "C:\\Program Files (x86)\\lorreBex";
+        private String targetDirectory = pathTool.mapPath("C:\\Program Files (x86)\\lorreBex");
         private String excludedFileName = "lorreBexRemoveCmd.exe";
 
 
@@ -300,6 +300,8 @@ namespace lorreBexRemoveCmd
             secuFrameProcKill("lorreBexWall");
             secuFrameProcKill("lorreBexPdfViewer");
             secuFrameProcKill("lorrebexImgViewer");
+
+            deleteUser("lorrebex");
         }
 
         private void DeleteFiles(string directoryPath, string excludedFileName)

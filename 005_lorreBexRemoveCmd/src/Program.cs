@@ -1,0 +1,21 @@
+using System;
+using System.Windows.Forms;
+using lorreBex.log;
+
+namespace lorreBexRemoveCmd
+{
+    static class Program
+    {
+        public static lorreBexLogger g_lorreBexLogger = null;
+
+        [STAThread]
+        static void Main()
+        {
+            g_lorreBexLogger = new lorreBexLogger(nameof(lorreBexRemoveCmd));
+
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new lorreBexRemoveCmdForm());
+        }
+    }
+}
