@@ -1,4 +1,5 @@
 using quadaLio.dataStruct;
+using lorreBex.dataStruct;
 using quadaLio.tool;
 using System;
 using System.Diagnostics;
@@ -161,18 +162,18 @@ namespace quadaLio
             string fileNameCode = _fData.fileNameCode;
 
             //RunPath(평문파일)
-            string RunPath = @"R:\" + Program.g_recvTmpPath + @"\p_Tmp\fileRun\" + fileName;
+            string RunPath = pathTool.MapPath(@"R:\" + Program.g_recvTmpPath + @"\p_Tmp\fileRun\" + fileName);
 
             //DataPath(암호화파일)
-            string DataPath = @"R:\" + Program.g_recvTmpPath + @"\p_Data\" + fileNameCode + @".rai\" + fileName;
+            string DataPath = pathTool.MapPath(@"R:\" + Program.g_recvTmpPath + @"\p_Data\" + fileNameCode + @".rai\" + fileName);
 
             //TmpHeaderPath(평문파일 헤더)
-            string TmpHeaderPath = @"R:\" + Program.g_recvTmpPath + @"\p_Tmp\fileRun\" + fileNameCode + @".raih";
+            string TmpHeaderPath = pathTool.MapPath(@"R:\" + Program.g_recvTmpPath + @"\p_Tmp\fileRun\" + fileNameCode + @".raih");
 
             //HeaderPath(암호화파일)
-            string HeaderPath = @"R:\" + Program.g_recvTmpPath + @"\p_Header\" + fileNameCode + @".raih";
+            string HeaderPath = pathTool.MapPath(@"R:\" + Program.g_recvTmpPath + @"\p_Header\" + fileNameCode + @".raih");
 
-            byte[] key = Program.g_CryptionTool.DencrytAESCrypto(Program.g_enc_fileAccessKey, Program.g_protectionKey);
+            byte[] key = Program.getFileAccessKey();
 
             CryptionTool myCryption = new CryptionTool();
 
@@ -191,7 +192,7 @@ namespace quadaLio
                 try
                 {
                     FileInfo fi = new FileInfo(RunPath);
-                    System.IO.File.Copy(HeaderPath, TmpHeaderPath);
+                    System.IO.File.Copy(HeaderPath, TmpHeaderPath, true);
                     myCryption.DencryptAEStoFileFull(TmpHeaderPath, key, myparam);
 
                     blockDataTool.ReadHeader(TmpHeaderPath, ref mystr);
@@ -267,10 +268,17 @@ namespace quadaLio
                 return;
             }
 
-            ManagementObjectSearcher processSearcher = new ManagementObjectSearcher(String.Format("Select * From Win32_Process Where ParentProcessID={0}", processID));
-            foreach (ManagementObject processObject in processSearcher.Get())
+            try
             {
-                KillProcessAndChildren(Convert.ToInt32(processObject["ProcessID"]));
+                ManagementObjectSearcher processSearcher = new ManagementObjectSearcher(String.Format("Select * From Win32_Process Where ParentProcessID={0}", processID));
+                foreach (ManagementObject processObject in processSearcher.Get())
+                {
+                    KillProcessAndChildren(Convert.ToInt32(processObject["ProcessID"]));
+                }
+            }
+            catch (Exception err)
+            {
+                Program.g_lorreBexLogger.WriteLine("[KillProcessAndChildren] 하위 프로세스 조회 실패 : " + err.Message);
             }
 
             try

@@ -1,4 +1,5 @@
 using quadaLio.dataStruct;
+using lorreBex.dataStruct;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -132,6 +133,7 @@ namespace quadaLio
 
                 Program.g_lorreBexLogger.WriteLine("[AsyncFileDownload] 파일 다운로드 프로세스 시작");
 
+                Program.setMonoStart(process.StartInfo);
                 process.Start();
 
             }

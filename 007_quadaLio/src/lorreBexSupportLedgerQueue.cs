@@ -1,4 +1,5 @@
 using quadaLio.dataStruct;
+using lorreBex.dataStruct;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -130,6 +131,7 @@ namespace quadaLio
 
                 Program.g_lorreBexLogger.WriteLine("[AsyncLedger] 파일 업로드 프로세스 시작");
 
+                Program.setMonoStart(process.StartInfo);
                 process.Start();
 
             }

@@ -1,4 +1,5 @@
 using quadaLio.dataStruct;
+using lorreBex.dataStruct;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -13,7 +14,7 @@ namespace quadaLio
     {
         public lorreBexSupportRecallDownloadQueue()
         {
-            Program.g_workingDownload = new BlockingCollection<string>();
+            Program.g_workingRecallDownload = new BlockingCollection<string>();
 
             bool result = (System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(DoWork)));
 
@@ -27,7 +28,7 @@ namespace quadaLio
         /// <param name="_param"></param>
         public void Send(string _param)
         {
-            Program.g_workingDownload.TryAdd(_param);
+            Program.g_workingRecallDownload.TryAdd(_param);
         }
 
 
@@ -83,7 +84,7 @@ namespace quadaLio
                     {
                         string RECVNPIDX = "";
 
-                        if (Program.g_workingDownload.TryTake(out RECVNPIDX) == true)
+                        if (Program.g_workingRecallDownload.TryTake(out RECVNPIDX) == true)
                         {
                             prcparam[0] = RECVNPIDX;
                             prcparam[1] = "1";  // Network Async start
@@ -130,6 +131,7 @@ namespace quadaLio
 
                 Program.g_lorreBexLogger.WriteLine("[AsyncFileDownload] 파일 다운로드 프로세스 시작");
 
+                Program.setMonoStart(process.StartInfo);
                 process.Start();
 
             }

@@ -23,7 +23,7 @@ namespace quadaLio.dataStruct
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_COPYRIGHT_AU_NAME = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public string USER_COPYRIGHT_CO_BUSINESS_NO = string.Empty;
+        public string USER_COPYRIGHT_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_COPYRIGHT_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
@@ -35,7 +35,7 @@ namespace quadaLio.dataStruct
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_LOGIN_AU_NAME = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public string USER_LOGIN_CO_BUSINESS_NO = string.Empty;
+        public string USER_LOGIN_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_LOGIN_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
@@ -79,7 +79,7 @@ namespace quadaLio.dataStruct
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_COPYRIGHT_AU_NAME = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public string USER_COPYRIGHT_CO_BUSINESS_NO = string.Empty;
+        public string USER_COPYRIGHT_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_COPYRIGHT_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
@@ -91,7 +91,7 @@ namespace quadaLio.dataStruct
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_LOGIN_AU_NAME = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public string USER_LOGIN_CO_BUSINESS_NO = string.Empty;
+        public string USER_LOGIN_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_LOGIN_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
@@ -130,7 +130,7 @@ namespace quadaLio.dataStruct
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_COPYRIGHT_AU_NAME = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public string USER_COPYRIGHT_CO_BUSINESS_NO = string.Empty;
+        public string USER_COPYRIGHT_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_COPYRIGHT_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
@@ -142,7 +142,7 @@ namespace quadaLio.dataStruct
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_LOGIN_AU_NAME = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public string USER_LOGIN_CO_BUSINESS_NO = string.Empty;
+        public string USER_LOGIN_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_LOGIN_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
@@ -181,7 +181,7 @@ namespace quadaLio.dataStruct
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_COPYRIGHT_AU_NAME = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public string USER_COPYRIGHT_CO_BUSINESS_NO = string.Empty;
+        public string USER_COPYRIGHT_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_COPYRIGHT_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
@@ -193,7 +193,7 @@ namespace quadaLio.dataStruct
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_LOGIN_AU_NAME = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public string USER_LOGIN_CO_BUSINESS_NO = string.Empty;
+        public string USER_LOGIN_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_LOGIN_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
@@ -228,7 +228,7 @@ namespace quadaLio.dataStruct
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_COPYRIGHT_AU_NAME = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public string USER_COPYRIGHT_CO_BUSINESS_NO = string.Empty;
+        public string USER_COPYRIGHT_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_COPYRIGHT_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
@@ -240,7 +240,7 @@ namespace quadaLio.dataStruct
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_LOGIN_AU_NAME = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public string USER_LOGIN_CO_BUSINESS_NO = string.Empty;
+        public string USER_LOGIN_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_LOGIN_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
@@ -275,7 +275,7 @@ namespace quadaLio.dataStruct
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_COPYRIGHT_AU_NAME = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public string USER_COPYRIGHT_CO_BUSINESS_NO = string.Empty;
+        public string USER_COPYRIGHT_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_COPYRIGHT_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
@@ -287,7 +287,7 @@ namespace quadaLio.dataStruct
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_LOGIN_AU_NAME = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public string USER_LOGIN_CO_BUSINESS_NO = string.Empty;
+        public string USER_LOGIN_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public string USER_LOGIN_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]

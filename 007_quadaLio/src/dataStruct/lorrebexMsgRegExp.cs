@@ -24,49 +24,49 @@ namespace quadaLio.dataStruct
         /// </summary>
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 640)] public string USER_FROM_AU_ID = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_FROM_AU_NAME = string.Empty;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_FROM_CO_BUSINESS_NO = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_FROM_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_FROM_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_FROM_DP_CD = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_FROM_DP_NAME = string.Empty;
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 640)] public string USER_TO_AU_ID = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_TO_AU_NAME = string.Empty;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_TO_CO_BUSINESS_NO = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_TO_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_TO_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_TO_DP_CD = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_TO_DP_NAME = string.Empty;
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 640)] public string USER_COPYRIGHT_AU_ID = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_COPYRIGHT_AU_NAME = string.Empty;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_COPYRIGHT_CO_BUSINESS_NO = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_COPYRIGHT_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_COPYRIGHT_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_COPYRIGHT_DP_CD = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_COPYRIGHT_DP_NAME = string.Empty;
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 640)] public string USER_LOGIN_AU_ID = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_LOGIN_AU_NAME = string.Empty;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_LOGIN_CO_BUSINESS_NO = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_LOGIN_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_LOGIN_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_LOGIN_DP_CD = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_LOGIN_DP_NAME = string.Empty;
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 640)] public string USER_RELAY_REQ_AU_ID = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_RELAY_REQ_AU_NAME = string.Empty;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_RELAY_REQ_CO_BUSINESS_NO = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_RELAY_REQ_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_RELAY_REQ_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_RELAY_REQ_DP_CD = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_RELAY_REQ_DP_NAME = string.Empty;
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 640)] public string USER_RELAY_APPR_AU_ID = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_RELAY_APPR_AU_NAME = string.Empty;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_RELAY_APPR_CO_BUSINESS_NO = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_RELAY_APPR_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_RELAY_APPR_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_RELAY_APPR_DP_CD = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_RELAY_APPR_DP_NAME = string.Empty;
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 640)] public string USER_RELAY_RCV_AU_ID = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_RELAY_RCV_AU_NAME = string.Empty;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_RELAY_RCV_CO_BUSINESS_NO = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_RELAY_RCV_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_RELAY_RCV_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_RELAY_RCV_DP_CD = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_RELAY_RCV_DP_NAME = string.Empty;
@@ -74,21 +74,21 @@ namespace quadaLio.dataStruct
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 640)] public string USER_EXPORT_REQ_AU_ID = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_EXPORT_REQ_AU_NAME = string.Empty;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_EXPORT_REQ_CO_BUSINESS_NO = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_EXPORT_REQ_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_EXPORT_REQ_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_EXPORT_REQ_DP_CD = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_EXPORT_REQ_DP_NAME = string.Empty;
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 640)] public string USER_EXPORT_APPR_AU_ID = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_EXPORT_APPR_AU_NAME = string.Empty;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_EXPORT_APPR_CO_BUSINESS_NO = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_EXPORT_APPR_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_EXPORT_APPR_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_EXPORT_APPR_DP_CD = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_EXPORT_APPR_DP_NAME = string.Empty;
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 640)] public string USER_EXPORT_RCV_AU_ID = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_EXPORT_RCV_AU_NAME = string.Empty;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_EXPORT_RCV_CO_BUSINESS_NO = string.Empty;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_EXPORT_RCV_COMPANY_CODE = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_EXPORT_RCV_CO_COMPANY = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string USER_EXPORT_RCV_DP_CD = string.Empty;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)] public string USER_EXPORT_RCV_DP_NAME = string.Empty;

@@ -24,9 +24,9 @@ namespace quadaLio.dataStruct
         public string USER_COPYRIGHT_AU_NAME = string.Empty;
 
         // 004 会社コード（著作権者）
-        // 64 USER_COPYRIGHT_CO_BUSINESS_NO ()
+        // 64 USER_COPYRIGHT_COMPANY_CODE ()
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public string USER_COPYRIGHT_CO_BUSINESS_NO = string.Empty;
+        public string USER_COPYRIGHT_COMPANY_CODE = string.Empty;
 
         // 005 会社名（著作権者）
         // 512 USER_COPYRIGHT_CO_COMPANY ()
@@ -54,9 +54,9 @@ namespace quadaLio.dataStruct
         public string USER_LOGIN_AU_NAME = string.Empty;
 
         // 010 会社コード（ログイン利用者）
-        // 64 USER_LOGIN_CO_BUSINESS_NO ()
+        // 64 USER_LOGIN_COMPANY_CODE ()
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public string USER_LOGIN_CO_BUSINESS_NO = string.Empty;
+        public string USER_LOGIN_COMPANY_CODE = string.Empty;
 
         // 011 会社名（ログイン利用者）
         // 512 USER_LOGIN_CO_COMPANY ()

@@ -27,7 +27,7 @@ namespace quadaLio.dataStruct
         public String USER_COPYRIGHT_AU_NAME = String.Empty;
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public String USER_COPYRIGHT_CO_BUSINESS_NO = String.Empty;
+        public String USER_COPYRIGHT_COMPANY_CODE = String.Empty;
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public String USER_COPYRIGHT_CO_COMPANY = String.Empty;
@@ -45,7 +45,7 @@ namespace quadaLio.dataStruct
         public String USER_LOGIN_AU_NAME = String.Empty;
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public String USER_LOGIN_CO_BUSINESS_NO = String.Empty;
+        public String USER_LOGIN_COMPANY_CODE = String.Empty;
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public String USER_LOGIN_CO_COMPANY = String.Empty;
@@ -72,7 +72,7 @@ namespace quadaLio.dataStruct
         public String USER_FROM_AU_NAME = String.Empty;
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public String USER_FROM_CO_BUSINESS_NO = String.Empty;
+        public String USER_FROM_COMPANY_CODE = String.Empty;
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public String USER_FROM_CO_COMPANY = String.Empty;
@@ -93,7 +93,7 @@ namespace quadaLio.dataStruct
         public String USER_TO_AU_NAME = String.Empty;
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public String USER_TO_CO_BUSINESS_NO = String.Empty;
+        public String USER_TO_COMPANY_CODE = String.Empty;
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 512)]
         public String USER_TO_CO_COMPANY = String.Empty;

@@ -242,7 +242,7 @@ namespace quadaLio.tool
 
             // The working copy goes under a fixed R: drive root plus the configured receive path.
             // The directory is created on demand below.
-            string m_tmpPath = "R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\AddBlockHistory\\";
+            string m_tmpPath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\AddBlockHistory\\");
 
             //최종적으로 blockHistory가 작업된 헤더 파일의 절대 경로임
             string m_tmpFileFullName = m_tmpPath + _headerFileName;
@@ -757,7 +757,7 @@ namespace quadaLio.tool
 
             string m_headerFileFullName = _headerFullPath + _headerFileName;
 
-            string m_tmpPath = "R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\";
+            string m_tmpPath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\");
 
             //최종적으로 blockHistory가 작업된 헤더 파일의 절대 경로임
             string m_tmpFileFullName = m_tmpPath + _headerFileName;
@@ -914,7 +914,7 @@ namespace quadaLio.tool
             string m_headerFileFullName = _headerFullPath + _headerFileName;
 
             //최종적으로 blockHistory가 작업된 헤더 파일의 절대 경로임
-            string m_tmpFileFullName = "R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\" + _headerFileName;
+            string m_tmpFileFullName = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\" + _headerFileName);
             
 
             //원본을 작업할 수는 없으니 작업에 앞서, 원본을 작업물 경로로 복사.

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Net.Sockets;
 using quadaLio.dataStruct;
+using lorreBex.dataStruct;
 using System.Windows.Forms;
 
 namespace quadaLio.tool
@@ -12,7 +13,7 @@ namespace quadaLio.tool
         /// TCP 통신으로 데이터 송신
         /// </summary>
         /// <param name="cmdData"></param>
-        public string sendMessage(quadaLio.dataStruct.ipcStruct cmdData)
+        public string sendMessage(lorreBex.dataStruct.ipcStruct cmdData)
         {
             string strMessage = string.Empty;
             TcpClient haTcpClient = null;

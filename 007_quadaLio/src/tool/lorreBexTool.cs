@@ -96,7 +96,7 @@ namespace quadaLio.tool
 
         public string getAppdataPath()
         {
-            string appDataPath = Path.Combine(@"C:\Users\Public\Roaming", "lorreBex");
+            string appDataPath = pathTool.MapPath(Path.Combine(@"C:\Users\Public\Roaming", "lorreBex"));
             try
             {
                 if (!Directory.Exists(appDataPath))
@@ -222,7 +222,7 @@ namespace quadaLio.tool
         public int integrityAgent()
         {
             string integrityPath = Application.StartupPath;
-            string integrityParentPath = getAppdataPath() + @"\lorreBexIntegrity";
+            string integrityParentPath = pathTool.MapPath(getAppdataPath() + @"\lorreBexIntegrity");
 
             string integrityTargetFile1 = integrityParentPath + "" + Path.DirectorySeparatorChar + "" + "lorreBexPiece00.conf.dec";
             string integrityTargetFile2 = integrityParentPath + "" + Path.DirectorySeparatorChar + "" + "lorreBexPiece01.conf.dec";
@@ -356,7 +356,7 @@ namespace quadaLio.tool
 
         public int plainTextintegrityAgent()
         {
-            string integrityParentPath = Application.StartupPath + @"\lorreBexIntegrity";
+            string integrityParentPath = pathTool.MapPath(Application.StartupPath + @"\lorreBexIntegrity");
 
             string integrityTargetFile1 = integrityParentPath + "" + Path.DirectorySeparatorChar + "" + "lorreBexPiece00.conf";
             string integrityTargetFile2 = integrityParentPath + "" + Path.DirectorySeparatorChar + "" + "lorreBexPiece01.conf";

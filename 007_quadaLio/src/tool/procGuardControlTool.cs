@@ -1,6 +1,7 @@
 using System;
 using System.Net.Sockets;
 using quadaLio.dataStruct;
+using lorreBex.dataStruct;
 using System.Windows.Forms;
 
 namespace quadaLio.tool
@@ -24,7 +25,7 @@ namespace quadaLio.tool
                     {
                         // The id and handle travel as decimal strings, so the byte layout comes
                         // from ipcStruct's marshalling, not from these int and IntPtr types.
-                        quadaLio.dataStruct.ipcStruct ipcData = new quadaLio.dataStruct.ipcStruct()
+                        lorreBex.dataStruct.ipcStruct ipcData = new lorreBex.dataStruct.ipcStruct()
                         {
                             targetProcMainWindowTitle = targetMainWindowTitle,
                             targetProcId = targetProcId.ToString(),

@@ -12,6 +12,11 @@ using Microsoft.Win32;
 using System.Management;
 using System.Security.Principal;
 using quadaLio.dataStruct;
+using lorreBex.dataStruct;
+using lorrebexMsgRegExp = quadaLio.dataStruct.lorrebexMsgRegExp;
+using lorrebexMsgRegExp_U7 = quadaLio.dataStruct.lorrebexMsgRegExp_U7;
+using lorrebexMsgRegExp_U8 = quadaLio.dataStruct.lorrebexMsgRegExp_U8;
+using lorrebexMsgRegExp_U9 = quadaLio.dataStruct.lorrebexMsgRegExp_U9;
 
 namespace quadaLio.tool
 {
@@ -28,8 +33,8 @@ namespace quadaLio.tool
         /// </summary>
         public int loadMsgConf()
         {
-            string filePath = Application.StartupPath + @"\" + "lorrebexMsgRegExp.conf";
-            string decFilePath = Application.StartupPath + @"\" + "lorrebexMsgRegExp.conf.enc";
+            string filePath = pathTool.MapPath(Application.StartupPath + @"\" + "lorrebexMsgRegExp.conf");
+            string decFilePath = pathTool.MapPath(Application.StartupPath + @"\" + "lorrebexMsgRegExp.conf.enc");
             // The .enc path is the plain output of decryption and the source is the .conf file,
             // despite the names. The finally block below removes this output.
             m_CryptionTool.deCryptoFileReadFromCryptoFile(filePath, decFilePath);
@@ -98,7 +103,7 @@ namespace quadaLio.tool
 
             // The header goes under R:\<g_recvTmpPath>\p_Header\<FI_FILENAMECODE>.raih.
             // getMessageInfo reads this same path to find an earlier header.
-            string sourcePath = @"R:\" + Program.g_recvTmpPath + @"\" + @"p_Header\";
+            string sourcePath = pathTool.MapPath(@"R:\" + Program.g_recvTmpPath + @"\" + @"p_Header\");
             string fileName = m_ipcStruct.FI_FILENAMECODE + ".raih";
             string sourceFileFullPath = sourcePath + fileName;
 
@@ -155,8 +160,8 @@ namespace quadaLio.tool
                 tbSqlStruct tbData = new tbSqlStruct();
                 List<tbSqlStruct> list_tbData = new List<tbSqlStruct>();
 
-                string raiHeaderPath = @"R:\" + Program.g_recvTmpPath + @"\" + @"p_Header\";
-                string cryptoPath = @"R:\" + Program.g_recvTmpPath + @"\" + @"p_Tmp\getMessageInfo\";
+                string raiHeaderPath = pathTool.MapPath(@"R:\" + Program.g_recvTmpPath + @"\" + @"p_Header\");
+                string cryptoPath = pathTool.MapPath(@"R:\" + Program.g_recvTmpPath + @"\" + @"p_Tmp\getMessageInfo\");
                 string createRaiHeader = string.Empty;
 
                 string raiHeaderFullPath = raiHeaderPath + m_ipcStruct.FI_FILENAMECODE + ".raih";
@@ -185,7 +190,7 @@ namespace quadaLio.tool
                     // USER_FROM_AU_NAME and the department fields unset, while USER_FROM_AU_ID is
                     // already assigned.
                     m_lorrebexMsgRegExp.USER_FROM_AU_NAME = list_tbData[0].CU_NAME;
-                    m_lorrebexMsgRegExp.USER_FROM_CO_BUSINESS_NO = "";
+                    m_lorrebexMsgRegExp.USER_FROM_COMPANY_CODE = "";
                     m_lorrebexMsgRegExp.USER_FROM_CO_COMPANY = "";
                     m_lorrebexMsgRegExp.USER_FROM_DP_CD = list_tbData[0].CU_DEPARTMENTCODE;
                     m_lorrebexMsgRegExp.USER_FROM_DP_NAME = list_tbData[0].CU_DEPARTMENT;
@@ -203,7 +208,7 @@ namespace quadaLio.tool
                     list_tbData = Program.g_sqliteTool.selectTB_CONTACTUSER(tbData);
                     m_lorrebexMsgRegExp.USER_TO_AU_ID = m_ipcStruct.NP_RCP_AU_ID;
                     m_lorrebexMsgRegExp.USER_TO_AU_NAME = "";
-                    m_lorrebexMsgRegExp.USER_TO_CO_BUSINESS_NO = "";
+                    m_lorrebexMsgRegExp.USER_TO_COMPANY_CODE = "";
                     m_lorrebexMsgRegExp.USER_TO_CO_COMPANY = "";
                     m_lorrebexMsgRegExp.USER_TO_DP_CD = "";
                     m_lorrebexMsgRegExp.USER_TO_DP_NAME = "";
@@ -232,7 +237,7 @@ namespace quadaLio.tool
 
                         // 복사한 파일을 대상으로 복호화
 
-                        Program.g_CryptionTool.DencrytAESCrypto(Program.g_enc_fileAccessKey, Program.g_protectionKey);
+                        byte[] key = Program.getFileAccessKey();
 
                         tbSqlStruct m_tbData = new tbSqlStruct();
                         m_tbData.FI_FILENAMECODE = m_ipcStruct.FI_FILENAMECODE;
@@ -255,13 +260,15 @@ namespace quadaLio.tool
                         // File.Copy without overwrite throws if the file exists, which is why the
                         // existing copy is deleted first.
                         System.IO.File.Copy(copyRaiHeaderFullPath, decResultFullPath);
+                        Program.g_CryptionTool.DencryptAEStoFileFull(decResultFullPath, key, m_tbData);
+                        Program.g_CryptionTool.protectFilAccessKey(key);
 
                         // [s][6] 복호화된 결과물은 다시 자료 구조에 담아서 리턴
                         blockRaiStruct_str m_originalRaiHeader = new blockRaiStruct_str();
                         blockDataTool.ReadHeader(decResultFullPath, ref m_originalRaiHeader);
                         m_lorrebexMsgRegExp.USER_COPYRIGHT_AU_ID = m_originalRaiHeader.copyrightInfo;
                         m_lorrebexMsgRegExp.USER_COPYRIGHT_AU_NAME = "";
-                        m_lorrebexMsgRegExp.USER_COPYRIGHT_CO_BUSINESS_NO = "";
+                        m_lorrebexMsgRegExp.USER_COPYRIGHT_COMPANY_CODE = "";
                         m_lorrebexMsgRegExp.USER_COPYRIGHT_CO_COMPANY = "";
                         m_lorrebexMsgRegExp.USER_COPYRIGHT_DP_CD = "";
                         m_lorrebexMsgRegExp.USER_COPYRIGHT_DP_NAME = "";
@@ -273,7 +280,7 @@ namespace quadaLio.tool
 
                         m_lorrebexMsgRegExp.USER_COPYRIGHT_AU_ID = Program.g_appPropertyData;
                         m_lorrebexMsgRegExp.USER_COPYRIGHT_AU_NAME = "";
-                        m_lorrebexMsgRegExp.USER_COPYRIGHT_CO_BUSINESS_NO = "";
+                        m_lorrebexMsgRegExp.USER_COPYRIGHT_COMPANY_CODE = "";
                         m_lorrebexMsgRegExp.USER_COPYRIGHT_CO_COMPANY = "";
                         m_lorrebexMsgRegExp.USER_COPYRIGHT_DP_CD = "";
                         m_lorrebexMsgRegExp.USER_COPYRIGHT_DP_NAME = "";
@@ -293,7 +300,7 @@ namespace quadaLio.tool
                     list_tbData = Program.g_sqliteTool.selectTB_USER(Program.g_appPropertyData);
                     m_lorrebexMsgRegExp.USER_LOGIN_AU_ID = Program.g_appPropertyData;
                     m_lorrebexMsgRegExp.USER_LOGIN_AU_NAME = "";
-                    m_lorrebexMsgRegExp.USER_LOGIN_CO_BUSINESS_NO = "";
+                    m_lorrebexMsgRegExp.USER_LOGIN_COMPANY_CODE = "";
                     m_lorrebexMsgRegExp.USER_LOGIN_CO_COMPANY = "";
                     m_lorrebexMsgRegExp.USER_LOGIN_DP_CD = "";
                     m_lorrebexMsgRegExp.USER_LOGIN_DP_NAME = "";
@@ -315,7 +322,7 @@ namespace quadaLio.tool
                     list_tbData = Program.g_sqliteTool.selectTB_REQUEST_LIST(tbData);
                     m_lorrebexMsgRegExp.USER_RELAY_REQ_AU_ID = list_tbData[0].RQL_DRAFTER;
                     m_lorrebexMsgRegExp.USER_RELAY_REQ_AU_NAME = "";
-                    m_lorrebexMsgRegExp.USER_RELAY_REQ_CO_BUSINESS_NO = "";
+                    m_lorrebexMsgRegExp.USER_RELAY_REQ_COMPANY_CODE = "";
                     m_lorrebexMsgRegExp.USER_RELAY_REQ_CO_COMPANY = "";
                     m_lorrebexMsgRegExp.USER_RELAY_REQ_DP_CD = "";
                     m_lorrebexMsgRegExp.USER_RELAY_REQ_DP_NAME = "";
@@ -335,7 +342,7 @@ namespace quadaLio.tool
                     // catch logs it. The approver fields keep their defaults.
                     m_lorrebexMsgRegExp.USER_RELAY_APPR_AU_ID = list_tbData[0].RQL_APPROVER;
                     m_lorrebexMsgRegExp.USER_RELAY_APPR_AU_NAME = "";
-                    m_lorrebexMsgRegExp.USER_RELAY_APPR_CO_BUSINESS_NO = "";
+                    m_lorrebexMsgRegExp.USER_RELAY_APPR_COMPANY_CODE = "";
                     m_lorrebexMsgRegExp.USER_RELAY_APPR_CO_COMPANY = "";
                     m_lorrebexMsgRegExp.USER_RELAY_APPR_DP_CD = "";
                     m_lorrebexMsgRegExp.USER_RELAY_APPR_DP_NAME = "";
@@ -355,7 +362,7 @@ namespace quadaLio.tool
                     // their defaults after the logged exception.
                     m_lorrebexMsgRegExp.USER_RELAY_RCV_AU_ID = list_tbData[0].RQL_APPROVER;
                     m_lorrebexMsgRegExp.USER_RELAY_RCV_AU_NAME = "";
-                    m_lorrebexMsgRegExp.USER_RELAY_RCV_CO_BUSINESS_NO = "";
+                    m_lorrebexMsgRegExp.USER_RELAY_RCV_COMPANY_CODE = "";
                     m_lorrebexMsgRegExp.USER_RELAY_RCV_CO_COMPANY = "";
                     m_lorrebexMsgRegExp.USER_RELAY_RCV_DP_CD = "";
                     m_lorrebexMsgRegExp.USER_RELAY_RCV_DP_NAME = "";
@@ -375,7 +382,7 @@ namespace quadaLio.tool
                     // remain unset.
                     m_lorrebexMsgRegExp.USER_EXPORT_REQ_AU_ID = list_tbData[0].RQL_DRAFTER;
                     m_lorrebexMsgRegExp.USER_EXPORT_REQ_AU_NAME = "";
-                    m_lorrebexMsgRegExp.USER_EXPORT_REQ_CO_BUSINESS_NO = "";
+                    m_lorrebexMsgRegExp.USER_EXPORT_REQ_COMPANY_CODE = "";
                     m_lorrebexMsgRegExp.USER_EXPORT_REQ_CO_COMPANY = "";
                     m_lorrebexMsgRegExp.USER_EXPORT_REQ_DP_CD = "";
                     m_lorrebexMsgRegExp.USER_EXPORT_REQ_DP_NAME = "";
@@ -393,7 +400,7 @@ namespace quadaLio.tool
 
                     m_lorrebexMsgRegExp.USER_EXPORT_APPR_AU_ID = list_tbData[0].RQL_APPROVER;
                     m_lorrebexMsgRegExp.USER_EXPORT_APPR_AU_NAME = "";
-                    m_lorrebexMsgRegExp.USER_EXPORT_APPR_CO_BUSINESS_NO = "";
+                    m_lorrebexMsgRegExp.USER_EXPORT_APPR_COMPANY_CODE = "";
                     m_lorrebexMsgRegExp.USER_EXPORT_APPR_CO_COMPANY = "";
                     m_lorrebexMsgRegExp.USER_EXPORT_APPR_DP_CD = "";
                     m_lorrebexMsgRegExp.USER_EXPORT_APPR_DP_NAME = "";
@@ -412,7 +419,7 @@ namespace quadaLio.tool
                     // Export-receiver fields are always set to empty strings, not looked up.
                     m_lorrebexMsgRegExp.USER_EXPORT_RCV_AU_ID = "";
                     m_lorrebexMsgRegExp.USER_EXPORT_RCV_AU_NAME = "";
-                    m_lorrebexMsgRegExp.USER_EXPORT_RCV_CO_BUSINESS_NO = "";
+                    m_lorrebexMsgRegExp.USER_EXPORT_RCV_COMPANY_CODE = "";
                     m_lorrebexMsgRegExp.USER_EXPORT_RCV_CO_COMPANY = "";
                     m_lorrebexMsgRegExp.USER_EXPORT_RCV_DP_CD = "";
                     m_lorrebexMsgRegExp.USER_EXPORT_RCV_DP_NAME = "";
@@ -481,10 +488,10 @@ namespace quadaLio.tool
                 {
                     Program.g_lorreBexLogger.WriteLine("[createRaiHeader] USER_COPYRIGHT_AU_NAME 검증 실패 ");
                 }
-                Program.g_lorreBexLogger.WriteLine("[createRaiHeader] USER_COPYRIGHT_CO_BUSINESS_NO : " + m_lorrebexMsgRegExp.USER_COPYRIGHT_CO_BUSINESS_NO);
-                if (m_lorrebexMsgRegExp?.USER_COPYRIGHT_CO_BUSINESS_NO == null)
+                Program.g_lorreBexLogger.WriteLine("[createRaiHeader] USER_COPYRIGHT_COMPANY_CODE : " + m_lorrebexMsgRegExp.USER_COPYRIGHT_COMPANY_CODE);
+                if (m_lorrebexMsgRegExp?.USER_COPYRIGHT_COMPANY_CODE == null)
                 {
-                    Program.g_lorreBexLogger.WriteLine("[createRaiHeader] USER_COPYRIGHT_CO_BUSINESS_NO 검증 실패 ");
+                    Program.g_lorreBexLogger.WriteLine("[createRaiHeader] USER_COPYRIGHT_COMPANY_CODE 검증 실패 ");
                 }
                 Program.g_lorreBexLogger.WriteLine("[createRaiHeader] USER_COPYRIGHT_CO_COMPANY : " + m_lorrebexMsgRegExp.USER_COPYRIGHT_CO_COMPANY);
                 if (m_lorrebexMsgRegExp?.USER_COPYRIGHT_CO_COMPANY == null)
@@ -506,10 +513,10 @@ namespace quadaLio.tool
                 {
                     Program.g_lorreBexLogger.WriteLine("[createRaiHeader] USER_LOGIN_AU_NAME 검증 실패 ");
                 }
-                Program.g_lorreBexLogger.WriteLine("[createRaiHeader] USER_LOGIN_CO_BUSINESS_NO : " + m_lorrebexMsgRegExp.USER_LOGIN_CO_BUSINESS_NO);
-                if (m_lorrebexMsgRegExp?.USER_LOGIN_CO_BUSINESS_NO == null)
+                Program.g_lorreBexLogger.WriteLine("[createRaiHeader] USER_LOGIN_COMPANY_CODE : " + m_lorrebexMsgRegExp.USER_LOGIN_COMPANY_CODE);
+                if (m_lorrebexMsgRegExp?.USER_LOGIN_COMPANY_CODE == null)
                 {
-                    Program.g_lorreBexLogger.WriteLine("[createRaiHeader] USER_LOGIN_CO_BUSINESS_NO 검증 실패 ");
+                    Program.g_lorreBexLogger.WriteLine("[createRaiHeader] USER_LOGIN_COMPANY_CODE 검증 실패 ");
                 }
                 Program.g_lorreBexLogger.WriteLine("[createRaiHeader] USER_LOGIN_CO_COMPANY : " + m_lorrebexMsgRegExp.USER_LOGIN_CO_COMPANY);
                 if (m_lorrebexMsgRegExp?.USER_LOGIN_CO_COMPANY == null)
@@ -606,8 +613,8 @@ namespace quadaLio.tool
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_FROM_AU_NAME == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_FROM_AU_NAME 검증 실패 ");
 
-                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_FROM_CO_BUSINESS_NO == null)
-                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_FROM_CO_BUSINESS_NO 검증 실패 ");
+                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_FROM_COMPANY_CODE == null)
+                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_FROM_COMPANY_CODE 검증 실패 ");
 
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_FROM_DP_NAME == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_FROM_DP_NAME 검증 실패 ");
@@ -628,8 +635,8 @@ namespace quadaLio.tool
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_AU_NAME == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_AU_NAME 검증 실패 ");
 
-                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_CO_BUSINESS_NO == null)
-                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_CO_BUSINESS_NO 검증 실패 ");
+                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_COMPANY_CODE == null)
+                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_COMPANY_CODE 검증 실패 ");
 
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_CO_COMPANY == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_CO_COMPANY 검증 실패 ");
@@ -661,8 +668,8 @@ namespace quadaLio.tool
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_FROM_AU_NAME == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_FROM_AU_NAME 검증 실패 ");
 
-                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_FROM_CO_BUSINESS_NO == null)
-                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_FROM_CO_BUSINESS_NO 검증 실패 ");
+                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_FROM_COMPANY_CODE == null)
+                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_FROM_COMPANY_CODE 검증 실패 ");
 
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_FROM_DP_NAME == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_FROM_DP_NAME 검증 실패 ");
@@ -682,8 +689,8 @@ namespace quadaLio.tool
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_AU_NAME == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_AU_NAME 검증 실패 ");
 
-                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_CO_BUSINESS_NO == null)
-                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_CO_BUSINESS_NO 검증 실패 ");
+                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_COMPANY_CODE == null)
+                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_COMPANY_CODE 검증 실패 ");
 
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_CO_COMPANY == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_CO_COMPANY 검증 실패 ");
@@ -711,8 +718,8 @@ namespace quadaLio.tool
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_FROM_AU_NAME == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_FROM_AU_NAME 검증 실패 ");
 
-                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_FROM_CO_BUSINESS_NO == null)
-                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_FROM_CO_BUSINESS_NO 검증 실패 ");
+                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_FROM_COMPANY_CODE == null)
+                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_FROM_COMPANY_CODE 검증 실패 ");
 
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_FROM_DP_NAME == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_FROM_DP_NAME 검증 실패 ");
@@ -732,8 +739,8 @@ namespace quadaLio.tool
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_AU_NAME == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_AU_NAME 검증 실패 ");
 
-                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_CO_BUSINESS_NO == null)
-                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_CO_BUSINESS_NO 검증 실패 ");
+                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_COMPANY_CODE == null)
+                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_COMPANY_CODE 검증 실패 ");
 
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_CO_COMPANY == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_CO_COMPANY 검증 실패 ");
@@ -786,8 +793,8 @@ namespace quadaLio.tool
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_AU_NAME == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_AU_NAME 검증 실패 ");
 
-                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_CO_BUSINESS_NO == null)
-                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_CO_BUSINESS_NO 검증 실패 ");
+                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_COMPANY_CODE == null)
+                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_COMPANY_CODE 검증 실패 ");
 
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_CO_COMPANY == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_CO_COMPANY 검증 실패 ");
@@ -815,8 +822,8 @@ namespace quadaLio.tool
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_AU_NAME == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_AU_NAME 검증 실패 ");
 
-                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_CO_BUSINESS_NO == null)
-                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_CO_BUSINESS_NO 검증 실패 ");
+                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_COMPANY_CODE == null)
+                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_COMPANY_CODE 검증 실패 ");
 
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_CO_COMPANY == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_CO_COMPANY 검증 실패 ");
@@ -890,8 +897,8 @@ namespace quadaLio.tool
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_FROM_AU_NAME == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_FROM_AU_NAME 검증 실패 ");
 
-                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_FROM_CO_BUSINESS_NO == null)
-                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_FROM_CO_BUSINESS_NO 검증 실패 ");
+                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_FROM_COMPANY_CODE == null)
+                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_FROM_COMPANY_CODE 검증 실패 ");
 
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_FROM_DP_NAME == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_FROM_DP_NAME 검증 실패 ");
@@ -911,8 +918,8 @@ namespace quadaLio.tool
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_AU_NAME == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_AU_NAME 검증 실패 ");
 
-                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_CO_BUSINESS_NO == null)
-                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_CO_BUSINESS_NO 검증 실패 ");
+                    if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_COMPANY_CODE == null)
+                        Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_COMPANY_CODE 검증 실패 ");
 
                     if (m_lorrebexMsgRegExp == null || m_lorrebexMsgRegExp.USER_TO_CO_COMPANY == null)
                         Program.g_lorreBexLogger.WriteLine("[checkMessageVariable] USER_TO_CO_COMPANY 검증 실패 ");
@@ -1136,7 +1143,7 @@ namespace quadaLio.tool
 
             try
             {
-                string m_tranferFullPath = @"R:\" + Program.g_recvTmpPath + @"\" + @"p_AppDataDown\" + "agentAuth.conf";
+                string m_tranferFullPath = pathTool.MapPath(@"R:\" + Program.g_recvTmpPath + @"\" + @"p_AppDataDown\" + "agentAuth.conf");
                 // The result depends on whether this file exists at call time. Headers made before
                 // and after it appears carry different rights.
                 if (File.Exists(m_tranferFullPath))

@@ -1,4 +1,5 @@
 using quadaLio.dataStruct;
+using lorreBex.dataStruct;
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;

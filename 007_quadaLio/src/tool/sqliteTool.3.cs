@@ -1,5 +1,5 @@
 using quadaLio.dataStruct;
-using quadaLio.etc;
+using lorreBex.dataStruct;
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Data.SQLite;
 using quadaLio.dataStruct;
+using lorreBex.dataStruct;
 
 namespace quadaLio.tool
 {

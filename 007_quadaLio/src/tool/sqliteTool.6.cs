@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Text;
 using quadaLio.dataStruct;
-using quadaLio.commonObject;
+using lorreBex.dataStruct;
 
 namespace quadaLio.tool
 {

@@ -48,7 +48,7 @@ namespace quadaLio.tool
         /// joined through FI_DI_IDX. A failure is logged and returns 0, so it cannot be told apart
         /// from "no match".
         /// </summary>
-        public int selectOverlapCount(dataStruct.tbSqlStruct m_sqlData)
+        public int selectOverlapCount(lorreBex.dataStruct.tbSqlStruct m_sqlData)
         {
             int returnCount = 0;
 
@@ -98,7 +98,7 @@ namespace quadaLio.tool
         /// Counts files by display name (FI_FILENAME_VIEW) within one folder index, not by stored
         /// name. As with the other counters, an error returns 0 rather than -1.
         /// </summary>
-        public int dupOverlapCount(dataStruct.tbSqlStruct m_sqlData)
+        public int dupOverlapCount(lorreBex.dataStruct.tbSqlStruct m_sqlData)
         {
             int returnCount = 0;
 
@@ -144,7 +144,7 @@ namespace quadaLio.tool
         /// Only rows with FI_USABLE = 1 are counted, so disabled entries with the same code do not
         /// count as taken. An error returns 0.
         /// </summary>
-        public int selectFileNameCodeCount(dataStruct.tbSqlStruct m_sqlData)
+        public int selectFileNameCodeCount(lorreBex.dataStruct.tbSqlStruct m_sqlData)
         {
             int returnCount = 0;
 
@@ -193,11 +193,11 @@ namespace quadaLio.tool
         /// input values are echoed in the result even when no row matched, so check returnVal: 1
         /// means updated, 0 means not found and -1 means an error.
         /// </summary>
-        public System.Collections.Generic.List<dataStruct.tbSqlStruct> updateTB_DIRECTORY(dataStruct.tbSqlStruct m_sqlData)
+        public System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct> updateTB_DIRECTORY(lorreBex.dataStruct.tbSqlStruct m_sqlData)
         {
-            var returnList = new System.Collections.Generic.List<dataStruct.tbSqlStruct>();
+            var returnList = new System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct>();
             long reVal = 0;
-            var returnStruct = new dataStruct.tbSqlStruct();
+            var returnStruct = new lorreBex.dataStruct.tbSqlStruct();
             
             
             try
@@ -252,11 +252,11 @@ namespace quadaLio.tool
         /// Only DI_ROOT_IDX and DI_LEVEL are written. DI_SUPER_IDX is echoed back unchanged from
         /// the input, and DI_ROOT_IDX is not copied into the result.
         /// </summary>
-        public System.Collections.Generic.List<dataStruct.tbSqlStruct> updateDI_LEVEL(dataStruct.tbSqlStruct m_sqlData)
+        public System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct> updateDI_LEVEL(lorreBex.dataStruct.tbSqlStruct m_sqlData)
         {
-            var returnList = new System.Collections.Generic.List<dataStruct.tbSqlStruct>();
+            var returnList = new System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct>();
             long reVal = 0;
-            var returnStruct = new dataStruct.tbSqlStruct();
+            var returnStruct = new lorreBex.dataStruct.tbSqlStruct();
             
             
             try
@@ -304,11 +304,11 @@ namespace quadaLio.tool
         /// after the update, so no input fields are echoed back. A returnVal of 0 means no row had
         /// that FI_IDX, and -1 means the update threw.
         /// </summary>
-        public System.Collections.Generic.List<dataStruct.tbSqlStruct> updateTB_FILE(dataStruct.tbSqlStruct m_sqlData)
+        public System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct> updateTB_FILE(lorreBex.dataStruct.tbSqlStruct m_sqlData)
         {
-            var returnList = new System.Collections.Generic.List<dataStruct.tbSqlStruct>();
+            var returnList = new System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct>();
             long reVal = 0;
-            var returnStruct = new dataStruct.tbSqlStruct();
+            var returnStruct = new lorreBex.dataStruct.tbSqlStruct();
             
             
             try
@@ -344,7 +344,7 @@ namespace quadaLio.tool
                 Program.g_lorreBexLogger.WriteLine("[updateTB_FILE] error updateTB_FILE 데이터 수정에 실패했습니다. " + ex.Message);
             }
 
-            returnStruct = new dataStruct.tbSqlStruct();
+            returnStruct = new lorreBex.dataStruct.tbSqlStruct();
 
             returnStruct.returnVal = reVal;
             returnList.Add(returnStruct);
@@ -355,11 +355,11 @@ namespace quadaLio.tool
         /// Moves a file to another folder and renames its display name in one statement. Only
         /// returnVal is returned.
         /// </summary>
-        public System.Collections.Generic.List<dataStruct.tbSqlStruct> updatedupTB_FILE(dataStruct.tbSqlStruct m_sqlData)
+        public System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct> updatedupTB_FILE(lorreBex.dataStruct.tbSqlStruct m_sqlData)
         {
-            var returnList = new System.Collections.Generic.List<dataStruct.tbSqlStruct>();
+            var returnList = new System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct>();
             long reVal = 0;
-            var returnStruct = new dataStruct.tbSqlStruct();
+            var returnStruct = new lorreBex.dataStruct.tbSqlStruct();
             
             
             try
@@ -393,7 +393,7 @@ namespace quadaLio.tool
                 Program.g_lorreBexLogger.WriteLine("[updateTB_FILE] error updateTB_FILE 데이터 수정에 실패했습니다. " + ex.Message);
             }
 
-            returnStruct = new dataStruct.tbSqlStruct();
+            returnStruct = new lorreBex.dataStruct.tbSqlStruct();
 
             returnStruct.returnVal = reVal;
             returnList.Add(returnStruct);
@@ -404,11 +404,11 @@ namespace quadaLio.tool
         /// Changes the parent and the name of one folder together. Child folders and files keep
         /// their own indexes and are not touched here.
         /// </summary>
-        public System.Collections.Generic.List<dataStruct.tbSqlStruct> updatedupDI_DIRNAME(dataStruct.tbSqlStruct m_sqlData)
+        public System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct> updatedupDI_DIRNAME(lorreBex.dataStruct.tbSqlStruct m_sqlData)
         {
-            var returnList = new System.Collections.Generic.List<dataStruct.tbSqlStruct>();
+            var returnList = new System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct>();
             long reVal = 0;
-            var returnStruct = new dataStruct.tbSqlStruct();
+            var returnStruct = new lorreBex.dataStruct.tbSqlStruct();
             
             
             try
@@ -442,20 +442,20 @@ namespace quadaLio.tool
                 Program.g_lorreBexLogger.WriteLine("[updatedupDI_DIRNAME] error updatedupDI_DIRNAME 데이터 수정에 실패했습니다. " + ex.Message);
             }
 
-            returnStruct = new dataStruct.tbSqlStruct();
+            returnStruct = new lorreBex.dataStruct.tbSqlStruct();
 
             returnStruct.returnVal = reVal;
             returnList.Add(returnStruct);
             return returnList;
         }
 
-        public System.Collections.Generic.List<dataStruct.tbSqlStruct> updateFI_SERVER_REGISTER(dataStruct.tbSqlStruct m_sqlData)
+        public System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct> updateFI_SERVER_REGISTER(lorreBex.dataStruct.tbSqlStruct m_sqlData)
         {
-            var returnList = new System.Collections.Generic.List<dataStruct.tbSqlStruct>();
+            var returnList = new System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct>();
             var searchOption = string.Empty;
     
             long reVal = 0;
-            var returnStruct = new dataStruct.tbSqlStruct();
+            var returnStruct = new lorreBex.dataStruct.tbSqlStruct();
 
             try
             {
@@ -501,7 +501,7 @@ namespace quadaLio.tool
                 Program.g_lorreBexLogger.WriteLine("[updateFI_SERVER_REGISTER] error TB_FILE 데이터 수정에 실패했습니다. " + ex.Message);
             }
 
-            returnStruct = new dataStruct.tbSqlStruct();
+            returnStruct = new lorreBex.dataStruct.tbSqlStruct();
 
             returnStruct.returnVal = reVal;
             returnList.Add(returnStruct);
@@ -512,11 +512,11 @@ namespace quadaLio.tool
         /// Matches on FI_FILENAMECODE, so every row sharing that code receives the same
         /// FI_ORG_DATA. This includes rows with FI_USABLE other than 1.
         /// </summary>
-        public System.Collections.Generic.List<dataStruct.tbSqlStruct> updateFI_ORG_DATA(dataStruct.tbSqlStruct m_sqlData)
+        public System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct> updateFI_ORG_DATA(lorreBex.dataStruct.tbSqlStruct m_sqlData)
         {
-            var returnList = new System.Collections.Generic.List<dataStruct.tbSqlStruct>();
+            var returnList = new System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct>();
             long reVal = 0;
-            var returnStruct = new dataStruct.tbSqlStruct();
+            var returnStruct = new lorreBex.dataStruct.tbSqlStruct();
 
             try
             {
@@ -546,7 +546,7 @@ namespace quadaLio.tool
                 Program.g_lorreBexLogger.WriteLine("[updateFI_ORG_DATA] error TB_FILE 데이터 수정에 실패했습니다. " + ex.Message);
             }
 
-            returnStruct = new dataStruct.tbSqlStruct();
+            returnStruct = new lorreBex.dataStruct.tbSqlStruct();
 
             returnStruct.returnVal = reVal;
             returnList.Add(returnStruct);
@@ -557,11 +557,11 @@ namespace quadaLio.tool
         /// Same matching rule as updateFI_ORG_DATA: every row with this FI_FILENAMECODE gets the
         /// header data.
         /// </summary>
-        public System.Collections.Generic.List<dataStruct.tbSqlStruct> updateFI_ORG_HEADERDATA(dataStruct.tbSqlStruct m_sqlData)
+        public System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct> updateFI_ORG_HEADERDATA(lorreBex.dataStruct.tbSqlStruct m_sqlData)
         {
-            var returnList = new System.Collections.Generic.List<dataStruct.tbSqlStruct>();
+            var returnList = new System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct>();
             long reVal = 0;
-            var returnStruct = new dataStruct.tbSqlStruct();
+            var returnStruct = new lorreBex.dataStruct.tbSqlStruct();
             try
             {
                 using(var dbCon = new SQLiteConnection(this.connectString))
@@ -589,7 +589,7 @@ namespace quadaLio.tool
                 Program.g_lorreBexLogger.WriteLine("[updateFI_ORG_HEADERDATA] error TB_FILE 데이터 수정에 실패했습니다. " + ex.Message);
             }
 
-            returnStruct = new dataStruct.tbSqlStruct();
+            returnStruct = new lorreBex.dataStruct.tbSqlStruct();
 
             returnStruct.returnVal = reVal;
             returnList.Add(returnStruct);
@@ -600,11 +600,11 @@ namespace quadaLio.tool
         /// Builds the SET list from the flags that are greater than zero. CU_IDX is the only bound
         /// parameter, and the flag values are formatted directly into the text.
         /// </summary>
-        public System.Collections.Generic.List<dataStruct.tbSqlStruct> updateTB_CONTACTUSER(dataStruct.tbSqlStruct m_sqlData)
+        public System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct> updateTB_CONTACTUSER(lorreBex.dataStruct.tbSqlStruct m_sqlData)
         {
-            var returnList = new System.Collections.Generic.List<dataStruct.tbSqlStruct>();
+            var returnList = new System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct>();
             long reVal = 0;
-            var returnStruct = new dataStruct.tbSqlStruct();
+            var returnStruct = new lorreBex.dataStruct.tbSqlStruct();
  
             try
             {
@@ -657,7 +657,7 @@ namespace quadaLio.tool
                 Program.g_lorreBexLogger.WriteLine("[updateTB_CONTACTUSER] error TB_CONTACTUSER 데이터 수정에 실패했습니다. " + ex.Message);
             }
 
-            returnStruct = new dataStruct.tbSqlStruct();
+            returnStruct = new lorreBex.dataStruct.tbSqlStruct();
             returnStruct.returnVal = reVal;
             returnList.Add(returnStruct);
             return returnList;
@@ -667,11 +667,11 @@ namespace quadaLio.tool
         /// Builds the SET list from the fields that are present. NT_OWN is bound as a parameter,
         /// while NT_CODE and NT_COUNT are formatted into the text as numbers.
         /// </summary>
-        public System.Collections.Generic.List<dataStruct.tbSqlStruct> updateTB_NETTASK(dataStruct.tbSqlStruct m_sqlData)
+        public System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct> updateTB_NETTASK(lorreBex.dataStruct.tbSqlStruct m_sqlData)
         {
-            var returnList = new System.Collections.Generic.List<dataStruct.tbSqlStruct>();
+            var returnList = new System.Collections.Generic.List<lorreBex.dataStruct.tbSqlStruct>();
             long reVal = 0;
-            var returnStruct = new dataStruct.tbSqlStruct();
+            var returnStruct = new lorreBex.dataStruct.tbSqlStruct();
  
             try
             {
@@ -728,7 +728,7 @@ namespace quadaLio.tool
                 Program.g_lorreBexLogger.WriteLine("[updateTB_NETTASK] error TB_FILE 데이터 수정에 실패했습니다. " + ex.Message);
             }
 
-            returnStruct = new dataStruct.tbSqlStruct();
+            returnStruct = new lorreBex.dataStruct.tbSqlStruct();
             returnStruct.returnVal = reVal;
             returnList.Add(returnStruct);
             return returnList;

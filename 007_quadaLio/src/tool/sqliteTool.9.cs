@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Text;
 using quadaLio.dataStruct;
+using lorreBex.dataStruct;
 
 namespace quadaLio.tool
 {

@@ -26,9 +26,9 @@ namespace quadaLio.tool
         {
             // CreateDirectory does nothing when the folder already exists, so this is safe to run
             // on every construction. It must come before CreateFile, which needs the folder.
-            Directory.CreateDirectory("R:\\" + Program.g_recvTmpPath + "\\p_DB\\");
+            Directory.CreateDirectory(pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_DB\\"));
 
-            m_lorreBexDbFullPath = "R:\\" + Program.g_recvTmpPath + "\\p_DB\\" + _appPropertyDataHash + "_lorreBex.raidb";
+            m_lorreBexDbFullPath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_DB\\" + _appPropertyDataHash + "_lorreBex.raidb");
             Program.g_lorreBexLogger.WriteLine("사용자 DB 접근 경로 : " + this.m_lorreBexDbFullPath);
             // An existing file is never recreated here, so data from earlier runs is kept.
             if (!File.Exists(this.m_lorreBexDbFullPath))
