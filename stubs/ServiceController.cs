@@ -2,6 +2,7 @@
 // does not implement on Linux. The suite's services run here as plain processes started by ./start:
 // a service is installed when its program is in the program folder and running while its process lives.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -42,7 +43,27 @@ namespace System.ServiceProcess
 
         private static string programFolder
         {
-            get { return AppDomain.CurrentDomain.BaseDirectory; }
+            get { return Path.GetDirectoryName(typeof(ServiceController).Assembly.Location); }
+        }
+
+        // The service's processes; one that ends while the list is read is left out.
+        private List<Process> processes()
+        {
+            List<Process> found = new List<Process>();
+            foreach (Process process in Process.GetProcesses())
+            {
+                try
+                {
+                    if (Path.GetFileName(process.ProcessName) == programName)
+                    {
+                        found.Add(process);
+                    }
+                }
+                catch (InvalidOperationException)
+                {
+                }
+            }
+            return found;
         }
 
         public ServiceControllerStatus Status
@@ -53,7 +74,7 @@ namespace System.ServiceProcess
                 {
                     throw new InvalidOperationException("Service " + ServiceName + " was not found on computer '.'.");
                 }
-                return Process.GetProcessesByName(programName).Length > 0 ? ServiceControllerStatus.Running : ServiceControllerStatus.Stopped;
+                return processes().Count > 0 ? ServiceControllerStatus.Running : ServiceControllerStatus.Stopped;
             }
         }
 
@@ -73,7 +94,7 @@ namespace System.ServiceProcess
 
         public void Stop()
         {
-            foreach (Process process in Process.GetProcessesByName(programName))
+            foreach (Process process in processes())
             {
                 process.Kill();
                 process.WaitForExit();

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using dalnoRex.log;
+using lorreBex.log;
 using dalnoRex.tool;
 
 namespace dalnoRex

@@ -1,6 +1,9 @@
 using System;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using lorreBex.log;
+
+[assembly: InternalsVisibleTo("lorreBexRemoveCmd.Tests")]
 
 namespace lorreBexRemoveCmd
 {

@@ -10,6 +10,8 @@ using quadaLio.dataStruct;
 using quadaLio.tool;
 
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("quadaLio.Tests")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("dalnoRex.Tests")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("stubs.Tests")]
 
 namespace quadaLio
 {

@@ -122,6 +122,7 @@ namespace quadaLio
                         case "preventRedist": preventRedist(stream); break;
                         case "showMessage": showMessage(stream); break;
                         case "getFileIcons": getFileIcons(stream); break;
+                        case "getInfoGuard": getInfoGuard(stream); break;
 
                         case "checkMasterKey": checkMasterKey(stream); break;
                         case "userInitialSetting": userInitialSetting(stream); break;

@@ -1,9 +1,13 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Windows.Forms;
+using lorreBex.dataStruct;
 using lorreBex.log;
 using lorreBexRemoveCmd;
+using lorreBexRemoveCmd.tool;
 using Xunit;
 
 namespace lorreBexRemoveCmd.Tests
@@ -15,8 +19,7 @@ namespace lorreBexRemoveCmd.Tests
         public lorreBexRemoveCmdFormTests()
         {
             Environment.SetEnvironmentVariable("LORREBEX_ROOT", root);
-            Type program = typeof(lorreBexRemoveCmdForm).Assembly.GetType("lorreBexRemoveCmd.Program");
-            program.GetField("g_lorreBexLogger").SetValue(null, new lorreBexLogger("lorreBexRemoveCmdTests"));
+            Program.g_lorreBexLogger = new lorreBexLogger("lorreBexRemoveCmdTests");
         }
 
         public void Dispose()
@@ -63,6 +66,51 @@ namespace lorreBexRemoveCmd.Tests
             Assert.Equal(new[] { self }, Directory.GetFiles(install, "*.*", SearchOption.AllDirectories));
             Assert.False(Directory.Exists(Path.Combine(root, "C", "Users", "Public", "Roaming", "lorreBex")));
             Assert.False(Directory.Exists(Path.Combine(root, "C", "Users", Environment.UserName, "AppData", "Roaming", "lorreBex")));
+        }
+
+        private static void waitForAgentService()
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                try
+                {
+                    new TcpClient("127.0.0.1", 5250).Close();
+                    return;
+                }
+                catch (SocketException)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
+            }
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void RemoveUnmountsSecureDiskDeletesItWhenChosenAndStopsAgentService(bool deleteDisk)
+        {
+            makeFile("C", "Program Files (x86)", "lorreBex", "lorreBexRemoveCmd.exe");
+            string start = Path.Combine(Path.GetDirectoryName(typeof(lorreBexRemoveCmdForm).Assembly.Location), "..", "start");
+            ProcessStartInfo psi = new ProcessStartInfo(start, "raltaVik") { UseShellExecute = false };
+            Process service = Process.Start(psi);
+            waitForAgentService();
+
+            ipcStruct create = new ipcStruct();
+            create.cmd = "vhd create";
+            create.vhdPath = "C:\\";
+            create.vhdName = "LorreBexDisk.vhd";
+            Assert.Equal("success", new ipcTool().sendMessage(create));
+            Assert.True(Directory.Exists(Path.Combine(root, "R")));
+
+            using (lorreBexRemoveCmdForm form = new lorreBexRemoveCmdForm())
+            {
+                ((RadioButton)form.Controls.Find(deleteDisk ? "rb_vhdDelete" : "rb_vhdPreservation", true)[0]).Checked = true;
+                clickRemove(form);
+            }
+
+            Assert.True(service.WaitForExit(5000));
+            Assert.False(Directory.Exists(Path.Combine(root, "R")));
+            Assert.Equal(!deleteDisk, Directory.Exists(Path.Combine(root, "C", "LorreBexDisk.vhd")));
         }
     }
 }

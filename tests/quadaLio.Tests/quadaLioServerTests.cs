@@ -112,6 +112,11 @@ namespace quadaLio.Tests
                 {
                     c.send("ready1");
                     string itemCode = c.read();
+                    if (itemCode == "nofile")
+                    {
+                        // a header this key can't open (another test's): skipped, as lorreBex does
+                        continue;
+                    }
                     c.send("ready2");
                     int historySize = int.Parse(c.read());
                     string history = string.Empty;

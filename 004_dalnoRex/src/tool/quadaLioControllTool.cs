@@ -2,7 +2,7 @@ using System;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Text;
-using dalnoRex.dataStruct;
+using lorreBex.dataStruct;
 
 namespace dalnoRex.tool
 {

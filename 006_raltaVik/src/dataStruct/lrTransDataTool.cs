@@ -1,4 +1,5 @@
 using System;
+using lorreBex.dataStruct;
 
 namespace raltaVik.dataStruct
 {

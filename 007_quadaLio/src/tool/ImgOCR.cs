@@ -8,9 +8,8 @@ namespace quadaLio.tool
         public string ReadImgOCRData(string strImgFilepath)
         {
             string strOCRData = string.Empty;
-            // The tessdata folder is resolved from the process's current directory, not the
-            // executable's folder, so a changed working directory makes engine creation fail.
-            string tessDataPath = System.Environment.CurrentDirectory + "\\tessdata";
+            // The tessdata folder sits beside the executable, whatever the working directory.
+            string tessDataPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tessdata");
             try
             {
                 using (var engine = new TesseractEngine(tessDataPath, "kor+eng", EngineMode.Default))

@@ -9,6 +9,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using DocumentFormat.OpenXml.Packaging;
 
 namespace quadaLio.tool
 {
@@ -124,44 +125,24 @@ namespace quadaLio.tool
         {
 
             String strFileData = String.Empty;
-            Microsoft.Office.Interop.Word.Document doc = null;
-            Microsoft.Office.Interop.Word.Application wordApp = null;
 
             try
             {
                 Program.g_lorreBexLogger.WriteLine("ReadWordData Start");
 
-                Object fileName = strFilepath;
-                Object missing = System.Reflection.Missing.Value;
-                // Word is started through its COM class id instead of a typed constructor. Every
-                // call starts a new Word instance, which Quit and ReleaseObject must shut down.
-                wordApp = (Microsoft.Office.Interop.Word.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046")));
-                // The document is opened read-only so the scan never changes the user's file.
-                Object readOnly = true;
-                Microsoft.Office.Interop.Word.Documents docs = wordApp.Documents;
-                
-                Microsoft.Office.Interop.Word._Document _doc = docs.Open(ref fileName, ref missing, ref readOnly, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
-                // The whole story is selected so the copy covers the entire body text, not just
-                // the current cursor range.
-                _doc.ActiveWindow.Selection.WholeStory();
-                _doc.ActiveWindow.Selection.Copy();
-
-                // Word text is taken from the clipboard after Selection.Copy. Any clipboard
-                // content the user had is replaced. Clipboard access in Windows Forms needs the
-                // calling thread to be STA.
-                strFileData = Clipboard.GetDataObject().GetData(DataFormats.Text).ToString();
-                _doc.Close(ref missing, ref missing, ref missing);
-                readOnly = Type.Missing;
-                ((Microsoft.Office.Interop.Word._Application)wordApp).Quit(ref readOnly, ref readOnly, ref readOnly);
+                // The document is opened read-only (Open XML, .docx) so the scan never changes the
+                // user's file. Each paragraph ends a line, as in the text Word copies.
+                using (WordprocessingDocument doc = WordprocessingDocument.Open(strFilepath, false))
+                {
+                    foreach (DocumentFormat.OpenXml.Wordprocessing.Paragraph paragraph in doc.MainDocumentPart.Document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>())
+                    {
+                        strFileData += paragraph.InnerText + Environment.NewLine;
+                    }
+                }
             }
             catch (Exception e)
             {
                 Program.g_lorreBexLogger.WriteLine("[ERROR] ReadWordData Exception : " + e.Message);
-            }
-            finally
-            {
-                ReleaseObject(doc);
-                ReleaseObject(wordApp);
             }
             
             // The detectors run even after a failure. The caller then gets a report in which every
@@ -171,65 +152,39 @@ namespace quadaLio.tool
 
         public String ReadPptData(String strFilepath)
         {
-            UInt32 intProcessID = 0;
             String strFileData = String.Empty;
-            Microsoft.Office.Interop.PowerPoint.Application pptApplication = null;
-            Microsoft.Office.Interop.PowerPoint.Presentations multi_presentations = null;
-            Microsoft.Office.Interop.PowerPoint.Presentation presentation = null;
             try
             {
                 Program.g_lorreBexLogger.WriteLine("ReadPptData Start");
 
-                pptApplication = (Microsoft.Office.Interop.PowerPoint.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("91493441-5A91-11CF-8700-00AA0060263B")));
-                // The process id is taken from PowerPoint's window handle so that the finally
-                // block can kill that exact process even if Quit or Close fails.
-                GetWindowThreadProcessId(new IntPtr(pptApplication.HWND), out intProcessID);
-                multi_presentations = pptApplication.Presentations;
-
-                presentation = multi_presentations.Open(strFilepath, Microsoft.Office.Core.MsoTriState.msoTrue, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse);
-
-                for(int i = 0; i < presentation.Slides.Count; i++)
+                using (PresentationDocument presentation = PresentationDocument.Open(strFilepath, false))
                 {
-                    // PowerPoint slide collections are 1-based, hence i + 1 while the loop counter
-                    // starts at 0.
-                    foreach (Microsoft.Office.Interop.PowerPoint.Shape shape in presentation.Slides[i + 1].Shapes)
+                    PresentationPart presentationPart = presentation.PresentationPart;
+                    // Slides in show order, then the shapes of each slide that hold text.
+                    foreach (DocumentFormat.OpenXml.Presentation.SlideId slideId in presentationPart.Presentation.SlideIdList.Elements<DocumentFormat.OpenXml.Presentation.SlideId>())
                     {
-                        if (shape.HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)
+                        SlidePart slidePart = (SlidePart)presentationPart.GetPartById(slideId.RelationshipId);
+                        foreach (DocumentFormat.OpenXml.Presentation.Shape shape in slidePart.Slide.CommonSlideData.ShapeTree.Elements<DocumentFormat.OpenXml.Presentation.Shape>())
                         {
-                            if (shape.TextFrame.HasText == Microsoft.Office.Core.MsoTriState.msoTrue)
+                            if (shape.TextBody != null)
                             {
-                                String text = shape.TextFrame.TextRange.Text;
-                                // Text from each shape is followed by a comma, so text from
-                                // separate shapes never runs together into one number-like token.
-                                strFileData += text + ",";
+                                String text = String.Join("\r", shape.TextBody.Elements<DocumentFormat.OpenXml.Drawing.Paragraph>().Select(paragraph => paragraph.InnerText));
+                                if (text.Length > 0)
+                                {
+                                    // Text from each shape is followed by a comma, so text from
+                                    // separate shapes never runs together into one number-like token.
+                                    strFileData += text + ",";
+                                }
                             }
                         }
                     }
                 }
-
-                pptApplication.Quit();
-                presentation.Close();
 
                 Console.WriteLine(strFileData);
             }
             catch (Exception e)
             {
                 Program.g_lorreBexLogger.WriteLine("[ERROR] ReadPptData Exception : " + e.Message);
-            }
-            finally
-            {
-                // The COM wrappers are released before the process is killed.
-                ReleaseObject(pptApplication);
-                ReleaseObject(presentation);
-                ReleaseObject(multi_presentations);
-                // The kill happens only when the application was created and its id resolved,
-                // because an id of 0 means GetWindowThreadProcessId did not run or failed.
-                if (pptApplication != null && intProcessID > 0)
-                {
-                    Process process = Process.GetProcessById((int)intProcessID);
-                    process.Kill();
-                    process.Close();
-                }
             }
 
             return GetFindInfo(strFileData);
