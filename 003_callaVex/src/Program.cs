@@ -1,8 +1,13 @@
 using callaVex.DataStruct;
-using callaVex.log;
+using lorreBex.log;
 using callaVex.tool;
+using quadaLio.tool;
 using System;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+
+[assembly: InternalsVisibleTo("callaVex.Tests")]
+[assembly: InternalsVisibleTo("stubs.Tests")]
 
 namespace callaVex
 {
@@ -15,7 +20,7 @@ namespace callaVex
         /// settings path stays correct when the installer is launched from elsewhere.
         /// </summary>
         public static string g_curDirPath = Application.StartupPath;
-        public static string g_lorrebexVersionPath = g_curDirPath + "\\lorrebexVersion.conf";
+        public static string g_lorrebexVersionPath = pathTool.MapPath(g_curDirPath + "\\lorrebexVersion.conf");
         public static string g_agentVersion = string.Empty;
         public static string g_agentUpgradeCheck = string.Empty;
 
@@ -53,6 +58,13 @@ namespace callaVex
             // These must run before the first window is created.
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+
+            // 설치 설정 파일(lorrebex.conf) 로드 : 사용자 메일, 서버 주소
+            using (Modules.Mdu_loadConfig loadConfig = new Modules.Mdu_loadConfig())
+            {
+                loadConfig.LorreBexAgentConfigLoad();
+            }
+
             Application.Run(new Forms.Frm_Initializer());
         }
     }

@@ -3,14 +3,14 @@ using System.Runtime.InteropServices;
 
 namespace lorreBex.dataStruct 
 {
-    class structConvertTool
+    static class structConvertTool
     {
         /// <summary>
         /// Copies exactly Marshal.SizeOf(T) bytes from the start of the buffer, so the buffer must
         /// be at least that long; a shorter buffer makes Marshal.Copy throw, and any extra bytes
         /// are ignored.
         /// </summary>
-        public static T ByteToStruct<T>(byte[] buffer) where T : class
+        public static T ByteToStruct<T>(this byte[] buffer) where T : class
         {
             int size = Marshal.SizeOf(typeof(T));
             IntPtr ptr = Marshal.AllocHGlobal(size);
@@ -20,6 +20,15 @@ namespace lorreBex.dataStruct
             Marshal.FreeHGlobal(ptr);
 
             return obj;
+        }
+
+        /// <summary>
+        /// The typed and extension form the tools call (structConvertTool.StructToByte&lt;T&gt;(x),
+        /// msg.StructToByte()).
+        /// </summary>
+        public static byte[] StructToByte<T>(this T obj) where T : class
+        {
+            return StructToByte((Object)obj);
         }
 
         public static byte[] StructToByte(Object obj)

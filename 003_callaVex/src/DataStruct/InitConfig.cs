@@ -21,5 +21,15 @@ namespace callaVex.DataStruct
         public string ADMINIP { get; }
         public string ADMINPORT { get; }
 
+        /// <summary>
+        /// 네이버 로그인 주소와 앱 정보 : 설정 파일의 naverAuthUrl, naverTokenUrl, naverUserInfoUrl,
+        /// naverClientId, naverClientSecret (없으면 빈 값).
+        /// </summary>
+        public string NAVERAUTHURL { get; set; } = string.Empty;
+        public string NAVERTOKENURL { get; set; } = string.Empty;
+        public string NAVERUSERINFOURL { get; set; } = string.Empty;
+        public string NAVERCLIENTID { get; set; } = string.Empty;
+        public string NAVERCLIENTSECRET { get; set; } = string.Empty;
+
     }
 }

@@ -83,6 +83,12 @@ namespace callaVex.Modules
                 if (kv_pairs.ContainsKey("userMail") && kv_pairs.ContainsKey("frontSvrIp") && kv_pairs.ContainsKey("frontSvrPort") && kv_pairs.ContainsKey("adminIp") && kv_pairs.ContainsKey("adminPort"))
                 {
                     Program.g_Config = new InitConfig(kv_pairs["userMail"], kv_pairs["frontSvrIp"], kv_pairs["frontSvrPort"], kv_pairs["adminIp"], kv_pairs["adminPort"]);
+                    string naverValue;
+                    if (kv_pairs.TryGetValue("naverAuthUrl", out naverValue)) Program.g_Config.NAVERAUTHURL = naverValue;
+                    if (kv_pairs.TryGetValue("naverTokenUrl", out naverValue)) Program.g_Config.NAVERTOKENURL = naverValue;
+                    if (kv_pairs.TryGetValue("naverUserInfoUrl", out naverValue)) Program.g_Config.NAVERUSERINFOURL = naverValue;
+                    if (kv_pairs.TryGetValue("naverClientId", out naverValue)) Program.g_Config.NAVERCLIENTID = naverValue;
+                    if (kv_pairs.TryGetValue("naverClientSecret", out naverValue)) Program.g_Config.NAVERCLIENTSECRET = naverValue;
                     Program.g_lorreBexLogger.WriteLine("[LC] 설정 파일 로드 완료");
                 }
                 else

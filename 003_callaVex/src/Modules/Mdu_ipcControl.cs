@@ -2,6 +2,7 @@ using callaVex.DataStruct;
 using System;
 using System.Net.Sockets;
 using System.Text;
+using Mdu_structConvertTool = lorreBex.dataStruct.structConvertTool;
 
 namespace callaVex.Modules
 {

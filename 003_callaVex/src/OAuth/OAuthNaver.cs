@@ -16,12 +16,13 @@ namespace callaVex.OAuth
 {
     class OAuthNaver
     {
-        private const string m_clientID = "";
-        private const string m_clientSecret = "";
+        // 네이버 앱 정보와 주소는 설정 파일에서 가져온다 (InitConfig).
+        private readonly string m_clientID = Program.g_Config.NAVERCLIENTID;
+        private readonly string m_clientSecret = Program.g_Config.NAVERCLIENTSECRET;
 
-        private const string m_authorizationEndpoint = "";
-        private const string m_tokenEndpoint = "";
-        private const string m_userInfoEndpoint = "";
+        private readonly string m_authorizationEndpoint = Program.g_Config.NAVERAUTHURL;
+        private readonly string m_tokenEndpoint = Program.g_Config.NAVERTOKENURL;
+        private readonly string m_userInfoEndpoint = Program.g_Config.NAVERUSERINFOURL;
 
         private Form m_ParentForm = null;
 

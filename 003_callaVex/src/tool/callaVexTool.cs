@@ -6,6 +6,7 @@ using System.ServiceProcess;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
 using System.Diagnostics;
+using quadaLio.tool;
 
 namespace callaVex.tool
 {
@@ -42,7 +43,7 @@ namespace callaVex.tool
                 {
                     Program.g_lorreBexLogger.WriteLine("lorreBex Upgrade Service 를 설치 합니다." + ex.Message);
                     Process process1 = new Process();
-                    ProcessStartInfo startInfo1 = new ProcessStartInfo(Program.g_curDirPath + "\\installutil.exe");
+                    ProcessStartInfo startInfo1 = new ProcessStartInfo(pathTool.MapPath(Program.g_curDirPath + "\\installutil.exe"));
                     startInfo1.Arguments = "lorreBexUpdate.exe";
                     startInfo1.WindowStyle = ProcessWindowStyle.Hidden;
                     process1.StartInfo = startInfo1;
@@ -80,7 +81,7 @@ namespace callaVex.tool
                     Program.g_lorreBexLogger.WriteLine("lorreBex Service 를 설치 합니다.");
 
                     Process process = new Process();
-                    ProcessStartInfo startInfo = new ProcessStartInfo(Program.g_curDirPath + "\\installUtil.exe");
+                    ProcessStartInfo startInfo = new ProcessStartInfo(pathTool.MapPath(Program.g_curDirPath + "\\installUtil.exe"));
                     startInfo.Arguments = "raltaVik.exe";
                     startInfo.WindowStyle = ProcessWindowStyle.Hidden;
                     process.StartInfo = startInfo;
@@ -115,7 +116,7 @@ namespace callaVex.tool
         /// </summary>
         public void makeIntegrityFile()
         {
-            string path = Program.g_curDirPath + "\\lorreBexIntegrity";
+            string path = pathTool.MapPath(Program.g_curDirPath + "\\lorreBexIntegrity");
 
             String planPath_00 = path + Path.DirectorySeparatorChar + "lorreBexPiece00.conf";
             String planPath_01 = path + Path.DirectorySeparatorChar + "lorreBexPiece01.conf";
@@ -219,7 +220,7 @@ namespace callaVex.tool
 
         public string getAppdataPath()
 		{
-            string appDataPath = Path.Combine(@"C:\Users\Public\Roaming", "lorreBex");
+            string appDataPath = pathTool.MapPath(Path.Combine(@"C:\Users\Public\Roaming", "lorreBex"));
 
             try
             {

@@ -1,0 +1,243 @@
+extern alias stubs;
+
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using callaVex;
+using callaVex.DataStruct;
+using callaVex.Forms;
+using callaVex.tool;
+using callaVex.UserControls;
+using lorreBex.log;
+using Xunit;
+using stubStore = stubs::lorreBexStubs.stubStore;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace callaVex.Tests
+{
+    /// <summary>
+    /// One run of what the installer needs: the agent service (out/raltaVik.exe, 127.0.0.1:5250) and the
+    /// front server stand-in (in-process, free port) that the settings (InitConfig) point at, under a temp
+    /// LORREBEX_ROOT; the program folder (g_curDirPath) is a temp folder too.
+    /// </summary>
+    public class installFixture : IDisposable
+    {
+        public readonly string m_root;
+        public readonly stubs::lorreBexStubs.stubHost m_stubs;
+        private readonly IDisposable m_front;
+        private readonly Process m_agent;
+
+        public installFixture()
+        {
+            m_root = Path.Combine(Path.GetTempPath(), "callaVexTests_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(m_root, "app"));
+            Environment.SetEnvironmentVariable("LORREBEX_ROOT", m_root);
+
+            Program.g_lorreBexLogger = new lorreBexLogger("callaVex.Tests");
+            Program.g_curDirPath = Path.Combine(m_root, "app");
+
+            // The agent service as its own process (5250 is fixed: started only when the port is free).
+            if (!answers5250())
+            {
+                ProcessStartInfo agent = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "raltaVik.exe") + "\"");
+                agent.UseShellExecute = false;
+                agent.EnvironmentVariables["LORREBEX_ROOT"] = m_root;
+                m_agent = Process.Start(agent);
+            }
+
+            stubs::lorreBexStubs.stubConfig config = new stubs::lorreBexStubs.stubConfig();
+            config.m_values["dataDir"] = Path.Combine(m_root, "stubs");
+            config.m_values["frontSvrPort"] = "0";
+            m_stubs = new stubs::lorreBexStubs.stubHost(config);
+            stubs::lorreBexStubs.frontSvrStub front = new stubs::lorreBexStubs.frontSvrStub(m_stubs);
+            m_front = front.start("frontSvrPort");
+            Program.g_Config = new InitConfig("", "127.0.0.1", front.m_port.ToString(), "127.0.0.1", "80");
+
+            for (int i = 0; i < 100 && !answers5250(); i++)
+            {
+                Thread.Sleep(100);
+            }
+        }
+
+        private static bool answers5250()
+        {
+            try { new TcpClient("127.0.0.1", 5250).Close(); return true; }
+            catch (SocketException) { return false; }
+        }
+
+        public void Dispose()
+        {
+            m_front.Dispose();
+            if (m_agent != null && !m_agent.HasExited)
+            {
+                m_agent.Kill();
+            }
+        }
+    }
+
+    public class callaVexTests : IClassFixture<installFixture>
+    {
+        private readonly installFixture m_fixture;
+        private readonly string m_mail = "user" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@test.local";
+
+        public callaVexTests(installFixture fixture)
+        {
+            m_fixture = fixture;
+            Program.g_Config = new InitConfig(m_mail, "127.0.0.1", Program.g_Config.FULLNODEPORT, "127.0.0.1", "80");
+            UserDTO.Instance.AUTHTYPE = null;
+            UserDTO.Instance.EDW_ID = null;
+            UserDTO.Instance.PRIVATE_KEY = null;
+        }
+
+        private static T field<T>(object obj, string name)
+        {
+            return (T)obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+        }
+
+        /// <summary>
+        /// Runs the action while closing every message box it opens; returns their texts.
+        /// </summary>
+        private static List<string> answerMessageBoxes(Action action)
+        {
+            List<string> texts = new List<string>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+                {
+                    texts.Add(field<string>(box, "msgbox_text"));
+                    box.Close();
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+            return texts;
+        }
+
+        /// <summary>
+        /// The wizard as a new user starts it, at its sign-up step, with the given passwords typed in.
+        /// </summary>
+        private Frm_Initializer openSignUp(string pw, string pwr)
+        {
+            Frm_Initializer wizard = new Frm_Initializer();
+            answerMessageBoxes(() => wizard.Show());
+            Assert.Equal(2, wizard.m_stepCnt);
+            Uc_register register = field<Panel>(wizard, "pn_main").Controls.OfType<Uc_register>().Single();
+            field<TextBox>(register, "tb_pw").Text = pw;
+            field<TextBox>(register, "tb_pwr").Text = pwr;
+            return wizard;
+        }
+
+        private static List<string> clickNext(Frm_Initializer wizard)
+        {
+            Uc_register register = field<Panel>(wizard, "pn_main").Controls.OfType<Uc_register>().Single();
+            return answerMessageBoxes(() => field<Button>(register, "btn_reg").PerformClick());
+        }
+
+        // As the clients' ipcTool: the struct, then one read of the answer.
+        private static string query5250(string appPropertyData, string key)
+        {
+            using (TcpClient client = new TcpClient("127.0.0.1", 5250))
+            using (NetworkStream stream = client.GetStream())
+            {
+                byte[] data = lorreBex.dataStruct.structConvertTool.StructToByte(new ipcStruct { cmd = "registry query", appPropertyData = appPropertyData, registryKey = key });
+                stream.Write(data, 0, data.Length);
+                byte[] answer = new byte[1024];
+                return Encoding.UTF8.GetString(answer, 0, stream.Read(answer, 0, answer.Length)).Trim('\0');
+            }
+        }
+
+        [Fact]
+        public void SignUp_RegistersTheAccountTheLoginChecks_AndFinishes()
+        {
+            UserDTO.Instance.AUTHTYPE = "네이버";
+            Frm_Initializer wizard = openSignUp("pw-1234!", "pw-1234!");
+
+            Assert.Empty(clickNext(wizard));
+
+            stubStore.account account = m_fixture.m_stubs.m_store.findAccount(m_mail);
+            Assert.NotNull(account);
+            Assert.Equal(stubStore.passwordHash("pw-1234!"), account.PW_HASH);
+            Assert.Equal(account.EDW_ID, UserDTO.Instance.EDW_ID);
+            using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+            {
+                rsa.FromXmlString(UserDTO.Instance.PRIVATE_KEY);
+                Assert.Equal(account.PUBLIC_KEY, rsa.ToXmlString(false));
+            }
+            Assert.Equal(3, wizard.m_stepCnt);
+            Assert.Equal(Program.g_InsResult, field<Label>(wizard, "lb_result").Text);
+            wizard.Close();
+        }
+
+        [Fact]
+        public void SignUp_TakenId_StaysOnTheStep()
+        {
+            m_fixture.m_stubs.m_store.accounts[m_mail] = new stubStore.account { AU_ID = m_mail, PW_HASH = stubStore.passwordHash("first") };
+            UserDTO.Instance.AUTHTYPE = "네이버";
+            Frm_Initializer wizard = openSignUp("second", "second");
+
+            Assert.Empty(clickNext(wizard));
+
+            Assert.Equal(2, wizard.m_stepCnt);
+            Assert.Null(UserDTO.Instance.EDW_ID);
+            Assert.Equal(stubStore.passwordHash("first"), m_fixture.m_stubs.m_store.findAccount(m_mail).PW_HASH);
+            wizard.Close();
+        }
+
+        [Theory]
+        [InlineData("", "", "네이버", "패스워드를 확인해주세요.")]
+        [InlineData("pw-1", "pw-1", null, "소셜 인증을 진행해주세요")]
+        public void SignUp_EmptyField_IsRefusedBeforeTheServer(string pw, string pwr, string authType, string message)
+        {
+            UserDTO.Instance.AUTHTYPE = authType;
+            Frm_Initializer wizard = openSignUp(pw, pwr);
+
+            Assert.Equal(new[] { message }, clickNext(wizard));
+
+            Assert.Equal(2, wizard.m_stepCnt);
+            Assert.Null(m_fixture.m_stubs.m_store.findAccount(m_mail));
+            wizard.Close();
+        }
+
+        [Fact]
+        public void Finish_StoresEdwAndPrivateKeyThroughTheAgentService()
+        {
+            Frm_Initializer wizard = openSignUp("", "");
+            UserDTO.Instance.EDW_ID = "EDW-" + m_mail;
+            UserDTO.Instance.PRIVATE_KEY = "<RSAKeyValue>" + m_mail + "</RSAKeyValue>";
+
+            wizard.NextStep(3);
+
+            Assert.Equal("EDW-" + m_mail, query5250("", "EDW"));
+            Assert.Equal("EDW-" + m_mail, new Modules.Mdu_ipcControl().GetEdwValue());
+            Assert.Equal("<RSAKeyValue>" + m_mail + "</RSAKeyValue>", query5250(m_mail, "rsaPriKey"));
+            Assert.Equal("none Msg", query5250("other@test.local", "rsaPriKey"));
+            wizard.Close();
+        }
+
+        [Fact]
+        public void AgentServiceStep_WithoutTheService_RunsTheInstall_WritingTheIntegrityFiles()
+        {
+            string agentPath = Path.Combine(Program.g_curDirPath, "raltaVik.exe");
+            File.WriteAllText(agentPath, "agent " + m_mail);
+
+            Frm_Initializer wizard = openSignUp("", "");
+
+            string plain = Path.Combine(m_fixture.m_root, "integrity.txt");
+            Assert.Equal(0, new CryptionTool().deCryptoFileReadFromCryptoFile(Path.Combine(Program.g_curDirPath, "lorreBexIntegrity", "lorreBexPiece00.conf"), plain));
+            string hash = new callaVexTool().getSHA256OfFile(agentPath);
+            Assert.Contains(File.ReadAllLines(plain), line => line.EndsWith("raltaVik.exe=" + hash));
+            wizard.Close();
+        }
+    }
+}
