@@ -351,6 +351,13 @@ namespace lorreBex
                 crossDomainOutUI();
             }
 
+            // Mono makes a control's window handle only when the control is first shown; the trees
+            // and lists are filled through BeginInvoke, which needs it, also in tabs not yet opened.
+            foreach (Control m_view in new Control[] { ltv_dirViewer, ltv_address, ltv_myPCDirectory, ltv_sendFile, ltv_receiveFile, ltv_CRTRACE, ltv_Trace, lv_fileList, lv_myPCdirectory, lv_sendFile, lv_receiveFile })
+            {
+                IntPtr m_handle = m_view.Handle;
+            }
+
             // A failure while building the trees or the PC folder list is only logged, so the
             // window still opens with whatever was filled in.
             try

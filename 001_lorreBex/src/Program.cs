@@ -12,6 +12,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using lorreBex.dataStruct;
+using callaVex.DataStruct;
 using lorreBex.log;
 using lorreBex.tool;
 
@@ -38,8 +39,8 @@ namespace lorreBex
         public static string g_cfg_frontSvrIp = string.Empty;
         public static string g_cfg_upgradeSvrIp = string.Empty;
         public static string g_cfg_edwSvrIp = string.Empty;
-        public static string g_lorreBexUpdateFilePath = "C:\\Users\\Public\\Roaming";
-        public static string g_lorreBexCertPath = "C:\\Users\\Public\\Roaming\\lorreBex\\cert";
+        public static string g_lorreBexUpdateFilePath = pathTool.MapPath("C:\\Users\\Public\\Roaming");
+        public static string g_lorreBexCertPath = pathTool.MapPath("C:\\Users\\Public\\Roaming\\lorreBex\\cert");
         public static string g_lorreBexSyncDisk = String.Empty;
         /// <summary>
         /// Static initializers run in textual order, so this must stay below g_curDirPath or it
@@ -193,7 +194,7 @@ namespace lorreBex
         /// servers, run the upgrade check, then log in and start the support process. Several
         /// failures end the process with Environment.Exit instead of returning false.
         /// </summary>
-        static private bool autoLogin(string m_autoLoginID)
+        static internal bool autoLogin(string m_autoLoginID)
         {
             CryptionTool cryptionTool = new CryptionTool();
             lorreBexServerControllTool lorreBexSvrControllTool = new lorreBexServerControllTool();
@@ -283,6 +284,9 @@ namespace lorreBex
                 {
                     Environment.Exit(0);
                 }
+                // The session token the upgrade server handed out (saved as "lastTokenHex") is the
+                // one autoLoginSvrConnect presents through getTokenHexData.
+                g_tokenHexDataHash = _ipcTool.sendMessage(new ipcStruct { cmd = "registry query", registryKey = "lastTokenHex" });
                 _ipc_struct = new ipcStruct();
                 _ipc_struct.cmd = "checkautoLoginFlag";
                 _ipc_struct.appPropertyData = g_appPropertyData;

@@ -7,8 +7,7 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
-using static lorreBex.sslStreamCtrls.lrStreamCtrl;
-using static lorreBex.dataStruct;
+using lorreBex.dataStruct;
 
 namespace lorreBex
 {

@@ -1,6 +1,5 @@
 using lorreBex.dataStruct;
 using lorreBex.tool;
-using Microsoft.Web.WebView2.Core;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Bson;
 using Newtonsoft.Json.Linq;
@@ -21,7 +20,6 @@ using System.Net.NetworkInformation;
 using System.Runtime.CompilerServices;
 using System.ServiceProcess;
 using System.Windows.Forms;
-using Microsoft.Web.WebView2.WinForms;
 using System.Security.Cryptography;
 
 namespace lorreBex

@@ -1,6 +1,4 @@
 using lorreBex.action;
-using lorreBex.approvalForm;
-using lorreBex.approvalLineForm;
 using lorreBex.buttonAction;
 using lorreBex.dataStruct;
 using lorreBex.tool;
@@ -230,10 +228,9 @@ namespace lorreBex
 
 
 
-                    // selectedFile is replaced only for items tagged "sendFile". Otherwise it
-                    // keeps the empty object created above, and its code and name are passed on as
-                    // they are.
-                    if (m_selectedListViewItem.Tag.ToString() == "sendFile")
+                    // selectedFile is replaced only for items tagged "receiveFile" (the received
+                    // list's tag). Otherwise it keeps the empty object created above.
+                    if (m_selectedListViewItem.Tag.ToString() == "receiveFile")
                     {
                         // If the query returned no row, indexing [0] here throws into the outer
                         // catch.

@@ -1,7 +1,6 @@
 using lorreBex.action;
 using lorreBex.buttonAction;
 using lorreBex.dataStruct;
-using lorreBex.global;
 using lorreBex.tool;
 using lorreBex.userControls;
 using Newtonsoft.Json;

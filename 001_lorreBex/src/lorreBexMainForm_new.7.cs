@@ -4,18 +4,15 @@ using System.Linq;
 using System.Windows.Forms;
 using lorreBex.dataStruct;
 using lorreBex.tool;
-using static lorreBex.dataStruct.ContentLoader;
 using System.Diagnostics;
 using lorreBex.userControls;
 using System.Drawing;
-using Microsoft.Web.WebView2.WinForms;
 using System.ServiceProcess;
 using System.DirectoryServices.AccountManagement;
 using Microsoft.Win32;
 using System.IO;
 using System.Net.Http;
 using System.Reflection;
-using static lorreBex.tool.rankBarV1;
 using rtn_Jobject = Newtonsoft.Json.Linq.JObject;  // 서버로 요청 보냄
 using rctmg_Jobject = Newtonsoft.Json.Linq.JObject;
 using rev_Jobject = Newtonsoft.Json.Linq.JObject;
@@ -294,6 +291,7 @@ namespace lorreBex
             catch (Exception ex)
             {
                 Program.g_lorreBexLogger.WriteLine("오류 FileRunProc: " + ex.Message + ex.StackTrace);
+                isHandlingDoubleClick = false;
             }
         }
 
@@ -612,7 +610,7 @@ namespace lorreBex
                 }
                 #endregion
                 #region 주소록 비어있을 때
-                List<contactNodeData> m_getAddress = new nodeObjTool().GetNodeObjCollection(NodeViewType.Contact, string.Empty);
+                List<nodeObject> m_getAddress = new nodeObjTool().GetNodeObjCollection(NodeViewType.Contact, string.Empty);
                 // An address list with at most 1 entry counts as empty.
                 if (m_getAddress.Count <= 1)
                 {

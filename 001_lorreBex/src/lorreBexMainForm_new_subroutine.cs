@@ -10,7 +10,6 @@ using System.Net.Sockets;
 using System.Windows.Forms;
 using lorreBex.dataStruct;
 using lorreBex.tool;
-using lorreBex.Win32;
 
 namespace lorreBex
 {

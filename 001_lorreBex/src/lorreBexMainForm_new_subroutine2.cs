@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using lorreBex.dataStruct;
 using lorreBex.tool;
-using lorreBex.Win32;
 
 namespace lorreBex
 {

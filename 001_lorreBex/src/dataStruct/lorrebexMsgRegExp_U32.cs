@@ -1,4 +1,3 @@
-using lorreBex.util;
 using System;
 using System.Runtime.InteropServices;
 

@@ -19,7 +19,7 @@ namespace lorreBex.tool
         /// empty list. The search view can return null when its query fails.
         /// </summary>
         public List<directorynodeObject> GetDirectoryNodeObjCollection(directoryNodeViewType _nType,
-            string searchKeyword, int directorySuperIdx)
+            string searchKeyword = "", int directorySuperIdx = 0)
         {
             var result = new List<directorynodeObject>();
             switch (_nType)

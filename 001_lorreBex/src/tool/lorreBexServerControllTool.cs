@@ -6,6 +6,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using lorreBex.dataStruct;
+using callaVex.DataStruct;
 
 namespace lorreBex.tool
 {

@@ -168,7 +168,7 @@ namespace lorreBex.tool
 		{
 			// A fixed path under the Public profile is used instead of the per-user AppData, so
 			// every Windows user resolves the same folder.
-			string appdataPath = Path.Combine("C:\\Users\\Public\\Roaming", "lorreBex");
+			string appdataPath = Path.Combine(pathTool.MapPath("C:\\Users\\Public\\Roaming"), "lorreBex");
 			// Creation errors are swallowed; the path is returned either way, so callers must cope
 			// with a folder that may not exist.
 			try

@@ -12,6 +12,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using quadaLio.dataStruct;
 
 namespace lorreBex.tool
 {

@@ -1,5 +1,3 @@
-using Microsoft.Web.WebView2.Core;
-using Microsoft.Web.WebView2.WinForms;
 using System.Net.Http;
 using lorreBex.dataStruct;
 using System.Windows.Forms;

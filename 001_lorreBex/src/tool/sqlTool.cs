@@ -18,7 +18,7 @@ namespace lorreBex.tool
     class sqlTool
     {
         // 데이터베이스에 쿼리 요청
-        public List<tbSqlStruct> sendQuery(dataStruct.tbSqlStruct _tbSqlData, string searchKeyword)
+        public List<tbSqlStruct> sendQuery(dataStruct.tbSqlStruct _tbSqlData, string searchKeyword = "")
         {            
             string returnXmlStr = string.Empty;
             try

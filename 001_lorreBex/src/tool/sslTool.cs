@@ -12,7 +12,6 @@ using System.Threading;
 using System.Threading.Tasks;
 
 using lorreBex.dataStruct;
-using lorreBex.service;
 using System.IO;
 using System.Security.AccessControl;
 using System.Security.Principal;

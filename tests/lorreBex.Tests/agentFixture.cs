@@ -1,0 +1,336 @@
+extern alias stubs;
+
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using lorreBex.dataStruct;
+using lorreBex.log;
+using lorreBex.tool;
+using Xunit;
+
+namespace lorreBex.Tests
+{
+    /// <summary>
+    /// What the agent needs around it, under a temp LORREBEX_ROOT: the agent service (raltaVik's own
+    /// entry point, 127.0.0.1:5250), the EDW / front / upgrade / login stand-ins (in-process, free
+    /// ports) and the settings files in a temp program folder (g_curDirPath), encrypted with the
+    /// agent's own CryptionTool. One account is registered with the login stand-in; its wallet
+    /// exists, and quadaLio (5117) runs for it as lorreBexProcManager would start it.
+    /// </summary>
+    public class agentFixture : IDisposable
+    {
+        public const string USER = "bob@test.local";
+        public const string PASSWORD = "bob-pw1";
+        public const string AUTO_USER = "alice@test.local";
+        public const string AUTO_PASSWORD = "alice-pw1";
+        public const string EDW = "EDW-lorreBexTests";
+
+        public readonly string m_root;
+        public readonly stubs::lorreBexStubs.stubHost m_stubs;
+        private readonly List<IDisposable> m_servers = new List<IDisposable>();
+        private Process m_agent;
+        private Process m_service;
+        private Process m_quadaLio;
+        public readonly string m_outDir = Path.GetDirectoryName(typeof(agentFixture).Assembly.Location);
+
+        public agentFixture()
+        {
+            m_root = Path.Combine(Path.GetTempPath(), "lorreBexTests_" + Guid.NewGuid().ToString("N"));
+            string app = m_outDir;
+            Directory.CreateDirectory(m_root);
+            Environment.SetEnvironmentVariable("LORREBEX_ROOT", m_root);
+
+            Program.g_lorreBexLogger = new lorreBexLogger("lorreBex.Tests");
+            Program.g_lorreBexTool = new lorreBexTool();
+            Program.g_lorreBexFileInput = new lorreBexFileInput();
+            Program.g_quadaLioControllTool = new quadaLioControllTool();
+            Program.g_lorreBexFolderAddworker = new lorreBexFolderAddWorker();
+            Program.g_asyncSendClient = new asyncSendClient();
+            Program.g_curDirPath = app;
+            Program.g_agentVersion = "formally";
+            Program.g_lorreBexCertPath = pathTool.MapPath("C:\\Users\\Public\\Roaming\\lorreBex\\cert");
+            Program.g_lorreBexUpdateFilePath = pathTool.MapPath("C:\\Users\\Public\\Roaming");
+            Directory.CreateDirectory(Program.g_lorreBexCertPath);
+
+            // Its own process: the service ends its process (Environment.Exit) when its listener thread is aborted.
+            if (!answers(5250))
+            {
+                ProcessStartInfo service = new ProcessStartInfo(Path.Combine(m_outDir, "raltaVik.exe"));
+                service.UseShellExecute = false;
+                service.WorkingDirectory = m_outDir;
+                service.EnvironmentVariables["LORREBEX_ROOT"] = m_root;
+                m_service = Process.Start(service);
+                for (int i = 0; i < 100 && !answers(5250); i++)
+                {
+                    Thread.Sleep(100);
+                }
+            }
+
+            // The registered account, with the EDW ID its sign-up gave this device.
+            string dataDir = Path.Combine(m_root, "stubs");
+            Directory.CreateDirectory(dataDir);
+            File.WriteAllText(Path.Combine(dataDir, "store.json"),
+                "{\"accounts\":{" + account(USER, PASSWORD) + "," + account(AUTO_USER, AUTO_PASSWORD) + "},\"edwMacs\":{\"" + EDW + "\":\"\"}}");
+            stubs::lorreBexStubs.stubConfig config = new stubs::lorreBexStubs.stubConfig();
+            config.m_values["dataDir"] = dataDir;
+            // The ports out/lorrebex.conf names when they are free (the agent process reads that file), else free ones.
+            foreach (string key in new[] { "edwSvrPort", "frontSvrPort", "upgradeSvrPort", "loginSvrPort" })
+            {
+                config.m_values[key] = answers(config.port(key)) ? "0" : config.get(key);
+            }
+            m_stubs = new stubs::lorreBexStubs.stubHost(config);
+            stubs::lorreBexStubs.edwSvrStub edw = new stubs::lorreBexStubs.edwSvrStub(m_stubs);
+            stubs::lorreBexStubs.frontSvrStub front = new stubs::lorreBexStubs.frontSvrStub(m_stubs);
+            stubs::lorreBexStubs.upgradeSvrStub upgrade = new stubs::lorreBexStubs.upgradeSvrStub(m_stubs);
+            m_stubs.m_login = new stubs::lorreBexStubs.loginSvrStub(m_stubs);
+            m_servers.Add(edw.start("edwSvrPort"));
+            m_servers.Add(front.start("frontSvrPort"));
+            m_servers.Add(upgrade.start("upgradeSvrPort"));
+            m_servers.Add(m_stubs.m_login.start("loginSvrPort"));
+
+            writeSettings(app, edw.m_port, front.m_port, upgrade.m_port, m_stubs.m_login.m_port);
+
+            // This device's EDW ID and the user's wallet, as sign-up and the first login leave them.
+            ipc(new ipcStruct { cmd = "registry save", registryKey = "EDW", registryValue = EDW });
+            ipc(new ipcStruct { cmd = "vhd create", vhdPath = "C:\\", vhdName = "LorreBexDisk.vhd", vhdSize = "300" });
+            ipc(new ipcStruct { cmd = "vhd mount" });
+        }
+
+        private static string account(string id, string password)
+        {
+            string hash = Convert.ToBase64String(System.Security.Cryptography.SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(password)));
+            return "\"" + id + "\":{\"AU_ID\":\"" + id + "\",\"PW_HASH\":\"" + hash + "\",\"EDW_ID\":\"" + EDW + "\",\"MAIL_CONFIRMED\":true,\"NAME\":\"" + id.Split('@')[0] + "\"}";
+        }
+
+        /// <summary>
+        /// lorrebex.conf, blockCode.conf and lorrebexupgrade.conf as lorrebexConfigTool reads them.
+        /// </summary>
+        public static void writeSettings(string folder, int edwPort, int frontPort, int upgradePort, int loginPort)
+        {
+            CryptionTool cryption = new CryptionTool();
+            byte[] key = Encoding.ASCII.GetBytes("REPLACE_WITH_32_BYTE_AES_KEY_000");
+            Action<string, string> write = (name, text) =>
+                File.WriteAllBytes(Path.Combine(folder, name), cryption.EncrytAESCrypto(Encoding.Unicode.GetBytes(text), key));
+            write("lorrebex.conf", "edwSvrIp=127.0.0.1\r\nedwSvrPort=" + edwPort + "\r\nfrontSvrIp=127.0.0.1\r\nfrontSvrPort=" + frontPort
+                + "\r\nupgradeSvrIp=127.0.0.1\r\nupgradeSvrPort=" + upgradePort + "\r\nloginSvrIp=127.0.0.1\r\nloginSvrPort=" + loginPort
+                + "\r\nmailSvrIp=127.0.0.1\r\nlorreBexEdition=PE\r\n");
+            write("blockCode.conf", "u01={user} {filename} 실행\r\nu11={user} {filename} 삭제\r\n");
+            write("lorrebexupgrade.conf", "VERSION=1.0.0\r\n");
+        }
+
+        /// <summary>
+        /// The agent as the user starts it (mono out/lorreBex.exe), with AUTO_USER saved for
+        /// auto-login: the state a password login with "자동 로그인" and one earlier auto-login leave
+        /// (the login server holds the key of the next auto-login, the service its local half).
+        /// Returns once the main window serves 4885.
+        /// </summary>
+        public void startAgent()
+        {
+            if (m_agent != null && !m_agent.HasExited)
+            {
+                return;
+            }
+            string pwHash = Convert.ToBase64String(System.Security.Cryptography.SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(AUTO_PASSWORD)));
+            string next = new CryptionTool().ComputeSHA256Hash(Guid.NewGuid().ToString());
+            string date = DateTime.Now.ToString("yyyymmddHHmmss");
+            string idHash = new CryptionTool().ComputeSHA256Hash(AUTO_USER);
+            string key = ipc(new ipcStruct { cmd = "encryptAutoLoginPWHash", appPropertyData = AUTO_USER, appPropertyDataHash = idHash, AU_ID = AUTO_USER, AU_AUTOLOGINPWHASH = next, AU_AUTOLOGINDATE = date });
+            ipc(new ipcStruct { cmd = "encryptPWHash", appPropertyData = AUTO_USER, appPropertyDataHash = idHash, AU_ID = AUTO_USER, AU_PW_HASH = pwHash, AU_AUTOLOGINPWHASH = next });
+            lock (m_stubs.m_store)
+            {
+                m_stubs.m_store.accounts[AUTO_USER].AUTOLOGIN_HASH = key;
+            }
+            m_stubs.m_store.save();
+            lorreBexLoginForm.saveAutoLoginID(AUTO_USER);
+
+            m_agent = startProgram("lorreBex", "");
+            // quadaLio as the README starts it by hand: the agent's process manager then finds it
+            // running, and so does this process's (the in-process logins below).
+            m_quadaLio = startProgram("quadaLio", "\"" + AUTO_USER + "\" \"" + idHash + "\" \"" + EDW + "\" \"formally\"");
+            for (int i = 0; i < 600 && !answers(4885) && !m_agent.HasExited; i++)
+            {
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>
+        /// The agent process logged in (AUTO_USER) with its quadaLio, and this process logged in
+        /// as USER: what the main window's jobs run on.
+        /// </summary>
+        public void ensureLoggedIn()
+        {
+            startAgent();
+            if (Program.g_loginSSLStream == null || Program.g_appPropertyData != USER)
+            {
+                closingMessageBoxes(() => new lorreBexLoginForm().login(USER, PASSWORD));
+            }
+            // The wallet's three fixed folders (drive, return box, recycle bin = 1, 2, 3), which a
+            // new quadaLio DB does not hold yet.
+            sqlTool sql = new sqlTool();
+            if (!sql.sendQuery(new tbSqlStruct { queryType = "selectTB_DIRECTORY" }).Any(x => x.DI_DIRNAME == Program.g_vhdName))
+            {
+                string[] roots = { Program.g_vhdName, "회수함", "휴지통" };
+                for (int i = 0; i < roots.Length; i++)
+                {
+                    sql.sendQuery(new tbSqlStruct { queryType = "insertTB_DIRECTORY", DI_DIRNAME = roots[i], DI_SUPER_IDX = 0, DI_ROOT_IDX = i + 1, DI_LEVEL = 0, searchOption = 1 });
+                }
+            }
+        }
+
+        /// <summary>
+        /// Starts out/&lt;name&gt;.exe the way ./start does: through a copy of mono named after the
+        /// program, so that Process.GetProcessesByName finds it by its own name.
+        /// </summary>
+        private Process startProgram(string name, string args)
+        {
+            string bin = Path.Combine(m_outDir, "bin", name);
+            if (!File.Exists(bin))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(bin));
+                string mono = "/usr/bin/mono-sgen";
+                File.Copy(File.Exists(mono) ? mono : "/usr/bin/mono", bin);
+                Process.Start("chmod", "+x \"" + bin + "\"").WaitForExit();
+            }
+            ProcessStartInfo info = new ProcessStartInfo(bin, "\"" + Path.Combine(m_outDir, name + ".exe") + "\" " + args);
+            info.UseShellExecute = false;
+            info.WorkingDirectory = m_outDir;
+            info.EnvironmentVariables["LORREBEX_ROOT"] = m_root;
+            return Process.Start(info);
+        }
+
+        public static bool answers(int port)
+        {
+            try { new TcpClient("127.0.0.1", port).Close(); return true; }
+            catch (SocketException) { return false; }
+        }
+
+        public static string ipc(ipcStruct data)
+        {
+            data.appPropertyData = data.appPropertyData ?? string.Empty;
+            return new ipcTool().sendMessage(data);
+        }
+
+        /// <summary>
+        /// Runs an action on this thread while a WinForms timer closes every message box the
+        /// code shows, and returns their texts.
+        /// </summary>
+        public static List<string> closingMessageBoxes(Action action)
+        {
+            return drivingDialogs(action, null);
+        }
+
+        /// <summary>
+        /// Runs an action on this thread while a WinForms timer answers what the code opens: a
+        /// message box gets its first "Yes"/"OK" (or is closed) and its text is kept; any other
+        /// dialog goes to _dialog, which fills it and clicks its button.
+        /// </summary>
+        public static List<string> drivingDialogs(Action action, Action<Form> _dialog)
+        {
+            List<string> texts = new List<string>();
+            HashSet<Form> driven = new HashSet<Form>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (_dialog != null && form.Modal && form.GetType().Name != "MessageBoxForm" && form.Visible && driven.Add(form))
+                    {
+                        // Outside the tick: a message box the dialog opens runs its own loop.
+                        Form dialog = form;
+                        dialog.BeginInvoke((MethodInvoker)(() => _dialog(dialog)));
+                        continue;
+                    }
+                    if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        FieldInfo message = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        texts.Add((message != null ? message.GetValue(form) + " " : string.Empty) + string.Join(" ", allTexts(form)));
+                        Button yes = form.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Yes" || b.Text.Replace("&", "") == "OK");
+                        if (yes != null)
+                        {
+                            yes.PerformClick();
+                        }
+                        else
+                        {
+                            form.Close();
+                        }
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return texts;
+        }
+
+        public static T control<T>(Control parent, Func<T, bool> match = null) where T : Control
+        {
+            return allControls(parent).OfType<T>().First(c => match == null || match(c));
+        }
+
+        public static IEnumerable<Control> allControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in allControls(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Lets queued BeginInvoke work run.
+        /// </summary>
+        public static void pump(int _ms)
+        {
+            for (int i = 0; i < _ms / 50; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+        }
+
+        private static IEnumerable<string> allTexts(Control control)
+        {
+            yield return control.Text;
+            foreach (Control child in control.Controls)
+            {
+                foreach (string text in allTexts(child))
+                {
+                    yield return text;
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            // The stand-ins and the login session end with this process (closing the session
+            // earlier would make the in-process push channel end the process).
+            // The agent, its quadaLio and the service end a few seconds after this runner: the
+            // in-process login's lorreBexProcManager would start a new quadaLio (and fail) the
+            // moment the running one ended while this process still runs.
+            List<string> pids = new[] { m_agent, m_quadaLio, m_service }.Where(p => p != null && !p.HasExited).Select(p => p.Id.ToString()).ToList();
+            if (pids.Count > 0)
+            {
+                ProcessStartInfo later = new ProcessStartInfo("/bin/sh", "-c \"sleep 3; kill " + string.Join(" ", pids) + " 2>/dev/null\"");
+                later.UseShellExecute = false;
+                Process.Start(later);
+            }
+        }
+    }
+}

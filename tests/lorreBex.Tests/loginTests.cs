@@ -1,0 +1,93 @@
+extern alias stubs;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using lorreBex.dataStruct;
+using lorreBex.tool;
+using Xunit;
+
+namespace lorreBex.Tests
+{
+    [CollectionDefinition("agent")]
+    public class agentCollection : ICollectionFixture<agentFixture>
+    {
+    }
+
+    /// <summary>
+    /// The login window's jobs against the agent service and the server stand-ins.
+    /// </summary>
+    [Collection("agent")]
+    [TestCaseOrderer("lorreBex.Tests.byNameOrderer", "lorreBex.Tests")]
+    public class loginTests
+    {
+        private readonly agentFixture m_env;
+
+        public loginTests(agentFixture env)
+        {
+            m_env = env;
+        }
+
+        /// <summary>
+        /// The agent started as the user starts it logs the saved account in by itself, starts
+        /// quadaLio and opens the main window (its 4885 listener), and the login server holds the
+        /// account's session.
+        /// </summary>
+        [Fact]
+        public void A_AgentAutoLogsInSavedAccount()
+        {
+            m_env.startAgent();
+            Assert.True(agentFixture.answers(4885), "main window (4885) not up");
+            Assert.True(m_env.m_stubs.m_login.push(agentFixture.AUTO_USER, new stubs::lorreBex.dataStruct.lrTransCallbackData { cmd = "healthCheck", type = "response" }));
+        }
+
+        /// <summary>
+        /// A registered account logs in with its password: the service knows the user and the
+        /// push channel to the login server stays open.
+        /// </summary>
+        [Fact]
+        public void B_RegisteredAccountLogsIn()
+        {
+            // lorreBexProcManager starts quadaLio only when none runs (the one test A started, alive while its agent runs).
+            Assert.True(agentFixture.answers(4885), "no agent running (test A)");
+            Assert.NotEmpty(System.Diagnostics.Process.GetProcessesByName("quadaLio"));
+            bool result = false;
+            List<string> messages = agentFixture.closingMessageBoxes(() => result = new lorreBexLoginForm().login(agentFixture.USER, agentFixture.PASSWORD));
+            Assert.True(result, string.Join(" / ", messages));
+            Assert.Equal(agentFixture.USER, Program.g_appPropertyData);
+            Assert.Equal(agentFixture.EDW, Program.g_EDW_ID);
+            Assert.Equal(32, Program.g_passwordHash.Length);
+            Assert.True(m_env.m_stubs.m_login.push(agentFixture.USER, new stubs::lorreBex.dataStruct.lrTransCallbackData { cmd = "healthCheck", type = "response" }));
+        }
+
+        [Fact]
+        public void C_WrongPasswordGetsTheCodesMessage()
+        {
+            bool result = true;
+            List<string> messages = agentFixture.closingMessageBoxes(() => result = new lorreBexLoginForm().login(agentFixture.USER, "wrong-pw"));
+            Assert.False(result);
+            Assert.Contains(messages, m => m.Contains("로그인 실패. 입력 정보를 확인해주세요."));
+        }
+
+        /// <summary>
+        /// An ID no one registered is refused at the front server, with the message the code
+        /// gives there.
+        /// </summary>
+        [Fact]
+        public void D_UnknownIdGetsTheCodesMessage()
+        {
+            bool result = true;
+            List<string> messages = agentFixture.closingMessageBoxes(() => result = new lorreBexLoginForm().login("nobody@test.local", "x"));
+            Assert.False(result);
+            Assert.Contains(messages, m => m.Contains("입력하신 정보가 맞지 않습니다"));
+        }
+    }
+
+    public class byNameOrderer : Xunit.Sdk.ITestCaseOrderer
+    {
+        public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : Xunit.Abstractions.ITestCase
+        {
+            return testCases.OrderBy(t => t.TestMethod.Method.Name);
+        }
+    }
+}
