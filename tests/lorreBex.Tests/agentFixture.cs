@@ -171,17 +171,6 @@ namespace lorreBex.Tests
             {
                 closingMessageBoxes(() => new lorreBexLoginForm().login(USER, PASSWORD));
             }
-            // The wallet's three fixed folders (drive, return box, recycle bin = 1, 2, 3), which a
-            // new quadaLio DB does not hold yet.
-            sqlTool sql = new sqlTool();
-            if (!sql.sendQuery(new tbSqlStruct { queryType = "selectTB_DIRECTORY" }).Any(x => x.DI_DIRNAME == Program.g_vhdName))
-            {
-                string[] roots = { Program.g_vhdName, "회수함", "휴지통" };
-                for (int i = 0; i < roots.Length; i++)
-                {
-                    sql.sendQuery(new tbSqlStruct { queryType = "insertTB_DIRECTORY", DI_DIRNAME = roots[i], DI_SUPER_IDX = 0, DI_ROOT_IDX = i + 1, DI_LEVEL = 0, searchOption = 1 });
-                }
-            }
         }
 
         /// <summary>

@@ -66,6 +66,15 @@ namespace quadaLio.Tests
         }
 
         [Fact]
+        public void initialize_freshDbHoldsTheThreeRootFolders()
+        {
+            var roots = Program.g_sqliteTool.selectTB_DIRECTORY(new tbSqlStruct()).Where(x => x.DI_LEVEL == 0).OrderBy(x => x.DI_IDX).ToList();
+            Assert.Equal(new[] { "보안디스크", "회수함", "휴지통" }, roots.Select(x => x.DI_DIRNAME));
+            Assert.Equal(new long[] { 1, 2, 3 }, roots.Select(x => x.DI_IDX));
+            Assert.Equal(new long[] { 1, 2, 3 }, roots.Select(x => x.DI_ROOT_IDX));
+        }
+
+        [Fact]
         public void query_directoryRowsRoundTrip_likeSearch_andMoveWithChildren()
         {
             long top = client5117.query(new tbSqlStruct() { queryType = "insertTB_DIRECTORY", DI_DIRNAME = "qtop", DI_SUPER_IDX = 1, DI_ROOT_IDX = 1, DI_LEVEL = 1 })[0].returnVal;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Data.SQLite;
 using System.Windows.Forms;
+using lorreBex.dataStruct;
 
 namespace quadaLio.tool
 {
@@ -114,6 +115,19 @@ namespace quadaLio.tool
                 if (resultInt < 0)
                 {
                     return -2;
+                }
+            }
+            // An empty TB_DIRECTORY gets the wallet's three fixed root folders (DI_IDX and
+            // DI_ROOT_IDX 1, 2, 3 at level 0) that lorreBex builds its folder tree from.
+            if (this.selectTB_DIRECTORY(new tbSqlStruct()).Count == 0)
+            {
+                string[] rootNames = { "보안디스크", "회수함", "휴지통" };
+                for (int i = 0; i < rootNames.Length; i++)
+                {
+                    if (this.insertTB_DIRECTORY(new tbSqlStruct() { DI_DIRNAME = rootNames[i], DI_ROOT_IDX = i + 1 })[0].returnVal < 1)
+                    {
+                        return -2;
+                    }
                 }
             }
 
