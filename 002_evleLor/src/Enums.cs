@@ -12,7 +12,13 @@ namespace evleLor
         STARTED = 2,
 
         /// <summary>終了</summary>
-        ENDED = 3
+        ENDED = 3,
+
+        /// <summary>処理中 (Program.Main marks the claimed row; quadaLio's queues count it as running)</summary>
+        PROCESS = 2,
+
+        /// <summary>処理済</summary>
+        END = 3
     }
     /// <summary>
     /// タスクコード

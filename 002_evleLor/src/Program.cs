@@ -1,6 +1,7 @@
+using lorreBex.dataStruct;
 using evleLor.dataStruct;
 using evleLor.forms;
-using evleLor.log;
+using lorreBex.log;
 using evleLor.tool;
 using System;
 using System.Data.SQLite;
@@ -29,7 +30,7 @@ namespace evleLor
         /// Application.StartupPath is read during static initialisation, before Main runs.
         /// </summary>
         public static string g_curDirPath = Application.StartupPath;
-        public static string g_lorreBexCertPath = "C:\\Users\\Public\\Roaming\\lorreBex\\cert";
+        public static string g_lorreBexCertPath = pathTool.MapPath("C:\\Users\\Public\\Roaming\\lorreBex\\cert");
         public static string g_lorreBexDbFullPath = string.Empty;
         public static string g_lorreBexEdition = string.Empty;
         public static string g_recvTmpPath = string.Empty;
@@ -114,7 +115,7 @@ namespace evleLor
 
                 // Database path is R:\<folder>\p_DB\<hash>_lorreBex.raidb. The path is fixed to
                 // drive R.
-                g_lorreBexDbFullPath = "R:\\" + g_recvTmpPath + "\\p_DB\\" + g_appPropertyDataHash + "_lorreBex.raidb";
+                g_lorreBexDbFullPath = pathTool.MapPath("R:\\" + g_recvTmpPath + "\\p_DB\\" + g_appPropertyDataHash + "_lorreBex.raidb");
 
                 // No FailIfMissing option is set, so with System.Data.SQLite a missing file is
                 // created empty on Open. The SELECT then fails on the missing tables, and that is
@@ -222,11 +223,10 @@ namespace evleLor
                                 + Program.SQLSPACE + "WHERE NT_CODE=@NT_CODE AND NP_STAT=@NP_STAT"
                                 + Program.SQLSPACE + "ORDER BY NP_IDX ASC";
 
-                            // String.Replace returns a new string and the result is not assigned,
-                            // so CommandText keeps its original text. Because SQLSPACE is a single
-                            // space, an empty join part for a code with no case above leaves two
-                            // spaces in the query; SQLite accepts that.
-                            sqlCmd.CommandText.Replace(Program.SQLSPACE + Program.SQLSPACE, Program.SQLSPACE);
+                            // Because SQLSPACE is a single space, an empty join part for a code
+                            // with no case above leaves two spaces in the query; they are folded
+                            // into one.
+                            sqlCmd.CommandText = sqlCmd.CommandText.Replace(Program.SQLSPACE + Program.SQLSPACE, Program.SQLSPACE);
 
                             // The code and state are bound as parameters. The join text above is
                             // built only from fixed literals, so no caller input reaches the SQL
@@ -375,9 +375,18 @@ namespace evleLor
                                         g_lorreBexLogger.WriteLine("[evleLor]FI_FILENAMECODE:" + searchArgsResult.FI_FILENAMECODE);
                                         break;
 
-                                    // No fields are read, so NP_IDX stays 0 and the PROCESS update
-                                    // below cannot match a row.
+                                    // Like ledgerDownload: no join, only the server and the row.
                                     case TaskCode.ledgerUpload:
+                                        searchArgsResult.NP_WORKIP = reader["NP_WORKIP"] as string;
+                                        searchArgsResult.NP_EDW_ID = reader["NP_EDW_ID"] as string;
+                                        searchArgsResult.NP_TOKEN = reader["NP_TOKEN"] as string;
+
+                                        long.TryParse(reader["NP_WORKPORT"].ToString(), out searchArgsResult.NP_WORKPORT);
+                                        long.TryParse(reader["NP_IDX"].ToString(), out searchArgsResult.NP_IDX);
+
+                                        g_lorreBexLogger.WriteLine("[evleLor]NP_WORKIP:" + searchArgsResult.NP_WORKIP);
+                                        g_lorreBexLogger.WriteLine("[evleLor]NP_EDW_ID:" + searchArgsResult.NP_EDW_ID);
+                                        g_lorreBexLogger.WriteLine("[evleLor]NP_TOKEN:" + MaskSecret(searchArgsResult.NP_TOKEN));
                                         break;
 
                                     case TaskCode.lastledgerUpload:
@@ -531,7 +540,7 @@ namespace evleLor
                                 + Program.SQLSPACE + "WHERE NP_IDX=@NP_IDX";
 
                             // NP_IDX defaults to 0 if TryParse failed or if the case above did not
-                            // read it, as with ledgerUpload. An update that then matches no row
+                            // read it. An update that then matches no row
                             // fails the check of exactly one row, and the run stops before any
                             // transfer starts.
                             sqlCmd.Parameters.AddWithValue("@NP_IDX", searchArgsResult.NP_IDX);
@@ -615,17 +624,21 @@ namespace evleLor
                             returnVal = cnfsform.asyncConfSynchronization();
                             break;
 
-                        // These codes do no work in this process, but they still fall through to
-                        // the END update and the end-task message.
+                        // These forms answer -1 on failure (no result message then); the export
+                        // forms send their own end message to the agent.
                         case TaskCode.ledgerUpload:
+                            asyncLedgerUploadForm ledgerUpform = new asyncLedgerUploadForm(searchArgsResult);
+                            if (ledgerUpform.asyncLedgerUpload() < 0) returnVal.cmd = "error";
                             break;
 
-                        // The export codes build a join and read columns above, but no form is run
-                        // for them here.
                         case TaskCode.fileExportUpload:
+                            asyncFileExportUploadForm exportUpform = new asyncFileExportUploadForm(searchArgsResult);
+                            if (exportUpform.asyncFileExportUpload() < 0) returnVal.cmd = "error";
                             break;
 
                         case TaskCode.fileExportDownload:
+                            asyncFileExportDownloadForm exportDownform = new asyncFileExportDownloadForm(searchArgsResult);
+                            if (exportDownform.asyncFileExportDownload() < 0) returnVal.cmd = "error";
                             break;
 
                         default:

@@ -1,3 +1,5 @@
+using lorreBex.dataStruct;
+using quadaLio.dataStruct;
 using evleLor.dataStruct;
 using evleLor.tool;
 using System;
@@ -51,10 +53,10 @@ namespace evleLor.forms
             //-- 1. 파일 다운로드 서버에 접속후 저작권 검증 및 융합 마스터 존재여부 파악
 
             //--경로 설정
-            string recv_tmpDir = "R:" + "\\" + Program.g_recvTmpPath + "\\p_Tmp" + "\\";
-            string recv_headerDir = "R:" + "\\" + Program.g_recvTmpPath + "\\p_Header" + "\\";
-            string recv_dataDir = "R:" + "\\" + Program.g_recvTmpPath + "\\p_Data" + "\\" + m_lrTransData.FI_FILENAMECODE + ".rai" + "\\";
-            string recv_tmpRealDir = recv_tmpDir + m_lrTransData.FI_FILENAMECODE + "\\";
+            string recv_tmpDir = pathTool.MapPath("R:" + "\\" + Program.g_recvTmpPath + "\\p_Tmp" + "\\");
+            string recv_headerDir = pathTool.MapPath("R:" + "\\" + Program.g_recvTmpPath + "\\p_Header" + "\\");
+            string recv_dataDir = pathTool.MapPath("R:" + "\\" + Program.g_recvTmpPath + "\\p_Data" + "\\" + m_lrTransData.FI_FILENAMECODE + ".rai" + "\\");
+            string recv_tmpRealDir = pathTool.MapPath(recv_tmpDir + m_lrTransData.FI_FILENAMECODE + "\\");
 
             string tempFileName = recv_tmpRealDir + m_lrTransData.FI_FILENAMECODE + ".erai";
             string tempDecFileName = recv_tmpRealDir + m_lrTransData.FI_FILENAMECODE;

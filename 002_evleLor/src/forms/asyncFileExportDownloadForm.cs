@@ -1,3 +1,4 @@
+using lorreBex.dataStruct;
 using evleLor.dataStruct;
 using evleLor.tool;
 using System;
@@ -87,14 +88,14 @@ namespace evleLor.forms
             
             //rai다운로드 경로
 
-            String m_tmpFilePath = "R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\" + m_lrTransData.FI_FILENAMECODE + "\\";
-            String m_tmpHeaderPath = "R:\\" + Program.g_recvTmpPath + "\\p_Header\\";
-            String m_realDataPath = "R:\\" + Program.g_recvTmpPath + "\\p_Export\\ApprovalFile\\" + m_lrTransData.FI_FILENAMECODE + "\\";
+            String m_tmpFilePath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\" + m_lrTransData.FI_FILENAMECODE + "\\");
+            String m_tmpHeaderPath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Header\\");
+            String m_realDataPath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Export\\ApprovalFile\\" + m_lrTransData.FI_FILENAMECODE + "\\");
             String m_realDataFullName = m_tmpFilePath + m_lrTransData.FI_FILENAMECODE + ".erai";
             String m_realHeaderFullName = m_tmpFilePath + m_lrTransData.FI_FILENAMECODE;
             String m_tmpHederFullName = m_tmpFilePath + m_lrTransData.FI_FILENAMECODE + ".raih";
 
-            Directory.CreateDirectory("R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\");
+            Directory.CreateDirectory(pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\"));
             Directory.CreateDirectory(m_tmpFilePath);
             Directory.CreateDirectory(m_tmpHeaderPath);
             Directory.CreateDirectory(m_realDataPath);
@@ -187,7 +188,7 @@ namespace evleLor.forms
                 {
                     cmdData cmdData = new cmdData();
                     cmdData.cmd = "downGo";
-                    lrSslClient.LrSslSendSync(m_lrTransData);
+                    lrSslClient.LrSslSendSync(cmdData);
                     Program.g_lorreBexLogger.WriteLine("downGo 전송");
 
                     readVal = 0;
@@ -203,7 +204,7 @@ namespace evleLor.forms
                     }
                     cmdData = new cmdData();
                     cmdData.cmd = result.ToString();
-                    lrSslClient.LrSslSendSync(m_lrTransData);
+                    lrSslClient.LrSslSendSync(cmdData);
                     Program.g_lorreBexLogger.WriteLine("실제 파일 사이즈 전송 " + result.ToString());
 
 
@@ -294,7 +295,7 @@ namespace evleLor.forms
                     //5. OK 전송
                     cmdData esuCmdData = new cmdData();
                     esuCmdData.cmd = "OK";
-                    lrSslClient.LrSslSendSync(m_lrTransData);
+                    lrSslClient.LrSslSendSync(esuCmdData);
                     Program.g_lorreBexLogger.WriteLine("수신 완료 전송 OK");
 
                     

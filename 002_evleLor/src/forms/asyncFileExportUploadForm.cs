@@ -1,3 +1,7 @@
+using lorreBex.dataStruct;
+using quadaLio.dataStruct;
+using raltaVik.dataStruct;
+using quadaLio;
 using evleLor.dataStruct;
 using evleLor.tool;
 using System;
@@ -35,13 +39,13 @@ namespace evleLor.forms
             InitializeComponent();
 
             this.m_lrUploadData = new lrUploadData();
-            this.m_lrUploadData.RCP_AU_ID = _sqlData.NP_RCV_USER_ID;
+            this.m_lrUploadData.RcpAuId = _sqlData.NP_RCV_USER_ID;
             this.m_lrUploadData.FI_FILENAME = _sqlData.FI_FILENAME;
             this.m_lrUploadData.FI_FILENAMECODE = _sqlData.FI_FILENAMECODE;
             this.m_lrUploadData.tokenHexDataHash = _sqlData.NP_TOKEN;
-            this.m_lrUploadData.EDW_ID = _sqlData.NP_EDW_ID;
+            this.m_lrUploadData.EdwId = _sqlData.NP_EDW_ID;
             this.m_lrUploadData.lrUploadSvr_IP = _sqlData.NP_WORKIP;
-            this.m_lrUploadData.AU_ID = Program.g_appPropertyData;
+            this.m_lrUploadData.AuId = Program.g_appPropertyData;
             this.m_WORKPORT = (int)_sqlData.NP_WORKPORT;
 
             ShowWindow(this.Handle, SW_HIDE);
@@ -83,7 +87,7 @@ namespace evleLor.forms
                 }
                 Program.g_lorreBexLogger.WriteLine("[DEBUG] ipcData FI_FILENAME : " + this.m_lrUploadData.FI_FILENAME);
                 Program.g_lorreBexLogger.WriteLine("[DEBUG] ipcData FI_FILENAMECODE : " + this.m_lrUploadData.FI_FILENAMECODE);
-                Program.g_lorreBexLogger.WriteLine("[DEBUG] ipcData AU_ID : " + this.m_lrUploadData.AU_ID);
+                Program.g_lorreBexLogger.WriteLine("[DEBUG] ipcData AU_ID : " + this.m_lrUploadData.AuId);
                 Program.g_lorreBexLogger.WriteLine("[DEBUG] ipcData lrUploadSvr_IP : " + this.m_lrUploadData.lrUploadSvr_IP + this.m_WORKPORT);
                 Program.g_lorreBexLogger.WriteLine("[DEBUG] ipcData NP_TOKEN : " + this.m_lrUploadData.tokenHexDataHash);
 
@@ -92,17 +96,17 @@ namespace evleLor.forms
                 sslTool lrSslClient = null;
 
                 // rai의 경로
-                String aesDecOrgFullName = "R:\\" + Program.g_recvTmpPath + "\\p_Data\\" + this.m_lrUploadData.FI_FILENAMECODE + ".rai\\" + this.m_lrUploadData.FI_FILENAME;
+                String aesDecOrgFullName = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Data\\" + this.m_lrUploadData.FI_FILENAMECODE + ".rai\\" + this.m_lrUploadData.FI_FILENAME);
                 // 서버와 전송하기 위한 파일 Tmp경로
-                String tmpPath = "R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\" + this.m_lrUploadData.FI_FILENAMECODE;
-                String aesEncOrgFullName = tmpPath + "\\" + this.m_lrUploadData.FI_FILENAME;
+                String tmpPath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\" + this.m_lrUploadData.FI_FILENAMECODE);
+                String aesEncOrgFullName = pathTool.MapPath(tmpPath + "\\" + this.m_lrUploadData.FI_FILENAME);
                 //MyExport폴더
-                String m_myExportPath = "R:\\" + Program.g_recvTmpPath + "\\p_Exprot\\MyExport\\" + this.m_lrUploadData.FI_FILENAMECODE;
-                String m_myExportFullName = m_myExportPath + "\\" + m_lrUploadData.FI_FILENAME;
+                String m_myExportPath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Exprot\\MyExport\\" + this.m_lrUploadData.FI_FILENAMECODE);
+                String m_myExportFullName = pathTool.MapPath(m_myExportPath + "\\" + m_lrUploadData.FI_FILENAME);
                 // 헤더 경로
-                String headerpath = "R:\\" + Program.g_recvTmpPath + "\\p_Header\\" + this.m_lrUploadData.FI_FILENAMECODE + ".raih";
-                String m_tmpHeaderPath = "R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\" + this.m_lrUploadData.FI_FILENAMECODE;
-                String headerFullPath = m_tmpHeaderPath + "\\" + this.m_lrUploadData.FI_FILENAMECODE + ".raih";
+                String headerpath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Header\\" + this.m_lrUploadData.FI_FILENAMECODE + ".raih");
+                String m_tmpHeaderPath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\" + this.m_lrUploadData.FI_FILENAMECODE);
+                String headerFullPath = pathTool.MapPath(m_tmpHeaderPath + "\\" + this.m_lrUploadData.FI_FILENAMECODE + ".raih");
                 blockRaiStruct_str xdc;
                 cmdData _cmdData;
                 cmdData _cmdData_raiH;
@@ -130,7 +134,7 @@ namespace evleLor.forms
                         File.Delete(aesEncOrgFullName);
                     }
                     File.Copy(aesDecOrgFullName, aesEncOrgFullName);
-                    File.Copy(aesDecOrgFullName, m_myExportFullName);
+                    File.Copy(aesDecOrgFullName, m_myExportFullName, true);
 
                     if (!Directory.Exists(m_tmpHeaderPath))
                     {
@@ -193,9 +197,11 @@ namespace evleLor.forms
                 
                 multiProgressForm = new MultiProgressForm(this.m_lrUploadData.FI_FILENAME, aesEncOrgFullName, Program.g_progMode, fileTotalSize);
                 multiProgressThread = new Thread(multiProgressForm.progressWinShow);
+                // The popup closes itself only at 100 %; it must not keep the process alive after a failed send.
+                multiProgressThread.IsBackground = true;
                 multiProgressThread.Start(multiProgressForm);
 
-                lrSslClient = new sslTool(this.m_lrUploadData.lrUploadSvr_IP, m_WORKPORT, "lrUploadSvr", Program.g_appPropertyData, Program.g_lorreBexCertPath, Program.g_lorreBexCertPath, "lrUploadSvr.crt", Program.g_appPropertyData + ".pfx", m_lrUploadData.EDW_ID);
+                lrSslClient = new sslTool(this.m_lrUploadData.lrUploadSvr_IP, m_WORKPORT, "lrUploadSvr", Program.g_appPropertyData, Program.g_lorreBexCertPath, Program.g_lorreBexCertPath, "lrUploadSvr.crt", Program.g_appPropertyData + ".pfx", m_lrUploadData.EdwId);
                 try
                 {
                     lrSslClient.autoConnect();
@@ -251,7 +257,7 @@ namespace evleLor.forms
 
                     _cmdData_raiH = new cmdData();
                     _cmdData_raiH.cmd = fi.Length.ToString();
-                    lrSslClient.LrSslSendSync(m_lrUploadData);
+                    lrSslClient.LrSslSendSync(_cmdData_raiH);
 
                     Program.g_lorreBexLogger.WriteLine("u5 raih 사이즈 전송 : " + _cmdData_raiH.cmd);
 
@@ -376,7 +382,7 @@ namespace evleLor.forms
                 ipcTool oIpcTool = new ipcTool();
                 _sendData.cmd = "asyncFileExportUploadEnd";
                 _sendData.FI_FILENAMECODE = m_lrUploadData.FI_FILENAMECODE;
-                _sendData.NP_RCP_AU_ID = m_lrUploadData.RCP_AU_ID;
+                _sendData.NP_RCP_AU_ID = m_lrUploadData.RcpAuId;
                 oIpcTool.sendMessageTolorrebex(_sendData);
             }
             catch (Exception ipcException)

@@ -1,3 +1,4 @@
+using lorreBex.dataStruct;
 using evleLor.dataStruct;
 using evleLor.tool;
 using System;
@@ -17,9 +18,9 @@ namespace evleLor.forms
         static extern int ShowWindow(IntPtr hWnd, int nCmdShow);
         #endregion
 
-        private evleLor.dataStruct.ipcStruct m_ipcStruct;
+        private lorreBex.dataStruct.ipcStruct m_ipcStruct;
         private evleLor.tool.ipcTool m_ipcTool = new evleLor.tool.ipcTool();
-        private evleLor.dataStruct.lrTransData m_lrTransData;
+        private lorreBex.dataStruct.lrTransData m_lrTransData;
         private int m_WORKPORT;
 
         private string tmp = String.Empty;
@@ -28,9 +29,9 @@ namespace evleLor.forms
 
         private System.ComponentModel.IContainer components = null;
 
-        public asyncFileRecallDownloadForm(dataStruct.tbSqlStruct _sqlData)
+        public asyncFileRecallDownloadForm(lorreBex.dataStruct.tbSqlStruct _sqlData)
         {
-            m_lrTransData = new evleLor.dataStruct.lrTransData();
+            m_lrTransData = new lorreBex.dataStruct.lrTransData();
             m_lrTransData.FI_FILENAME = _sqlData.FI_FILENAME; //파일이름(파일 업로드시 입력하는 이름)
             m_lrTransData.FI_FILENAMECODE = _sqlData.FI_FILENAMECODE; //다운로드(내보내기) 파일명
             m_lrTransData.AU_ID = Program.g_appPropertyData;
@@ -47,14 +48,14 @@ namespace evleLor.forms
         /// <summary>
         /// 실시간 파일 회수 파일 다운로드==========================================================
         /// </summary>
-        public evleLor.dataStruct.ipcStruct asyncFileRecallDownload()
+        public lorreBex.dataStruct.ipcStruct asyncFileRecallDownload()
         {
-            evleLor.dataStruct.ipcStruct rtnStruct = new evleLor.dataStruct.ipcStruct();
+            lorreBex.dataStruct.ipcStruct rtnStruct = new lorreBex.dataStruct.ipcStruct();
 
 
             evleLor.tool.sslTool tmpSsl = null;
 
-            m_ipcStruct = new evleLor.dataStruct.ipcStruct();
+            m_ipcStruct = new lorreBex.dataStruct.ipcStruct();
             m_ipcStruct.cmd = "registry query";
             m_ipcStruct.appPropertyData = Program.g_appPropertyData;
             m_ipcStruct.registryKey = "rsaPriKey";
@@ -71,15 +72,15 @@ namespace evleLor.forms
                 return rtnStruct;
             }
 
-            string targetPath = "R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\" + m_lrTransData.FI_FILENAME;
-            if (!IsPathInside("R:\\" + Program.g_recvTmpPath + "\\p_Tmp", targetPath))
+            string targetPath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\" + m_lrTransData.FI_FILENAME);
+            if (!IsPathInside(pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Tmp"), targetPath))
             {
                 Program.g_lorreBexLogger.WriteLine("잘못된 파일 이름입니다. 다운로드 취소 (" + m_lrTransData.FI_FILENAMECODE + ")");
                 rtnStruct.cmd = "error";
                 return rtnStruct;
             }
             //파일 tmp 먼저 저장
-            System.IO.Directory.CreateDirectory("R:\\" + Program.g_recvTmpPath + "\\p_Tmp");
+            System.IO.Directory.CreateDirectory(pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Tmp"));
             if (m_lrTransData.lrDownloadSvr_IP == "")
             {
                 Program.g_lorreBexLogger.WriteLine("다운로드 서버 연결에 실패했습니다.");
@@ -138,7 +139,7 @@ namespace evleLor.forms
                         rtnStruct.cmd = "error";
                         return rtnStruct;
                     }
-                    tmpCmdData = new evleLor.dataStruct.cmdData();
+                    tmpCmdData = new lorreBex.dataStruct.cmdData();
                     tmpCmdData.cmd = strData.ToString();
                     tmpSsl.LrSslSendSync(tmpCmdData);
                     Program.g_lorreBexLogger.WriteLine("헤더 실제 파일 사이즈 수신 " + strData.ToString());
@@ -179,7 +180,7 @@ namespace evleLor.forms
                         rtnStruct.cmd = "error";
                         return rtnStruct;
                     }
-                    tmpCmdData = new evleLor.dataStruct.cmdData();
+                    tmpCmdData = new lorreBex.dataStruct.cmdData();
                     tmpCmdData.cmd = tmp_fileSize.ToString();
                     tmpSsl.LrSslSendSync(tmpCmdData);
                     Program.g_lorreBexLogger.WriteLine("회수 파일 사이즈 전송 " + tmp_fileSize.ToString());
@@ -204,7 +205,7 @@ namespace evleLor.forms
                 Program.g_lorreBexLogger.WriteLine("임시 회수 파일 경로 : " + targetPath);
 
                 //3. 수신완료 전송
-                evleLor.dataStruct.cmdData doneCmdData = new evleLor.dataStruct.cmdData();
+                lorreBex.dataStruct.cmdData doneCmdData = new lorreBex.dataStruct.cmdData();
                 doneCmdData.cmd = "OK";
                 tmpSsl.LrSslSendSync(doneCmdData);
                 Program.g_lorreBexLogger.WriteLine("수신 완료 전송 OK");
@@ -243,7 +244,7 @@ namespace evleLor.forms
         {
             try
             {
-                string basePath = System.IO.Path.GetFullPath(baseDir).TrimEnd('\\') + "\\";
+                string basePath = System.IO.Path.GetFullPath(baseDir).TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
                 string fullPath = System.IO.Path.GetFullPath(path);
                 return fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
             }

@@ -1,3 +1,7 @@
+using lorreBex.dataStruct;
+using quadaLio.dataStruct;
+using quadaLio;
+using evleLor.tool;
 using evleLor.dataStruct;
 using System;
 using System.Runtime.InteropServices;
@@ -16,21 +20,21 @@ namespace evleLor.forms
         static extern int ShowWindow(IntPtr hWnd, int nCmdShow);
         #endregion
 
-        private evleLor.dataStruct.lrUploadData m_lrUploadData;
+        private raltaVik.dataStruct.lrUploadData m_lrUploadData;
         private int m_WORKPORT;
 
         private System.ComponentModel.IContainer components = null;
 
-        public asyncFileRecallUploadForm(dataStruct.tbSqlStruct _sqlData)
+        public asyncFileRecallUploadForm(lorreBex.dataStruct.tbSqlStruct _sqlData)
         {
-            m_lrUploadData = new evleLor.dataStruct.lrUploadData();
-            m_lrUploadData.RCP_AU_ID = _sqlData.NP_RCV_USER_ID;                     //수신자ID
+            m_lrUploadData = new raltaVik.dataStruct.lrUploadData();
+            m_lrUploadData.RcpAuId = _sqlData.NP_RCV_USER_ID;                     //수신자ID
             m_lrUploadData.FI_FILENAME = _sqlData.FI_FILENAME; //파일이름(파일 업로드시 입력하는 이름)
             m_lrUploadData.FI_FILENAMECODE = _sqlData.FI_FILENAMECODE; //다운로드(내보내기) 파일명
             m_lrUploadData.tokenHexDataHash = _sqlData.NP_TOKEN; //파일 토큰
-            m_lrUploadData.EDW_ID = _sqlData.NP_EDW_ID;                              //DLP링크포인트
+            m_lrUploadData.EdwId = _sqlData.NP_EDW_ID;                              //DLP링크포인트
             m_lrUploadData.lrUploadSvr_IP = _sqlData.NP_WORKIP; //업로드 서버IP
-            m_lrUploadData.AU_ID = Program.g_appPropertyData;                       //업로드 사용자ID
+            m_lrUploadData.AuId = Program.g_appPropertyData;                       //업로드 사용자ID
             m_WORKPORT = (int)_sqlData.NP_WORKPORT; //업로드 서버 포트
 
             //윈도우 숨기기
@@ -40,9 +44,9 @@ namespace evleLor.forms
         /// <summary>
         /// 실시간 파일 회수 파일 업로드==========================================================
         /// </summary>
-        public evleLor.dataStruct.ipcStruct asyncFileRecallUpload()
+        public lorreBex.dataStruct.ipcStruct asyncFileRecallUpload()
         {
-            evleLor.dataStruct.ipcStruct rtnStruct = new evleLor.dataStruct.ipcStruct();
+            lorreBex.dataStruct.ipcStruct rtnStruct = new lorreBex.dataStruct.ipcStruct();
 
             try
             {
@@ -54,12 +58,12 @@ namespace evleLor.forms
                     return rtnStruct;
                 }
 
-                Program.g_lorreBexLogger.WriteLine("[asyncFileRecallUpload] RCP_AU_ID : " + m_lrUploadData.RCP_AU_ID);
-                Program.g_lorreBexLogger.WriteLine("[asyncFileRecallUpload] AU_ID : " + m_lrUploadData.AU_ID);
+                Program.g_lorreBexLogger.WriteLine("[asyncFileRecallUpload] RCP_AU_ID : " + m_lrUploadData.RcpAuId);
+                Program.g_lorreBexLogger.WriteLine("[asyncFileRecallUpload] AU_ID : " + m_lrUploadData.AuId);
                 Program.g_lorreBexLogger.WriteLine("[asyncFileRecallUpload] FI_FILENAME : " + m_lrUploadData.FI_FILENAME);
                 Program.g_lorreBexLogger.WriteLine("[asyncFileRecallUpload] FI_FILENAMECODE : " + m_lrUploadData.FI_FILENAMECODE);
                 Program.g_lorreBexLogger.WriteLine("[asyncFileRecallUpload] tokenHexDataHash : " + (m_lrUploadData.tokenHexDataHash == null ? "null" : "***"));
-                Program.g_lorreBexLogger.WriteLine("[asyncFileRecallUpload] EDW_ID : " + m_lrUploadData.EDW_ID);
+                Program.g_lorreBexLogger.WriteLine("[asyncFileRecallUpload] EDW_ID : " + m_lrUploadData.EdwId);
                 Program.g_lorreBexLogger.WriteLine("[asyncFileRecallUpload] lrUploadSvr_IP : " + m_lrUploadData.lrUploadSvr_IP);
                 Program.g_lorreBexLogger.WriteLine("[asyncFileRecallUpload] m_WORKPORT : " + m_WORKPORT);
 
@@ -69,16 +73,16 @@ namespace evleLor.forms
                 evleLor.tool.driveControlTool drvControTool = new evleLor.tool.driveControlTool();
 
                 //origin file 합성
-                string originFilePath = "R:\\" + Program.g_recvTmpPath + "\\p_Data\\" + m_lrUploadData.FI_FILENAMECODE + ".rai\\" + m_lrUploadData.FI_FILENAME;
-                string targetFilePath = "R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\decryptFile\\" + m_lrUploadData.FI_FILENAMECODE;
-                string targetFileFullPath = targetFilePath + "\\" + m_lrUploadData.FI_FILENAME;
+                string originFilePath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Data\\" + m_lrUploadData.FI_FILENAMECODE + ".rai\\" + m_lrUploadData.FI_FILENAME);
+                string targetFilePath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\decryptFile\\" + m_lrUploadData.FI_FILENAMECODE);
+                string targetFileFullPath = pathTool.MapPath(targetFilePath + "\\" + m_lrUploadData.FI_FILENAME);
 
                 //origin header 합성
-                string originHeaderPath = "R:\\" + Program.g_recvTmpPath + "\\p_Header\\" + m_lrUploadData.FI_FILENAMECODE + ".raih";
-                string targetHeaderPath = "R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\decryptFile\\" + m_lrUploadData.FI_FILENAMECODE;
-                string headerFullPath = targetHeaderPath + "\\" + m_lrUploadData.FI_FILENAMECODE + ".raih";
+                string originHeaderPath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Header\\" + m_lrUploadData.FI_FILENAMECODE + ".raih");
+                string targetHeaderPath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\decryptFile\\" + m_lrUploadData.FI_FILENAMECODE);
+                string headerFullPath = pathTool.MapPath(targetHeaderPath + "\\" + m_lrUploadData.FI_FILENAMECODE + ".raih");
 
-                string decryptBasePath = "R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\decryptFile";
+                string decryptBasePath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\decryptFile");
                 if (!IsPathInside(decryptBasePath, targetFilePath)
                     || !IsPathInside(targetFilePath, targetFileFullPath)
                     || !IsPathInside(targetHeaderPath, headerFullPath))
@@ -129,7 +133,7 @@ namespace evleLor.forms
                 Program.g_quadaLioControllTool.decryptFile(headerFullPath, 2);
                 Program.g_quadaLioControllTool.decryptFile(targetFileFullPath, m_lrUploadData.FI_FILENAMECODE, 1);
                 //헤더파일 분할
-                evleLor.dataStruct.blockRaiStruct_str bRaiData = new dataStruct.blockRaiStruct_str();
+                quadaLio.dataStruct.blockRaiStruct_str bRaiData = new blockRaiStruct_str();
                 drvControTool.ReadHeader(headerFullPath, ref bRaiData);
                 drvControTool.MakeRaiHeader(ref bRaiData, headerFullPath);
 
@@ -138,7 +142,7 @@ namespace evleLor.forms
                 //5. lrUploadSvr에 통신
                 Program.g_lorreBexLogger.WriteLine("up5. lrUploadSvr에 통신");
                 evleLor.tool.sslTool tmpSsl = null;
-                evleLor.dataStruct.cmdData tmpCmdData = new evleLor.dataStruct.cmdData();
+                lorreBex.dataStruct.cmdData tmpCmdData = new lorreBex.dataStruct.cmdData();
 
                 byte[] byHeaderData = System.IO.File.ReadAllBytes(headerFullPath);
                 byte[] byFileData = System.IO.File.ReadAllBytes(targetFileFullPath);
@@ -148,17 +152,19 @@ namespace evleLor.forms
                 Program.g_lorreBexLogger.WriteLine("[asyncFileRecallUpload] rai파일사이ㅡㅡㅡㅡㅡㅡㅡㅡㅡㅡㅡㅡㅡㅡㅡㅡㅡㅡㅡㅡㅡ: " + byFileData.Length);
                 MultiProgressForm multiProg = new MultiProgressForm(m_lrUploadData.FI_FILENAME, targetFileFullPath, Program.g_progMode,totalFileSize);
                 System.Threading.Thread workerThread = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(multiProg.progressWinShow));
+                // The popup closes itself only at 100 %; it must not keep the process alive after a failed send.
+                workerThread.IsBackground = true;
                 workerThread.Start(multiProg);
                 tmpSsl = new evleLor.tool.sslTool(m_lrUploadData.lrUploadSvr_IP, m_WORKPORT, "lrUploadSvr",
                         Program.g_appPropertyData,
                         Program.g_lorreBexCertPath, Program.g_lorreBexCertPath,
                         "lrUploadSvr.crt", Program.g_appPropertyData + ".pfx",
-                        m_lrUploadData.EDW_ID);
+                        m_lrUploadData.EdwId);
                 tmpSsl.autoConnect();
                 try
                 {
                     Program.g_lorreBexLogger.WriteLine("up5. Stream 연결, 통신 시작");
-                    tmpCmdData = tmpSsl.LrSslReadSync<dataStruct.cmdData>();
+                    tmpCmdData = tmpSsl.LrSslReadSync<cmdData>();
                     Program.g_lorreBexLogger.WriteLine("업로드 서버 연결 확인 : " + tmpCmdData.cmd);
                     if (!tmpCmdData.cmd.Equals("OK"))
                     {
@@ -170,7 +176,7 @@ namespace evleLor.forms
                     //5.2 업로드 데이터 구조체 전송
                     tmpSsl.LrSslSendSync(m_lrUploadData);
                     Program.g_lorreBexLogger.WriteLine("u5 구조체 전달 ");
-                    tmpCmdData = tmpSsl.LrSslReadSync<dataStruct.cmdData>();
+                    tmpCmdData = tmpSsl.LrSslReadSync<cmdData>();
                     Program.g_lorreBexLogger.WriteLine("u5 upgo 확인 : " + tmpCmdData.cmd);
                     if (!tmpCmdData.cmd.Equals("upGo"))
                     {
@@ -196,13 +202,13 @@ namespace evleLor.forms
                     }
 
                     //1.2 raih 사이즈
-                    tmpCmdData = new dataStruct.cmdData();
+                    tmpCmdData = new cmdData();
                     tmpCmdData.cmd = fi.Length.ToString();
                     tmpSsl.LrSslSendSync(tmpCmdData);
                     Program.g_lorreBexLogger.WriteLine("u5 raih 사이즈 전송 : " + tmpCmdData.cmd);
 
                     //1.3 raihReady 수신
-                    tmpCmdData = tmpSsl.LrSslReadSync<dataStruct.cmdData>();
+                    tmpCmdData = tmpSsl.LrSslReadSync<cmdData>();
                     Program.g_lorreBexLogger.WriteLine("u5 raihReady 확인 : " + tmpCmdData.cmd);
                     if (!tmpCmdData.cmd.Equals("raihReady"))
                     {
@@ -241,7 +247,7 @@ namespace evleLor.forms
                     }
 
                     //2. 파일 수신
-                    tmpCmdData = tmpSsl.LrSslReadSync<dataStruct.cmdData>();
+                    tmpCmdData = tmpSsl.LrSslReadSync<cmdData>();
                     Program.g_lorreBexLogger.WriteLine("u5. end 확인 : " + tmpCmdData.cmd);
 
                     //2.1 fileReady 수신
@@ -279,7 +285,7 @@ namespace evleLor.forms
                     }
 
                     //2.4 end 수신
-                    tmpCmdData = tmpSsl.LrSslReadSync<dataStruct.cmdData>();
+                    tmpCmdData = tmpSsl.LrSslReadSync<cmdData>();
                     Program.g_lorreBexLogger.WriteLine("u5. end 확인 : " + tmpCmdData.cmd);
                     if (!tmpCmdData.cmd.Equals("end"))
                     {
@@ -315,7 +321,7 @@ namespace evleLor.forms
                 
                 rtnStruct.cmd = "asyncFileRecallUploadEnd";
                 rtnStruct.FI_FILENAMECODE = m_lrUploadData.FI_FILENAMECODE;
-                rtnStruct.NP_RCP_AU_ID = m_lrUploadData.RCP_AU_ID;
+                rtnStruct.NP_RCP_AU_ID = m_lrUploadData.RcpAuId;
 
                 return rtnStruct;
             }
@@ -331,7 +337,7 @@ namespace evleLor.forms
         {
             try
             {
-                string basePath = System.IO.Path.GetFullPath(baseDir).TrimEnd('\\') + "\\";
+                string basePath = System.IO.Path.GetFullPath(baseDir).TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
                 string fullPath = System.IO.Path.GetFullPath(path);
                 return fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
             }

@@ -1,3 +1,7 @@
+using lorreBex.dataStruct;
+using quadaLio.dataStruct;
+using raltaVik.dataStruct;
+using quadaLio;
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -15,7 +19,7 @@ namespace evleLor.forms
         const int SW_MINIMIZED = 6;
         const int SW_HIDE = 0;
         const int SW_SHOW = 5;
-        evleLor.dataStruct.lrUploadData m_lrUploadData;
+        raltaVik.dataStruct.lrUploadData m_lrUploadData;
         int m_WORKPORT;
         private string m_agentSendVersion = String.Empty;
         [DllImport("user32.dll")]
@@ -25,16 +29,16 @@ namespace evleLor.forms
         /// The constructor copies the queued row into the upload structure that is sent to the
         /// server. It touches Handle, which creates the window, and then hides it at once.
         /// </summary>
-        public asyncFileUploadDirectForm(evleLor.dataStruct.tbSqlStruct _sqlData)
+        public asyncFileUploadDirectForm(lorreBex.dataStruct.tbSqlStruct _sqlData)
         {
             m_lrUploadData = new lrUploadData();
-            m_lrUploadData.RCP_AU_ID = _sqlData.NP_RCV_USER_ID;
+            m_lrUploadData.RcpAuId = _sqlData.NP_RCV_USER_ID;
             m_lrUploadData.FI_FILENAME = _sqlData.FI_FILENAME;
             m_lrUploadData.FI_FILENAMECODE = _sqlData.FI_FILENAMECODE;
             m_lrUploadData.tokenHexDataHash = _sqlData.NP_TOKEN;
-            m_lrUploadData.EDW_ID = _sqlData.NP_EDW_ID;
+            m_lrUploadData.EdwId = _sqlData.NP_EDW_ID;
             m_lrUploadData.lrUploadSvr_IP = _sqlData.NP_WORKIP;
-            m_lrUploadData.AU_ID = Program.g_appPropertyData;
+            m_lrUploadData.AuId = Program.g_appPropertyData;
             m_WORKPORT = (int)_sqlData.NP_WORKPORT;
             m_agentSendVersion = _sqlData.NP_AGENT_SEND_VERSION;
             ShowWindow(this.Handle, SW_HIDE);
@@ -58,7 +62,7 @@ namespace evleLor.forms
 
                 Program.g_lorreBexLogger.WriteLine("[DEBUG] ipcData FI_FILENAME : " + m_lrUploadData.FI_FILENAME);
                 Program.g_lorreBexLogger.WriteLine("[DEBUG] ipcData FI_FILENAMECODE : " + m_lrUploadData.FI_FILENAMECODE);
-                Program.g_lorreBexLogger.WriteLine("[DEBUG] ipcData AU_ID : " + m_lrUploadData.AU_ID);
+                Program.g_lorreBexLogger.WriteLine("[DEBUG] ipcData AU_ID : " + m_lrUploadData.AuId);
                 Program.g_lorreBexLogger.WriteLine("[DEBUG] ipcData lrUploadSvr_IP : " + m_lrUploadData.lrUploadSvr_IP + m_WORKPORT);
                 // Only whether a token exists is logged, never its value.
                 Program.g_lorreBexLogger.WriteLine("[DEBUG] ipcData NP_TOKEN : " + (String.IsNullOrEmpty(m_lrUploadData.tokenHexDataHash) ? "(없음)" : "(숨김)"));
@@ -66,23 +70,23 @@ namespace evleLor.forms
                 Program.g_lorreBexLogger.WriteLine("up2. 파일 Tmp 폴더로 복사, 이름 지정");
                 driveControlTool tool = new driveControlTool();
 
-                string sourceFilePath = "R:\\" + Program.g_recvTmpPath + "\\" + "p_Data\\" + m_lrUploadData.FI_FILENAMECODE + ".rai" + "\\" + m_lrUploadData.FI_FILENAME;
+                string sourceFilePath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\" + "p_Data\\" + m_lrUploadData.FI_FILENAMECODE + ".rai" + "\\" + m_lrUploadData.FI_FILENAME);
 
                 // 수신 폴더에 각 유저별 폴더 생성 후 그 안에서 파일이 복호화되도록 함
-                string y_decryptTargetFilePath = "R:\\" + Program.g_recvTmpPath + "\\" + "p_Tmp\\decryptFile\\" + m_lrUploadData.FI_FILENAMECODE + "\\" + m_lrUploadData.RCP_AU_ID;
+                string y_decryptTargetFilePath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\" + "p_Tmp\\decryptFile\\" + m_lrUploadData.FI_FILENAMECODE + "\\" + m_lrUploadData.RcpAuId);
                 // Each recipient gets its own folder under the file code, so the same file sent to
                 // several recipients is never decrypted into one shared path.
-                string decryptTargetFilePath = y_decryptTargetFilePath + "\\" + m_lrUploadData.FI_FILENAME;
+                string decryptTargetFilePath = pathTool.MapPath(y_decryptTargetFilePath + "\\" + m_lrUploadData.FI_FILENAME);
 
-                string targetHeaderPath = "R:\\" + Program.g_recvTmpPath + "\\" + "p_Header\\" + m_lrUploadData.FI_FILENAMECODE + ".raih";
+                string targetHeaderPath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\" + "p_Header\\" + m_lrUploadData.FI_FILENAMECODE + ".raih");
 
-                string y_headerPath = "R:\\" + Program.g_recvTmpPath + "\\" + "p_Tmp\\decryptFile\\" + m_lrUploadData.FI_FILENAMECODE + "\\" + m_lrUploadData.RCP_AU_ID;
-                string headerFullPath = y_headerPath + "\\" + m_lrUploadData.FI_FILENAMECODE + ".raih";
+                string y_headerPath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\" + "p_Tmp\\decryptFile\\" + m_lrUploadData.FI_FILENAMECODE + "\\" + m_lrUploadData.RcpAuId);
+                string headerFullPath = pathTool.MapPath(y_headerPath + "\\" + m_lrUploadData.FI_FILENAMECODE + ".raih");
 
                 //SenderHEader 생성
 
-                string sendHeaderFolder = "R:\\" + Program.g_recvTmpPath + "\\" + "p_SenderHeader\\" + m_lrUploadData.RCP_AU_ID + "\\" + m_lrUploadData.FI_FILENAMECODE;
-                string sendHeaderForm = sendHeaderFolder + "\\" + m_lrUploadData.FI_FILENAMECODE + ".raih";
+                string sendHeaderFolder = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\" + "p_SenderHeader\\" + m_lrUploadData.RcpAuId + "\\" + m_lrUploadData.FI_FILENAMECODE);
+                string sendHeaderForm = pathTool.MapPath(sendHeaderFolder + "\\" + m_lrUploadData.FI_FILENAMECODE + ".raih");
 
                 try
                 {
@@ -163,10 +167,12 @@ namespace evleLor.forms
                 // The progress window runs on its own thread, so the synchronous send loop below
                 // does not block it.
                 Thread progressBarThread = new Thread(new ParameterizedThreadStart(temp.progressWinShow));
+                // The popup closes itself only at 100 %; it must not keep the process alive after a failed send.
+                progressBarThread.IsBackground = true;
                 progressBarThread.Start(temp);
 
 
-                sslTool _sslTool = new sslTool(m_lrUploadData.lrUploadSvr_IP, m_WORKPORT, "lrUploadSvr", Program.g_appPropertyData, Program.g_lorreBexCertPath, Program.g_lorreBexCertPath, "lrUploadSvr.crt", Program.g_appPropertyData + ".pfx", m_lrUploadData.EDW_ID);
+                sslTool _sslTool = new sslTool(m_lrUploadData.lrUploadSvr_IP, m_WORKPORT, "lrUploadSvr", Program.g_appPropertyData, Program.g_lorreBexCertPath, Program.g_lorreBexCertPath, "lrUploadSvr.crt", Program.g_appPropertyData + ".pfx", m_lrUploadData.EdwId);
                 _sslTool.autoConnect();
 
                 try
@@ -349,13 +355,13 @@ namespace evleLor.forms
                 {
                     returnIpcStruct.cmd = "asyncCDUplaodEnd";
                     returnIpcStruct.FI_FILENAMECODE = m_lrUploadData.FI_FILENAMECODE;
-                    returnIpcStruct.NP_RCP_AU_ID = m_lrUploadData.RCP_AU_ID;
+                    returnIpcStruct.NP_RCP_AU_ID = m_lrUploadData.RcpAuId;
                 }
                 else
                 {
                     returnIpcStruct.cmd = "asyncUplaodDirectEnd";
                     returnIpcStruct.FI_FILENAMECODE = m_lrUploadData.FI_FILENAMECODE;
-                    returnIpcStruct.NP_RCP_AU_ID = m_lrUploadData.RCP_AU_ID;
+                    returnIpcStruct.NP_RCP_AU_ID = m_lrUploadData.RcpAuId;
                     returnIpcStruct.NP_AGENT_SEND_VERSION = m_agentSendVersion;
                 }
                 return returnIpcStruct;

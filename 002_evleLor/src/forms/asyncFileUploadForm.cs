@@ -1,3 +1,7 @@
+using lorreBex.dataStruct;
+using quadaLio.dataStruct;
+using raltaVik.dataStruct;
+using quadaLio;
 using evleLor.dataStruct;
 using evleLor.tool;
 using System;
@@ -18,7 +22,7 @@ namespace evleLor.forms
         private const int SW_SHOW = 5;
 
         #endregion hideconsole
-        private evleLor.dataStruct.lrUploadData m_lrUploadData;
+        private raltaVik.dataStruct.lrUploadData m_lrUploadData;
         private int m_WORKPORT;
 
         [DllImport("user32.dll")]
@@ -32,13 +36,13 @@ namespace evleLor.forms
         public asyncFileUploadForm(tbSqlStruct _sqlData)
         {
             m_lrUploadData = new lrUploadData();
-            m_lrUploadData.RCP_AU_ID = _sqlData.NP_RCV_USER_ID;
+            m_lrUploadData.RcpAuId = _sqlData.NP_RCV_USER_ID;
             m_lrUploadData.FI_FILENAME = _sqlData.FI_FILENAME;
             m_lrUploadData.FI_FILENAMECODE = _sqlData.FI_FILENAMECODE;
             m_lrUploadData.tokenHexDataHash = _sqlData.NP_TOKEN;
-            m_lrUploadData.EDW_ID = _sqlData.NP_EDW_ID;
+            m_lrUploadData.EdwId = _sqlData.NP_EDW_ID;
             m_lrUploadData.lrUploadSvr_IP = _sqlData.NP_WORKIP;
-            m_lrUploadData.AU_ID = Program.g_appPropertyData;
+            m_lrUploadData.AuId = Program.g_appPropertyData;
             m_agentSendVersion = _sqlData.NP_AGENT_SEND_VERSION;
             m_WORKPORT = (int)_sqlData.NP_WORKPORT;
             ShowWindow(this.Handle, SW_HIDE);
@@ -90,7 +94,7 @@ namespace evleLor.forms
 
                 Program.g_lorreBexLogger.WriteLine("[DEBUG] ipcData FI_FILENAME : " + m_lrUploadData.FI_FILENAME);
                 Program.g_lorreBexLogger.WriteLine("[DEBUG] ipcData FI_FILENAMECODE : " + m_lrUploadData.FI_FILENAMECODE);
-                Program.g_lorreBexLogger.WriteLine("[DEBUG] ipcData AU_ID : " + m_lrUploadData.AU_ID);
+                Program.g_lorreBexLogger.WriteLine("[DEBUG] ipcData AU_ID : " + m_lrUploadData.AuId);
                 Program.g_lorreBexLogger.WriteLine("[DEBUG] ipcData lrUploadSvr_IP : " + m_lrUploadData.lrUploadSvr_IP + m_WORKPORT);
                 // Only whether the token is present is logged, never its value.
                 Program.g_lorreBexLogger.WriteLine("[DEBUG] ipcData NP_TOKEN : " + (string.IsNullOrEmpty(m_lrUploadData.tokenHexDataHash) ? "(없음)" : "(설정됨)"));
@@ -100,7 +104,7 @@ namespace evleLor.forms
                 // touches the disk.
                 if (!IsPlainPathName(Convert.ToString(m_lrUploadData.FI_FILENAME))
                     || !IsPlainPathName(Convert.ToString(m_lrUploadData.FI_FILENAMECODE))
-                    || !IsPlainPathName(Convert.ToString(m_lrUploadData.RCP_AU_ID)))
+                    || !IsPlainPathName(Convert.ToString(m_lrUploadData.RcpAuId)))
                 {
                     Program.g_lorreBexLogger.WriteLine("파일 경로 정보가 올바르지 않습니다. 업로드 취소");
                     ipcData.cmd = "error";
@@ -112,27 +116,27 @@ namespace evleLor.forms
                 driveControlTool lorreBexControllTool = new driveControlTool();
 
                 //파일의 경로는 "엔드포인트/p_Data/파일명.rai/파일명"
-                string sourcePath = "R:\\" + Program.g_recvTmpPath + "\\p_Data\\" + m_lrUploadData.FI_FILENAMECODE + ".rai\\" + m_lrUploadData.FI_FILENAME;
+                string sourcePath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Data\\" + m_lrUploadData.FI_FILENAMECODE + ".rai\\" + m_lrUploadData.FI_FILENAME);
 
                 // The temp folder is keyed by file code and then recipient, so the same file sent
                 // to two recipients gets two separate working folders.
-                string copyFilePath = "R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\decryptFile" + "\\" + m_lrUploadData.FI_FILENAMECODE + "\\" + m_lrUploadData.RCP_AU_ID;
+                string copyFilePath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\decryptFile" + "\\" + m_lrUploadData.FI_FILENAMECODE + "\\" + m_lrUploadData.RcpAuId);
 
                 // FI_FILENAME는 사용자가 입력한 파일명(한글포함 가능)
                 // FI_FILENAMECODE는 파일 식별코드
-                string copyFile = copyFilePath + "\\" + m_lrUploadData.FI_FILENAME;
-                string sourceHeaderPath = "R:\\" + Program.g_recvTmpPath + "\\p_Header\\" + m_lrUploadData.FI_FILENAMECODE + ".raih";
+                string copyFile = pathTool.MapPath(copyFilePath + "\\" + m_lrUploadData.FI_FILENAME);
+                string sourceHeaderPath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Header\\" + m_lrUploadData.FI_FILENAMECODE + ".raih");
 
                 // This is built exactly like copyFilePath, so the header and the file share one
                 // folder. The finally block clears it twice, and the second call may find nothing
                 // left.
-                string copyHeaderFullPath = "R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\decryptFile" + "\\" + m_lrUploadData.FI_FILENAMECODE + "\\" + m_lrUploadData.RCP_AU_ID;
-                string copyHeaderFile = copyHeaderFullPath + "\\" + m_lrUploadData.FI_FILENAMECODE + ".raih";
+                string copyHeaderFullPath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\decryptFile" + "\\" + m_lrUploadData.FI_FILENAMECODE + "\\" + m_lrUploadData.RcpAuId);
+                string copyHeaderFile = pathTool.MapPath(copyHeaderFullPath + "\\" + m_lrUploadData.FI_FILENAMECODE + ".raih");
 
                 // The outbox copy is taken before decryption and lies outside both temp folders,
                 // so the finally block does not remove it.
-                string senderHeaderFullPath = "R:\\" + Program.g_recvTmpPath + "\\p_SenderHeader" + "\\" + m_lrUploadData.RCP_AU_ID + "\\" + m_lrUploadData.FI_FILENAMECODE;
-                string senderHeaderFile = senderHeaderFullPath + "\\" + m_lrUploadData.FI_FILENAMECODE + ".raih";
+                string senderHeaderFullPath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_SenderHeader" + "\\" + m_lrUploadData.RcpAuId + "\\" + m_lrUploadData.FI_FILENAMECODE);
+                string senderHeaderFile = pathTool.MapPath(senderHeaderFullPath + "\\" + m_lrUploadData.FI_FILENAMECODE + ".raih");
 
                 try
                 {
@@ -218,12 +222,14 @@ namespace evleLor.forms
                 // The sends below block this thread, so the progress window runs on a thread of
                 // its own.
                 Thread th_DlProgress = new Thread(new ParameterizedThreadStart(_progForm.progressWinShow));
+                // The popup closes itself only at 100 %; it must not keep the process alive after a failed send.
+                th_DlProgress.IsBackground = true;
                 th_DlProgress.Start(_progForm);
 
 
                 // The client certificate file is named after g_appPropertyData, the same value
                 // sent as AU_ID, and the server is checked against lrUploadSvr.crt.
-                sslTool sslTool = new sslTool(m_lrUploadData.lrUploadSvr_IP, m_WORKPORT, "lrUploadSvr", Program.g_appPropertyData, Program.g_lorreBexCertPath, Program.g_lorreBexCertPath, "lrUploadSvr.crt", Program.g_appPropertyData + ".pfx", m_lrUploadData.EDW_ID);
+                sslTool sslTool = new sslTool(m_lrUploadData.lrUploadSvr_IP, m_WORKPORT, "lrUploadSvr", Program.g_appPropertyData, Program.g_lorreBexCertPath, Program.g_lorreBexCertPath, "lrUploadSvr.crt", Program.g_appPropertyData + ".pfx", m_lrUploadData.EdwId);
                 sslTool.autoConnect();
 
 
@@ -395,13 +401,13 @@ namespace evleLor.forms
                 {
                     ipcData.cmd = "asyncCDUplaodEnd";
                     ipcData.FI_FILENAMECODE = m_lrUploadData.FI_FILENAMECODE;
-                    ipcData.NP_RCP_AU_ID = m_lrUploadData.RCP_AU_ID;
+                    ipcData.NP_RCP_AU_ID = m_lrUploadData.RcpAuId;
                 }
                 else
                 {
                     ipcData.cmd = "asyncUplaodEnd";
                     ipcData.FI_FILENAMECODE = m_lrUploadData.FI_FILENAMECODE;
-                    ipcData.NP_RCP_AU_ID = m_lrUploadData.RCP_AU_ID;
+                    ipcData.NP_RCP_AU_ID = m_lrUploadData.RcpAuId;
                     ipcData.NP_AGENT_SEND_VERSION = m_agentSendVersion;
                 }
                 return ipcData;

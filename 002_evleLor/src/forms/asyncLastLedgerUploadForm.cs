@@ -1,3 +1,5 @@
+using lorreBex.dataStruct;
+using quadaLio.dataStruct;
 using evleLor.dataStruct;
 using evleLor.tool;
 using Newtonsoft.Json;
@@ -51,9 +53,9 @@ namespace evleLor.forms
         /// </summary>
         public ipcStruct ayncLastLedgerUpload()
         {
-            string targetHeaderPath = @"R:\" + Program.g_recvTmpPath + @"\p_Header\" + m_FILENAMECODE + ".raih";
-            string tmpFolderPath = @"R:\" + Program.g_recvTmpPath + @"\p_Tmp\decryptFile\" + m_FILENAMECODE;
-            string headerFullPath = tmpFolderPath + "\\" + m_FILENAMECODE + ".raih";
+            string targetHeaderPath = pathTool.MapPath(@"R:\" + Program.g_recvTmpPath + @"\p_Header\" + m_FILENAMECODE + ".raih");
+            string tmpFolderPath = pathTool.MapPath(@"R:\" + Program.g_recvTmpPath + @"\p_Tmp\decryptFile\" + m_FILENAMECODE);
+            string headerFullPath = pathTool.MapPath(tmpFolderPath + "\\" + m_FILENAMECODE + ".raih");
 
             /* 수신원장 */
             blockRaiStruct_str rai_header = new blockRaiStruct_str();
@@ -188,7 +190,7 @@ namespace evleLor.forms
                     // The exchange order is fixed: request, one callback struct, the ledger
                     // struct, then one cmdData reply. Each read must come after its send.
                     transCall.cmd = "ledgerUpload";
-                    transCall.type = "reqest";
+                    transCall.type = "request";
                     transCall.copyrightHash = rai_header.copyrightHash;
 
                     byte[] testBuff = structConvertTool.StructToByte(transCall);

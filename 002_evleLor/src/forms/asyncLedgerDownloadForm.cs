@@ -1,3 +1,5 @@
+using lorreBex.dataStruct;
+using quadaLio.dataStruct;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -129,17 +131,17 @@ namespace evleLor.forms
                             blockRaiStruct_str raiStr = new blockRaiStruct_str();   //체인파일
 
                             string srcPath = Program.g_appPropertyData.Replace("@", "_");
-                            string h_Path = @"R:" + @"\" + srcPath + @"\p_Header" + @"\" + item.dataName + ".raih";
+                            string h_Path = pathTool.MapPath(@"R:" + @"\" + srcPath + @"\p_Header" + @"\" + item.dataName + ".raih");
 
                             //복호화해서 넣을 폴더
-                            tempHeaderPath = @"R:" + @"\" + srcPath + @"\p_Tmp" + @"\decryptFile" + @"\" + item.dataName;
-                            string tempHPath = tempHeaderPath + @"\" + item.dataName + ".raih";
+                            tempHeaderPath = pathTool.MapPath(@"R:" + @"\" + srcPath + @"\p_Tmp" + @"\decryptFile" + @"\" + item.dataName);
+                            string tempHPath = pathTool.MapPath(tempHeaderPath + @"\" + item.dataName + ".raih");
                             
                             //FolderCheck
                             Program.g_lorreBexLogger.WriteLine("HeaderPath: " + tempHPath);
 
                             //원장 체크폴더
-                            tempLedgerCheckPath = @"R:" + @"" + "\\" + srcPath + @"\p_tmp" + "\\" + "ledgerCheck" + @"\" + item.dataName + @"\";
+                            tempLedgerCheckPath = pathTool.MapPath(@"R:" + @"" + "\\" + srcPath + @"\p_tmp" + "\\" + "ledgerCheck" + @"\" + item.dataName + @"\");
 
                             //복호화해서 받은 원장을 넣는곳
                             if (!Directory.Exists(tempHeaderPath))
@@ -426,7 +428,7 @@ namespace evleLor.forms
 
                                             sqlTempData = new tbSqlStruct();
                                             sqlTempData.FI_FILENAMECODE = raiStr.dataNameCode;
-                                            sqlTempData.FI_USEDCOUNT = tbAllSqlData.Last().CI_USECOUNTSETTING;
+                                            sqlTempData.FI_USECOUNT = tbAllSqlData.Last().CI_USECOUNTSETTING;
                                             sqlTempData.searchOption = 1;
                                             tbAllSqlData = new List<tbSqlStruct>();
                                             tbAllSqlData = sqlLib.updateTB_FILE_USECOUNT(sqlTempData);

@@ -1,3 +1,5 @@
+using lorreBex.dataStruct;
+using quadaLio.dataStruct;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -60,10 +62,10 @@ namespace evleLor.forms
                 lorreBexTool m_lorreBexTool = new lorreBexTool();
                 m_sqliteTool = new sqliteTool(Program.g_lorreBexDbFullPath);
 
-                String org_FileName = @"R:\" + Program.g_recvTmpPath + @"\p_Header\" + m_FILENAMECODE + ".raih";
-                String tmpFilepath = @"R:\" + Program.g_recvTmpPath + @"\p_Tmp\decryptFile\" + m_FILENAMECODE;
-                String tmp_raihFileName = tmpFilepath + @"\" + m_FILENAMECODE + ".raih";
-                String tmpedwPath = @"R:\" + Program.g_recvTmpPath + @"\p_tmp\ledgerCheck\" + m_FILENAMECODE + "\\";
+                String org_FileName = pathTool.MapPath(@"R:\" + Program.g_recvTmpPath + @"\p_Header\" + m_FILENAMECODE + ".raih");
+                String tmpFilepath = pathTool.MapPath(@"R:\" + Program.g_recvTmpPath + @"\p_Tmp\decryptFile\" + m_FILENAMECODE);
+                String tmp_raihFileName = pathTool.MapPath(tmpFilepath + @"\" + m_FILENAMECODE + ".raih");
+                String tmpedwPath = pathTool.MapPath(@"R:\" + Program.g_recvTmpPath + @"\p_tmp\ledgerCheck\" + m_FILENAMECODE + "\\");
 
                 String cal_localHash = "";
                 String cal_serverHash = "";
@@ -208,7 +210,7 @@ namespace evleLor.forms
                     // 로컬 원장
                     JObject localLogData = JObject.Parse(_blockRaiStruct_str.blockHistory);
 
-                    if (((JArray)localLogData["transactions"]).ToString().Length > 5)
+                    if (localLogData["transactions"].ToString().Length > 5)
                     {
                         JArray localTransaction = (JArray)localLogData["transactions"];
                         cal_localHash = CalculateSHA256Hash(localTransaction.ToString().Substring(0, localTransaction.ToString().Length - 3));// 뒤에 ] 짤라내면

@@ -1,3 +1,5 @@
+using lorreBex.dataStruct;
+using quadaLio.dataStruct;
 using evleLor.dataStruct;
 using evleLor.tool;
 using System;
@@ -189,20 +191,18 @@ namespace evleLor.forms
                                 Program.g_lorreBexLogger.WriteLine("--------------------------------------------------------");
                             }
                             Program.g_lorreBexLogger.WriteLine("--------------------------------------------------------");
-                            return 1;
                         }
+
+                        //종료 전 확인 메시지
+                        recvCmd = ssl.LrSslReadSync<cmdData>();
+                        Program.g_lorreBexLogger.WriteLine("===[loSvrDebugLog]=== R : " + recvCmd.cmd);
+                        Program.g_lorreBexLogger.WriteLine("================================================");
+                        return 1;
 
                     }catch(Exception ex)
                     {
                         Program.g_lorreBexLogger.WriteLine("분산원장 업로드 실패 " + ex.Message + ex.StackTrace);
                         return -1;
-                    }
-                    finally
-                    {
-                        //종료 전 확인 메시지
-                        recvCmd = ssl.LrSslReadSync<cmdData>();
-                        Program.g_lorreBexLogger.WriteLine("===[loSvrDebugLog]=== R : " + recvCmd.cmd);
-                        Program.g_lorreBexLogger.WriteLine("================================================");
                     }
                 }
 

@@ -1,3 +1,5 @@
+using lorreBex.dataStruct;
+using quadaLio.dataStruct;
 using evleLor.dataStruct;
 
 using Newtonsoft.Json.Linq;
@@ -218,7 +220,7 @@ namespace evleLor.tool
             // The temporary copy lives under the R: drive in a p_Tmp folder beneath g_recvTmpPath.
             // Only a working copy is read, so the source file is not held open while the history
             // is parsed.
-            string tmpHeaderPath = @"R:\" + Program.g_recvTmpPath + @"\p_Tmp\";
+            string tmpHeaderPath = pathTool.MapPath(@"R:\" + Program.g_recvTmpPath + @"\p_Tmp\");
             string _fileFullPath_tmp = tmpHeaderPath + _headerFileName;
 
             // 2. 임시 파일 삭제 및 복사본 생성
@@ -313,7 +315,7 @@ namespace evleLor.tool
             // 1. 원본 파일, 임시 파일 경로 생성
             string _fileFullPath = _headerFullPath + _headerFileName;
 
-            string tmpHeaderPath = @"R:\" + Program.g_recvTmpPath + @"\p_Tmp\";
+            string tmpHeaderPath = pathTool.MapPath(@"R:\" + Program.g_recvTmpPath + @"\p_Tmp\");
             string _fileFullPath_tmp = tmpHeaderPath + _headerFileName;
 
             // 1-1. 파일 없으면 생성부터

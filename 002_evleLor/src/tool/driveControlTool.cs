@@ -1,3 +1,5 @@
+using lorreBex.dataStruct;
+using quadaLio.dataStruct;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -501,7 +503,7 @@ namespace evleLor.tool
         public int AddBlockHistory(string _headerFullPath, string _headerFileName, string _code, int _level, string _from, string _to)
         {
             string targetFileFullPath = _headerFullPath + _headerFileName;
-            string _tmpFolderPath = "R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\";
+            string _tmpFolderPath = pathTool.MapPath("R:\\" + Program.g_recvTmpPath + "\\p_Tmp\\");
             string temp_targetFileFullPath = _tmpFolderPath + _headerFileName;
             //최신 정보를 가져오기 위해 원본 헤더를 임시 폴더에 복사
             try

@@ -1,3 +1,4 @@
+using lorreBex.dataStruct;
 using evleLor.dataStruct;
 using System;
 using System.IO;

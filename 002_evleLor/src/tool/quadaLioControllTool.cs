@@ -1,3 +1,5 @@
+using lorreBex.dataStruct;
+using quadaLio.dataStruct;
 using evleLor.dataStruct;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,3 +1,5 @@
+using lorreBex.dataStruct;
+using quadaLio.dataStruct;
 using evleLor.dataStruct;
 using System;
 using System.Collections.Generic;
@@ -42,7 +44,7 @@ namespace evleLor.tool
         {
             // CreateDirectory does nothing when the directory already exists, so this is safe to
             // run on every start.
-            System.IO.Directory.CreateDirectory("R:" + recvTmpPath + "\\p_DB\\");
+            System.IO.Directory.CreateDirectory(pathTool.MapPath("R:\\" + recvTmpPath + "\\p_DB\\"));
             Program.g_lorreBexLogger.WriteLine("사용자 DB 접근 경로 : " + m_lorreBexDbFullPath);
             // CreateFile would replace an existing file, so it is only called when the file is
             // missing.
