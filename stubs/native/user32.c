@@ -7,7 +7,7 @@
  * IsWindowVisible, GetShellWindow, GetWindowRect, SetWindowPos, used to stack the progress popups:
  * there is no Win32 window list here, so the enumeration finds no window and the popup takes the
  * first slot.
- * Build: gcc -shared -fPIC -o out/libuser32.so stubs/native/user32.c
+ * Build: gcc -shared -fPIC -o out/user32.so stubs/native/user32.c
  */
 #include <stddef.h>
 

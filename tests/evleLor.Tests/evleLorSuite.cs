@@ -2,13 +2,12 @@ extern alias stubs;
 
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-
-using System.Linq;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
@@ -24,9 +23,10 @@ namespace evleLor.Tests
     /// What evleLor works against, under a temp LORREBEX_ROOT: the agent service (out/raltaVik.exe,
     /// 127.0.0.1:5250) with the secure disk mounted, quadaLio (out/quadaLio.exe, 5117) for the
     /// user whose task runs, the file / ledger server stand-ins of stubs/ (in-process, free ports,
-    /// two registered accounts with their certificates) and, on 4885, a listener standing for the
-    /// agent's main window (with a process named lorreBex for quadaLio's watchdog). Tasks are queued as the agent queues them (5250 "add task", then 5117
-    /// "asyncCore"), so quadaLio's queue starts out/evleLor.exe.
+    /// three registered accounts with their certificates) and, on 4885, a listener standing for
+    /// the agent's main window (with a process named lorreBex for quadaLio's watchdog). Tasks are
+    /// queued as the agent queues them (5250 "add task", then 5117 "asyncCore"), so quadaLio's
+    /// queue starts out/evleLor.exe.
     /// </summary>
     public class evleLorSuite : IDisposable
     {
@@ -45,7 +45,7 @@ namespace evleLor.Tests
         public readonly BlockingCollection<ipcStruct> m_reports = new BlockingCollection<ipcStruct>();
 
         private readonly TcpListener m_agentWindow;
-        private readonly System.Collections.Generic.List<IDisposable> m_servers = new System.Collections.Generic.List<IDisposable>();
+        private readonly List<IDisposable> m_servers = new List<IDisposable>();
         private Process m_quadaLio;
         private Process m_agent;
         private Process m_service;
