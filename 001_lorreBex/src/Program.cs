@@ -190,6 +190,39 @@ namespace lorreBex
             Application.Run(new lorreBexLoginForm());
         }
         /// <summary>
+        /// The answer the code gives for each failed login (auto-login and the login window).
+        /// </summary>
+        static internal void showLoginFailure(int loginRes, string m_id)
+        {
+            switch (loginRes)
+            {
+                case -1:
+                    MessageBox.Show("로그인 실패. 존재하지 않는 계정입니다.", "링크라이");
+                    break;
+                case -2:
+                    MessageBox.Show("로그인 실패. 입력 정보를 확인해주세요.", "링크라이");
+                    break;
+                case -3:
+                    if (MessageBox.Show("메일 인증이 필요합니다.\n메일을 다시 보내시겠습니까?", "링크라이", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    {
+                        httpTool _HttpTool = new httpTool();
+                        _HttpTool.MailSend(m_id);
+                        MessageBox.Show("메일이 발송되었습니다.", "링크라이");
+                    }
+                    break;
+                case -4:
+                    MessageBox.Show("로그인 실패. 인터넷 연결을 확인해주세요.", "링크라이");
+                    break;
+                case -5:
+                    MessageBox.Show("로그인 실패, 중복 로그인으로 인해 현재 기기를 종료합니다.", "링크라이");
+                    break;
+                default:
+                    MessageBox.Show("로그인 실패. 인증 정보를 수신하지 못했습니다.", "링크라이");
+                    break;
+            }
+        }
+
+        /// <summary>
         /// Full auto-login sequence: load agent and block config, contact the EDW and front
         /// servers, run the upgrade check, then log in and start the support process. Several
         /// failures end the process with Environment.Exit instead of returning false.
@@ -328,32 +361,7 @@ namespace lorreBex
 
                 if (loginRes < 1)
                 {
-                    switch (loginRes)
-                    {
-                        case -1:
-                            MessageBox.Show("로그인 실패. 존재하지 않는 계정입니다.", "링크라이");
-                            break;
-                        case -2:
-                            MessageBox.Show("로그인 실패. 입력 정보를 확인해주세요.", "링크라이");
-                            break;
-                        case -3:
-                            if (MessageBox.Show("메일 인증이 필요합니다.\n메일을 다시 보내시겠습니까?", "링크라이", MessageBoxButtons.YesNo) == DialogResult.Yes)
-                            {
-                                httpTool _HttpTool = new httpTool();
-                                _HttpTool.MailSend(m_autoLoginID);
-                                MessageBox.Show("메일이 발송되었습니다.", "링크라이");
-                            }
-                            break;
-                        case -4:
-                            MessageBox.Show("로그인 실패. 인터넷 연결을 확인해주세요.", "링크라이");
-                            break;
-                        case -5:
-                            MessageBox.Show("로그인 실패, 중복 로그인으로 인해 현재 기기를 종료합니다.", "링크라이");
-                            break;
-                        default:
-                            MessageBox.Show("로그인 실패. 인증 정보를 수신하지 못했습니다.", "링크라이");
-                            break;
-                    }
+                    showLoginFailure(loginRes, m_autoLoginID);
                     return false;
                 }
 

@@ -169,7 +169,7 @@ namespace lorreBex
             int loginRes = lorreBexSvrControllTool.loginSvrConnect(m_password);
             if (loginRes < 1)
             {
-                showLoginFailure(loginRes, m_id);
+                Program.showLoginFailure(loginRes, m_id);
                 return false;
             }
 
@@ -221,38 +221,6 @@ namespace lorreBex
             _ipc_struct.AU_MAC = Program.g_curMac;
             _ipcTool.sendMessage(_ipc_struct);
             return true;
-        }
-
-        /// <summary>
-        /// The answers the code gives for each failed login (the same as Program.autoLogin's).
-        /// </summary>
-        private void showLoginFailure(int loginRes, string m_id)
-        {
-            switch (loginRes)
-            {
-                case -1:
-                    MessageBox.Show("로그인 실패. 존재하지 않는 계정입니다.", "링크라이");
-                    break;
-                case -2:
-                    MessageBox.Show("로그인 실패. 입력 정보를 확인해주세요.", "링크라이");
-                    break;
-                case -3:
-                    if (MessageBox.Show("메일 인증이 필요합니다.\n메일을 다시 보내시겠습니까?", "링크라이", MessageBoxButtons.YesNo) == DialogResult.Yes)
-                    {
-                        new httpTool().MailSend(m_id);
-                        MessageBox.Show("메일이 발송되었습니다.", "링크라이");
-                    }
-                    break;
-                case -4:
-                    MessageBox.Show("로그인 실패. 인터넷 연결을 확인해주세요.", "링크라이");
-                    break;
-                case -5:
-                    MessageBox.Show("로그인 실패, 중복 로그인으로 인해 현재 기기를 종료합니다.", "링크라이");
-                    break;
-                default:
-                    MessageBox.Show("로그인 실패. 인증 정보를 수신하지 못했습니다.", "링크라이");
-                    break;
-            }
         }
 
         /// <summary>

@@ -197,11 +197,8 @@ namespace raltaVik
 
                 /* certificates */
                 case "addCertInstall":
-                    m_cmdData.responseMsg = addCertInstall(m_ipcStruct.certUrl, m_ipcStruct.certPwd);
-                    break;
-
                 case "delCertInstall":
-                    m_cmdData.responseMsg = delCertInstall(m_ipcStruct.certUrl, m_ipcStruct.certPwd);
+                    m_cmdData.responseMsg = certInstall(m_ipcStruct.cmd, m_ipcStruct.certUrl, m_ipcStruct.certPwd);
                     break;
 
                 /* TB_USER: auto login and password hashes */
@@ -416,48 +413,36 @@ namespace raltaVik
             string m_certUrl = readText(stream);
             sendText(stream, "ready");
             string m_certPwd = readText(stream);
-            sendText(stream, addCertInstall(m_certUrl, m_certPwd));
+            sendText(stream, certInstall("addCertInstall", m_certUrl, m_certPwd));
             readText(stream);
         }
 
         /// <summary>
-        /// Installs a certificate file in the current user's store: a .pfx opened with its
-        /// password into "My", a certificate without password into "Root".
+        /// Installs (addCertInstall) or removes (delCertInstall) a certificate file in the current
+        /// user's store: a .pfx opened with its password in "My", a certificate without password in "Root".
         /// </summary>
-        private static string addCertInstall(string _certUrl, string _certPwd)
+        private static string certInstall(string _cmd, string _certUrl, string _certPwd)
         {
             try
             {
                 X509Certificate2 m_cert = openCertificate(_certUrl, _certPwd);
                 X509Store m_store = new X509Store(m_cert.HasPrivateKey ? StoreName.My : StoreName.Root, StoreLocation.CurrentUser);
                 m_store.Open(OpenFlags.ReadWrite);
-                m_store.Add(m_cert);
+                if (_cmd == "addCertInstall")
+                {
+                    m_store.Add(m_cert);
+                }
+                else
+                {
+                    m_store.Remove(m_cert);
+                }
                 m_store.Close();
-                Program.g_lorreBexLogger.WriteLine("[addCertInstall] 설치 : " + m_cert.Subject);
+                Program.g_lorreBexLogger.WriteLine("[" + _cmd + "] " + m_cert.Subject);
                 return "success";
             }
             catch (Exception e)
             {
-                Program.g_lorreBexLogger.WriteLine("[addCertInstall] 실패 : " + e.Message);
-                return "fail";
-            }
-        }
-
-        private static string delCertInstall(string _certUrl, string _certPwd)
-        {
-            try
-            {
-                X509Certificate2 m_cert = openCertificate(_certUrl, _certPwd);
-                X509Store m_store = new X509Store(m_cert.HasPrivateKey ? StoreName.My : StoreName.Root, StoreLocation.CurrentUser);
-                m_store.Open(OpenFlags.ReadWrite);
-                m_store.Remove(m_cert);
-                m_store.Close();
-                Program.g_lorreBexLogger.WriteLine("[delCertInstall] 삭제 : " + m_cert.Subject);
-                return "success";
-            }
-            catch (Exception e)
-            {
-                Program.g_lorreBexLogger.WriteLine("[delCertInstall] 실패 : " + e.Message);
+                Program.g_lorreBexLogger.WriteLine("[" + _cmd + "] 실패 : " + e.Message);
                 return "fail";
             }
         }
