@@ -34,7 +34,8 @@ namespace callaVex.Tests
         public readonly string m_root;
         public readonly stubs::lorreBexStubs.stubHost m_stubs;
         private readonly IDisposable m_front;
-        private readonly Process m_agent;
+        private readonly List<Process> m_agents = new List<Process>();
+        public readonly string m_outDir = Path.GetDirectoryName(typeof(Program).Assembly.Location);
 
         public installFixture()
         {
@@ -45,13 +46,22 @@ namespace callaVex.Tests
             Program.g_lorreBexLogger = new lorreBexLogger("callaVex.Tests");
             Program.g_curDirPath = Path.Combine(m_root, "app");
 
-            // The agent service as its own process (5250 is fixed: started only when the port is free).
+            // The agent service as its own process (5250 is fixed: started only when the port is free), run
+            // as ./start runs it: through a copy of mono named after the program, the process the service
+            // stand-in (stubs/ServiceController.cs) knows it by.
             if (!answers5250())
             {
-                ProcessStartInfo agent = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "raltaVik.exe") + "\"");
+                string bin = Path.Combine(m_outDir, "bin", "raltaVik");
+                if (!File.Exists(bin))
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(bin));
+                    File.Copy(File.Exists("/usr/bin/mono-sgen") ? "/usr/bin/mono-sgen" : "/usr/bin/mono", bin);
+                    Process.Start("chmod", "+x \"" + bin + "\"").WaitForExit();
+                }
+                ProcessStartInfo agent = new ProcessStartInfo(bin, "\"" + Path.Combine(m_outDir, "raltaVik.exe") + "\"");
                 agent.UseShellExecute = false;
                 agent.EnvironmentVariables["LORREBEX_ROOT"] = m_root;
-                m_agent = Process.Start(agent);
+                m_agents.Add(Process.Start(agent));
             }
 
             stubs::lorreBexStubs.stubConfig config = new stubs::lorreBexStubs.stubConfig();
@@ -68,7 +78,7 @@ namespace callaVex.Tests
             }
         }
 
-        private static bool answers5250()
+        public static bool answers5250()
         {
             try { new TcpClient("127.0.0.1", 5250).Close(); return true; }
             catch (SocketException) { return false; }
@@ -77,9 +87,44 @@ namespace callaVex.Tests
         public void Dispose()
         {
             m_front.Dispose();
-            if (m_agent != null && !m_agent.HasExited)
+            stopAgent();
+        }
+
+        /// <summary>
+        /// Ends the agent service processes this run started; returns once 5250 is free.
+        /// </summary>
+        public void stopAgent()
+        {
+            foreach (Process agent in m_agents.Where(p => !p.HasExited))
             {
-                m_agent.Kill();
+                agent.Kill();
+                agent.WaitForExit();
+            }
+            m_agents.Clear();
+            for (int i = 0; i < 100 && answers5250(); i++)
+            {
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>
+        /// Takes the agent service processes something else started (the wizard) as this run's. Mono names a
+        /// process this one started by its full path, so the name is compared as the service stand-in does.
+        /// </summary>
+        public void adoptAgent()
+        {
+            foreach (Process process in Process.GetProcesses())
+            {
+                try
+                {
+                    if (Path.GetFileName(process.ProcessName) == "raltaVik")
+                    {
+                        m_agents.Add(process);
+                    }
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
         }
     }
@@ -226,12 +271,49 @@ namespace callaVex.Tests
         }
 
         [Fact]
+        public void AgentServiceStep_StoppedService_IsStarted()
+        {
+            m_fixture.stopAgent();
+            Assert.False(installFixture.answers5250());
+
+            // The step waits for the service to run; should it never, its wait is interrupted and the test fails.
+            Thread step = Thread.CurrentThread;
+            object guard = new object();
+            bool done = false;
+            using (new System.Threading.Timer(s => { lock (guard) { if (!done) step.Interrupt(); } }, null, 60000, Timeout.Infinite))
+            {
+                Frm_Initializer wizard = openSignUp("", "");
+                lock (guard) { done = true; }
+                wizard.Close();
+            }
+            m_fixture.adoptAgent();
+
+            for (int i = 0; i < 100 && !installFixture.answers5250(); i++)
+            {
+                Thread.Sleep(100);
+            }
+            Assert.True(installFixture.answers5250());
+        }
+
+        [Fact]
         public void AgentServiceStep_WithoutTheService_RunsTheInstall_WritingTheIntegrityFiles()
         {
             string agentPath = Path.Combine(Program.g_curDirPath, "raltaVik.exe");
             File.WriteAllText(agentPath, "agent " + m_mail);
 
-            Frm_Initializer wizard = openSignUp("", "");
+            // Not installed: the service's program is not in the program folder (out/) while the step runs.
+            string installed = Path.Combine(m_fixture.m_outDir, "raltaVik.exe");
+            string aside = installed + "." + Guid.NewGuid().ToString("N");
+            Frm_Initializer wizard;
+            File.Move(installed, aside);
+            try
+            {
+                wizard = openSignUp("", "");
+            }
+            finally
+            {
+                File.Move(aside, installed);
+            }
 
             string plain = Path.Combine(m_fixture.m_root, "integrity.txt");
             Assert.Equal(0, new CryptionTool().deCryptoFileReadFromCryptoFile(Path.Combine(Program.g_curDirPath, "lorreBexIntegrity", "lorreBexPiece00.conf"), plain));
