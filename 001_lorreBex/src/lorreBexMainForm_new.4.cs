@@ -501,15 +501,15 @@
                       string fileFullPath;
                       if (lv_myPCdirectory.SelectedItems[0].Tag.ToString() == "File")
                       {
-                          // The full path is the current folder and the item text joined with a
-                          // backslash, for example m_curPath "C:\\Docs" and "a.txt" give
-                          // "C:\\Docs\\a.txt".
-                          fileFullPath = m_curPath + "\\" + lv_myPCdirectory.SelectedItems[0].Text;
-                          Process.Start("explorer.exe", fileFullPath);
+                          // The full path is the current folder and the item text joined with the
+                          // path separator, for example m_curPath "C:\\Docs" and "a.txt" give
+                          // "C:\\Docs\\a.txt" (on Linux the desktop's opener, xdg-open, opens it).
+                          fileFullPath = Path.Combine(m_curPath, lv_myPCdirectory.SelectedItems[0].Text);
+                          Process.Start(Path.DirectorySeparatorChar == '\\' ? "explorer.exe" : "xdg-open", fileFullPath);
                       }
                       else
                       {
-                          fileFullPath = m_curPath + "\\" + lv_myPCdirectory.SelectedItems[0].Text;
+                          fileFullPath = Path.Combine(m_curPath, lv_myPCdirectory.SelectedItems[0].Text);
                           ViewDirectoryList(fileFullPath);
                       }
 

@@ -132,10 +132,7 @@ namespace lorreBex
                             && m_returnList.Last().FI_SMARTCONTVIEW == 1
                             && EXPIREDDATE < DateTime.Now)
                         {
-                            // The dialog gets the first row, while the checks above read the last
-                            // row. These are the same row only when the query returns a single
-                            // row.
-                            lorreBexSmartContractForm newForm = new lorreBexSmartContractForm(m_returnList[0], copyData);
+                            lorreBexSmartContractForm newForm = new lorreBexSmartContractForm(m_returnList.Last(), copyData);
                             if (newForm.ShowDialog() != DialogResult.OK)
                             {
                                 isHandlingDoubleClick = false;
@@ -180,8 +177,8 @@ namespace lorreBex
                         }
                     }
                     // CheckProcess returns true when the launch must not go ahead: a disallowed
-                    // program, a single-process app, or the user refusing to close the copies
-                    // already running.
+                    // program, a single-process app with a copy already running, or the user
+                    // refusing to close the copies already running.
                     if (CheckProcess(reData))
                     {
                         Program.g_lorreBexLogger.WriteLine("[treeView_wallet_NodeMouseDoubleClick] 파일이 존재하지않음 ");
@@ -387,7 +384,7 @@ namespace lorreBex
             // # of process 1 - 출력물 보안에 해당
             if (SingleProcessApps.Count(x => x.Equals(associationExe, StringComparison.CurrentCultureIgnoreCase)) > 0)
             {
-                return true;
+                return Process.GetProcessesByName(Path.GetFileNameWithoutExtension(executable)).Length > 0;
             }
             else // # of process 다수, for other files
             {

@@ -120,6 +120,7 @@ namespace lorreBex
                 // FullPath. Changing it here means changing those string checks as well.
                 m_curPath = "내 PC";
                 label1.Text = m_curPath;
+                ltv_myPCDirectory.PathSeparator = Path.DirectorySeparatorChar.ToString();
                 TreeNode node = ltv_myPCDirectory.Nodes.Add(m_curPath);
                 node.ImageIndex = 0;
 
@@ -161,12 +162,12 @@ namespace lorreBex
                     // FullPath starts with "내 PC\\". Dropping everything up to the first backslash
                     // leaves the disk path. For example, "내 PC\\C:\\\\Users" becomes
                     // "C:\\\\Users": the drive text "C:\\" plus the tree separator "\\" produce a
-                    // doubled backslash, which Windows accepts.
-                    string[] dirs = Directory.GetDirectories(e.Node.FullPath.Substring(e.Node.FullPath.IndexOf("\\") + 1));
+                    // doubled separator, which is made single (Linux reads "//" as a network path).
+                    string[] dirs = Directory.GetDirectories(e.Node.FullPath.Substring(e.Node.FullPath.IndexOf(Path.DirectorySeparatorChar) + 1).Replace(new string(Path.DirectorySeparatorChar, 2), Path.DirectorySeparatorChar.ToString()));
 
                     foreach (string dir in dirs)
                     {
-                        TreeNode cNode = e.Node.Nodes.Add(dir.Substring(dir.LastIndexOf("\\") + 1));
+                        TreeNode cNode = e.Node.Nodes.Add(dir.Substring(dir.LastIndexOf(Path.DirectorySeparatorChar) + 1));
 
                         cNode.Nodes.Add("\\");
                         cNode.ImageIndex = 2;
@@ -258,13 +259,13 @@ namespace lorreBex
                 m_thread.Abort();
 
             string tmpPath = path;
-            if (path.IndexOf("내 PC\\") == 0)
+            if (path.IndexOf("내 PC" + Path.DirectorySeparatorChar) == 0)
             {
-                tmpPath = path.Substring(path.IndexOf("\\") + 1);
-                // The doubled backslash left by the drive node is removed for display. For
-                // example, "C:\\\\Users" is shown as "C:\\Users". A bare drive such as "C:\\", 4
-                // characters or fewer, is left as it is.
-                label1.Text = tmpPath.Length > 4 ? tmpPath.Remove(tmpPath.IndexOf("\\") + 1, 1) : tmpPath;
+                tmpPath = path.Substring(path.IndexOf(Path.DirectorySeparatorChar) + 1);
+                // The doubled separator left by the drive node is removed. For example,
+                // "C:\\\\Users" is shown as "C:\\Users" ("//home" as "/home"; Linux reads "//" as a
+                // network path). A bare drive such as "C:\\" is left as it is.
+                label1.Text = tmpPath = tmpPath.Replace(new string(Path.DirectorySeparatorChar, 2), Path.DirectorySeparatorChar.ToString());
                 m_curPath = label1.Text;
             }
             else

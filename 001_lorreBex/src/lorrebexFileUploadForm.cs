@@ -68,6 +68,10 @@ namespace lorreBex
                 MessageBox.Show("보낼 파일과 받는 사람을 선택하세요.", "링크라이");
                 return;
             }
+            foreach (directorynodeObject file in files)
+            {
+                new nodeObjTool().crTraceUpdateProc(Program.g_appPropertyData, file.NODE_FI_FILENAMECODE);
+            }
             Program.g_asyncSendClient.Send(loServSignal.fileUpload, uploadList(files, recipients));
             MessageBox.Show("파일 전송을 요청했습니다.", "링크라이");
             DialogResult = DialogResult.OK;

@@ -53,11 +53,21 @@ namespace lorreBex.Tests
             Program.g_quadaLioControllTool = new quadaLioControllTool();
             Program.g_lorreBexFolderAddworker = new lorreBexFolderAddWorker();
             Program.g_asyncSendClient = new asyncSendClient();
+            Program.g_asyncCoreThreadProc = new asyncCoreThreadProc();
             Program.g_curDirPath = app;
             Program.g_agentVersion = "formally";
             Program.g_lorreBexCertPath = pathTool.MapPath("C:\\Users\\Public\\Roaming\\lorreBex\\cert");
             Program.g_lorreBexUpdateFilePath = pathTool.MapPath("C:\\Users\\Public\\Roaming");
             Directory.CreateDirectory(Program.g_lorreBexCertPath);
+
+            // The desktop's opener (xdg-open: the My PC tab and quadaLio's fileRunProgram start it)
+            // as a stand-in that only notes what it was asked to open, in <root>/opened.log; first
+            // on PATH for this process and the programs it starts.
+            string opener = Path.Combine(m_root, "bin");
+            Directory.CreateDirectory(opener);
+            File.WriteAllText(Path.Combine(opener, "xdg-open"), "#!/bin/sh\necho \"$@\" >> \"" + Path.Combine(m_root, "opened.log") + "\"\n");
+            Process.Start("chmod", "+x \"" + Path.Combine(opener, "xdg-open") + "\"").WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", opener + ":" + Environment.GetEnvironmentVariable("PATH"));
 
             // Its own process: the service ends its process (Environment.Exit) when its listener thread is aborted.
             if (!answers(5250))
@@ -94,6 +104,15 @@ namespace lorreBex.Tests
             m_servers.Add(front.start("frontSvrPort"));
             m_servers.Add(upgrade.start("upgradeSvrPort"));
             m_servers.Add(m_stubs.m_login.start("loginSvrPort"));
+            // The file and ledger servers the login server's grants name (send, recall, ledgers), on free ports.
+            foreach (KeyValuePair<string, stubs::lorreBexStubs.sslSvrBase> server in new Dictionary<string, stubs::lorreBexStubs.sslSvrBase> {
+                { "uploadSvrPort", new stubs::lorreBexStubs.uploadSvrStub(m_stubs) }, { "downloadSvrPort", new stubs::lorreBexStubs.downloadSvrStub(m_stubs, false) },
+                { "exportSvrPort", new stubs::lorreBexStubs.downloadSvrStub(m_stubs, true) }, { "ledgerSvrPort", new stubs::lorreBexStubs.ledgerSvrStub(m_stubs) } })
+            {
+                config.m_values[server.Key] = "0";
+                m_servers.Add(server.Value.start(server.Key));
+                config.m_values[server.Key] = server.Value.m_port.ToString();
+            }
 
             writeSettings(app, edw.m_port, front.m_port, upgrade.m_port, m_stubs.m_login.m_port);
 
@@ -171,6 +190,38 @@ namespace lorreBex.Tests
             {
                 closingMessageBoxes(() => new lorreBexLoginForm().login(USER, PASSWORD));
             }
+        }
+
+        /// <summary>
+        /// Gives this machine to another account, as that account's login would: its quadaLio on 5117 and
+        /// the service's logged-in user (one account at a time holds the machine's fixed ports); with
+        /// _agent, the agent process (AUTO_USER) is restarted and logs in anew. quadaLio ends when no
+        /// lorreBex process runs: without _agent the agent process keeps running.
+        /// </summary>
+        public void useMachine(string _user, bool _agent)
+        {
+            if (_agent && m_agent != null && !m_agent.HasExited)
+            {
+                m_agent.Kill();
+                m_agent.WaitForExit();
+            }
+            if (m_quadaLio != null && !m_quadaLio.HasExited)
+            {
+                m_quadaLio.Kill();
+                m_quadaLio.WaitForExit();
+            }
+            Process quadaLio = startProgram("quadaLio", "\"" + _user + "\" \"" + new CryptionTool().ComputeSHA256Hash(_user) + "\" \"" + EDW + "\" \"formally\"");
+            if (_agent)
+            {
+                // The agent's own quadaLio finds this one running and ends.
+                startAgent();
+            }
+            m_quadaLio = quadaLio;
+            for (int i = 0; i < 100 && !answers(5117); i++)
+            {
+                Thread.Sleep(100);
+            }
+            ipc(new ipcStruct { cmd = "agent login", appPropertyData = _user });
         }
 
         /// <summary>

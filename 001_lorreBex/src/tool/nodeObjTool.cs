@@ -625,9 +625,36 @@ namespace lorreBex.tool
                 Program.g_lorreBexLogger.WriteLine($"[senderUpdateProc] error : {msg.Message}{msg.StackTrace}");
             }
         }
+        /// <summary>
+        /// The root (level 0) of the file's distribution trace, the sender, when the file has none: the
+        /// ledger download adds each send below the row whose CTR_NEXTID is its sender.
+        /// </summary>
         public void crTraceUpdateProc(string m_sendermail, string m_fileNameCode)
         {
-
+            try
+            {
+                sqlTool sqlTool = new sqlTool();
+                if (sqlTool.sendQuery(new tbSqlStruct() { queryType = "selectTB_CRTRACEJoinTB_FILE", searchOption = 1, FI_FILENAMECODE = m_fileNameCode }).Count > 0)
+                {
+                    return;
+                }
+                List<tbSqlStruct> fileInfo = sqlTool.sendQuery(new tbSqlStruct() { queryType = "selectTB_FILE", searchOption = 1, FI_FILENAMECODE = m_fileNameCode });
+                sqlTool.sendQuery(new tbSqlStruct() {
+                    queryType = "insertTB_CRTRACE",
+                    CTR_FI_IDX = fileInfo[0].FI_IDX,
+                    CTR_COPYRIGHTINFO = m_sendermail,
+                    CTR_GROUPID = m_fileNameCode,
+                    CTR_SUPERID = "",
+                    CTR_LEVEL = 0,
+                    CTR_NEXTID = m_sendermail,
+                    CTR_ISDEL = 0,
+                    CTR_STATE = 0
+                });
+            }
+            catch (Exception msg)
+            {
+                Program.g_lorreBexLogger.WriteLine($"[crTraceUpdateProc] error : {msg.Message}{msg.StackTrace}");
+            }
         }
         public void ReceiverUpdateProc(string m_sendermail, string m_fileNameCode)
         {

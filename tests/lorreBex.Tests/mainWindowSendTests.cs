@@ -1,0 +1,223 @@
+extern alias stubs;
+
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using lorreBex.buttonAction;
+using lorreBex.dataStruct;
+using lorreBex.tool;
+using Xunit;
+
+namespace lorreBex.Tests
+{
+    /// <summary>
+    /// Sending a file to a contact, recalling and deleting it, and its distribution trace, through
+    /// the main window's dialogs and tabs, with the login / file server stand-ins carrying the file.
+    /// </summary>
+    [Collection("agent")]
+    [TestCaseOrderer("lorreBex.Tests.byNameOrderer", "lorreBex.Tests")]
+    public class mainWindowSendTests
+    {
+        private readonly agentFixture m_env;
+
+        public mainWindowSendTests(agentFixture env)
+        {
+            m_env = env;
+            m_env.ensureLoggedIn();
+        }
+
+        private static T field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(form);
+        }
+
+        private static void invoke(object form, string handler)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+        }
+
+        private bool stored(Func<stubs::lorreBexStubs.stubStore, bool> _test)
+        {
+            lock (m_env.m_stubs.m_store)
+            {
+                return _test(m_env.m_stubs.m_store);
+            }
+        }
+
+        private static bool waitFor(Func<bool> done, int seconds)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; )
+            {
+                if (done())
+                {
+                    return true;
+                }
+                agentFixture.pump(250);
+            }
+            return done();
+        }
+
+        /// <summary>
+        /// An imported file, sent from the send dialog (btn_leftMenuSend) to the contact AUTO_USER.
+        /// Returns its name code.
+        /// </summary>
+        private string sendImportedFile(lorreBexMainForm_new form, string name)
+        {
+            string file = Path.Combine(m_env.m_root, name);
+            File.WriteAllText(file, "sent file " + name);
+            agentFixture.closingMessageBoxes(() => new lorreBex.action.lorrebexFileInputForm(new List<string> { file }, 1));
+            tbSqlStruct row = new sqlTool().sendQuery(new tbSqlStruct { queryType = "selectTB_FILE" }).First(x => x.FI_FILENAME_VIEW == name);
+            if (!new sqlTool().sendQuery(new tbSqlStruct { queryType = "selectTB_CONTACTUSER" }).Any(x => x.CU_MAIL == agentFixture.AUTO_USER))
+            {
+                agentFixture.drivingDialogs(() => new lorrebexInputUserForm().ShowDialog(), dialog =>
+                {
+                    TextBox[] boxes = agentFixture.allControls(dialog).OfType<TextBox>().ToArray();
+                    boxes[0].Text = agentFixture.AUTO_USER;
+                    boxes[1].Text = "Alice";
+                    agentFixture.control<Button>(dialog, b => b.Text == "추가").PerformClick();
+                });
+            }
+            agentFixture.drivingDialogs(() => invoke(form, "btn_leftMenuSend_Click"), dialog =>
+            {
+                CheckedListBox[] lists = agentFixture.allControls(dialog).OfType<CheckedListBox>().ToArray();
+                lists[0].SetItemChecked(lists[0].Items.IndexOf(name), true);
+                lists[1].SetItemChecked(lists[1].Items.Cast<string>().ToList().FindIndex(x => x.Contains(agentFixture.AUTO_USER)), true);
+                agentFixture.control<Button>(dialog, b => b.Text == "전송").PerformClick();
+            });
+            return row.FI_FILENAMECODE;
+        }
+
+        private static string s_name;
+        private static string s_code;
+
+        private static lorreBexMainForm_new openMainWindow()
+        {
+            lorreBexMainForm_new form = new lorreBexMainForm_new();
+            form.Show();
+            agentFixture.pump(2000);
+            return form;
+        }
+
+        private static void selectTab(lorreBexMainForm_new form, int tab)
+        {
+            // Away and back, so that the tab's view is read again.
+            field<TabControl>(form, "tc_dirViewer").SelectedIndex = 0;
+            field<TabControl>(form, "tc_dirViewer").SelectedIndex = tab;
+            agentFixture.pump(1500);
+        }
+
+        private static void selectFile(lorreBexMainForm_new form, string name)
+        {
+            form.NavigateFileBrowser(1);
+            agentFixture.pump(1000);
+            field<ListView>(form, "lv_fileList").Items.Cast<ListViewItem>().First(x => x.Text == name).Selected = true;
+        }
+
+        /// <summary>
+        /// USER sends a file from the send dialog to AUTO_USER on this machine as USER's (its
+        /// quadaLio, service login): the upload task runs and the sent-files tab lists the
+        /// recipient with the file.
+        /// </summary>
+        [Fact]
+        public void A_SendDialogUploadsTheFileForTheContact()
+        {
+            m_env.useMachine(agentFixture.USER, false);
+            s_name = "send-" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".txt";
+            lorreBexMainForm_new form = openMainWindow();
+            try
+            {
+                s_code = sendImportedFile(form, s_name);
+                Assert.True(waitFor(() => stored(x => x.deliveries.Any(d => d.CODE == s_code && d.TRANSFER == "send" && d.SENDER == agentFixture.USER)), 90), "uploaded");
+                TreeNode recipient = null;
+                Assert.True(waitFor(() =>
+                {
+                    selectTab(form, 2);
+                    recipient = field<TreeView>(form, "ltv_sendFile").Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text.Contains("Alice") || n.Text.Contains(agentFixture.AUTO_USER));
+                    return recipient != null;
+                }, 30), "sent tab: " + string.Join(",", field<TreeView>(form, "ltv_sendFile").Nodes.Cast<TreeNode>().Select(n => n.Text)));
+                form.NavigateSendFileBrowser(recipient);
+                agentFixture.pump(1000);
+                Assert.Contains(field<ListView>(form, "lv_sendFile").Items.Cast<ListViewItem>(), x => x.Text == s_name);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// The sent-file panel's recall asks the recipient's copy back (the server keeps the request
+        /// for the recipient); its delete records "u11" for the recipient in the file's block history.
+        /// </summary>
+        [Fact]
+        public void C_RecallAndDeleteOfTheSentFile()
+        {
+            Assert.NotNull(s_code);
+            lorreBexMainForm_new form = openMainWindow();
+            try
+            {
+                selectFile(form, s_name);
+                agentFixture.drivingDialogs(() => invoke(form, "btn_returnFile_Click"), dialog =>
+                    agentFixture.control<Button>(dialog, b => b.Text == "회수").PerformClick());
+                // The server keeps the request for the recipient, or has granted the recipient's agent (which
+                // answers at once) the upload back to the sender.
+                Assert.True(waitFor(() => stored(x => x.deliveries.Any(d => d.CODE == s_code && d.TRANSFER == "recallRequest" && d.RECIPIENT == agentFixture.AUTO_USER))
+                    || stored(x => x.tokens.Values.Any(t => t.CODE == s_code && t.TRANSFER == "recall" && t.PEER == agentFixture.USER))
+                    || stored(x => x.deliveries.Any(d => d.CODE == s_code && d.TRANSFER == "recall")), 10), "recall");
+
+                selectFile(form, s_name);
+                agentFixture.drivingDialogs(() => invoke(form, "btn_delDistFile_Click"), dialog =>
+                    agentFixture.control<Button>(dialog, b => b.Text == "삭제").PerformClick());
+                Assert.Contains("u11", Program.g_quadaLioControllTool.getBlockHistory_noParse(s_code));
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// AUTO_USER logs in on the machine (the agent process): its agent runs the download task for
+        /// the waiting file, and the received-files tab lists it under its sender.
+        /// </summary>
+        [Fact]
+        public void D_RecipientsReceivedTabListsTheFile()
+        {
+            Assert.NotNull(s_code);
+            try
+            {
+                m_env.useMachine(agentFixture.AUTO_USER, true);
+                Assert.True(waitFor(() => stored(x => x.deliveries.Any(d => d.CODE == s_code && d.TRANSFER == "send" && d.DOWNLOADED)), 90), "downloaded");
+                lorreBexMainForm_new form = openMainWindow();
+                try
+                {
+                    TreeNode sender = null;
+                    Assert.True(waitFor(() =>
+                    {
+                        selectTab(form, 3);
+                        sender = field<TreeView>(form, "ltv_receiveFile").Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text.Contains(agentFixture.USER) || n.Text.Contains("bob"));
+                        return sender != null;
+                    }, 30), "received tab");
+                    field<TreeView>(form, "ltv_receiveFile").SelectedNode = sender;
+                    agentFixture.pump(1500);
+                    ListViewItem item = field<ListView>(form, "lv_receiveFile").Items.Cast<ListViewItem>().FirstOrDefault(x => x.Text == s_name);
+                    Assert.NotNull(item);
+                    Assert.Equal("receiveFile", item.Tag);
+                }
+                finally
+                {
+                    form.Dispose();
+                }
+            }
+            finally
+            {
+                // The service's logged-in user back to this process's account, as the other tests find it.
+                agentFixture.ipc(new ipcStruct { cmd = "agent login", appPropertyData = agentFixture.USER });
+            }
+        }
+    }
+}
