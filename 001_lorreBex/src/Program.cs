@@ -15,6 +15,7 @@ using lorreBex.dataStruct;
 using callaVex.DataStruct;
 using lorreBex.log;
 using lorreBex.tool;
+using quadaLio.tool;
 
 namespace lorreBex
 {

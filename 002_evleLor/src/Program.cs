@@ -6,6 +6,7 @@ using evleLor.tool;
 using System;
 using System.Data.SQLite;
 using System.Windows.Forms;
+using quadaLio.tool;
 
 namespace evleLor
 {

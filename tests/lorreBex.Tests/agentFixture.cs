@@ -14,6 +14,7 @@ using lorreBex.dataStruct;
 using lorreBex.log;
 using lorreBex.tool;
 using Xunit;
+using quadaLio.tool;
 
 namespace lorreBex.Tests
 {

@@ -14,6 +14,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using lorreBex.dataStruct;
+using quadaLio.tool;
 
 namespace lorreBex.tool
 {

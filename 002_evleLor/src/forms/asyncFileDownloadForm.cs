@@ -14,6 +14,7 @@ using System.Text;
 using System.Windows.Forms;
 using IWshRuntimeLibrary;
 using static System.Net.WebRequestMethods;
+using quadaLio.tool;
 using File = System.IO.File;
 
 namespace evleLor.forms

@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using System.Net.Sockets;
 using System.Windows.Forms;
+using quadaLio.tool;
 
 namespace evleLor.forms
 {

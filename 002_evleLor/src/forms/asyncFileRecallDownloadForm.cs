@@ -4,6 +4,7 @@ using evleLor.tool;
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using quadaLio.tool;
 
 namespace evleLor.forms
 {

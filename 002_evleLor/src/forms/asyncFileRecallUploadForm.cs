@@ -6,6 +6,7 @@ using evleLor.dataStruct;
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using quadaLio.tool;
 
 namespace evleLor.forms
 {

@@ -10,6 +10,7 @@ using System.Threading;
 using System.Windows.Forms;
 using evleLor.dataStruct;
 using evleLor.tool;
+using quadaLio.tool;
 
 namespace evleLor.forms
 {

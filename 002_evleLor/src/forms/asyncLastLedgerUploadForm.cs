@@ -11,6 +11,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
+using quadaLio.tool;
 
 namespace evleLor.forms
 {

@@ -21,6 +21,7 @@ using System.Runtime.InteropServices;
 
 using evleLor.dataStruct;
 using evleLor.tool;
+using quadaLio.tool;
 
 namespace evleLor.forms
 {

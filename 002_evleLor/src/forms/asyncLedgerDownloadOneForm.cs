@@ -16,6 +16,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using evleLor.dataStruct;
 using evleLor.tool;
+using quadaLio.tool;
 
 namespace evleLor.forms
 {

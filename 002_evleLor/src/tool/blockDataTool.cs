@@ -10,6 +10,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
+using quadaLio.tool;
 
 namespace evleLor.tool
 {

@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using System.Runtime.Remoting.Metadata.W3cXsd2001;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using quadaLio.tool;
 
 namespace evleLor.tool
 {

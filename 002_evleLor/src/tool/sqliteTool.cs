@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Windows.Forms;
+using quadaLio.tool;
 
 
 namespace evleLor.tool

@@ -14,6 +14,7 @@ using evleLor.dataStruct;
 using System.IO;
 using System.Security.AccessControl;
 using System.Security.Principal;
+using quadaLio.tool;
 
 namespace evleLor.tool
 {
