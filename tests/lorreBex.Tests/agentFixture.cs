@@ -39,6 +39,7 @@ namespace lorreBex.Tests
         private Process m_agent;
         private Process m_service;
         private Process m_quadaLio;
+        private string m_machineUser;
         public readonly string m_outDir = Path.GetDirectoryName(typeof(agentFixture).Assembly.Location);
 
         public agentFixture()
@@ -174,6 +175,7 @@ namespace lorreBex.Tests
             // quadaLio as the README starts it by hand: the agent's process manager then finds it
             // running, and so does this process's (the in-process logins below).
             m_quadaLio = startProgram("quadaLio", "\"" + AUTO_USER + "\" \"" + idHash + "\" \"" + EDW + "\" \"formally\"");
+            m_machineUser = AUTO_USER;
             for (int i = 0; i < 600 && !answers(4885) && !m_agent.HasExited; i++)
             {
                 Thread.Sleep(100);
@@ -181,8 +183,8 @@ namespace lorreBex.Tests
         }
 
         /// <summary>
-        /// The agent process logged in (AUTO_USER) with its quadaLio, and this process logged in
-        /// as USER: what the main window's jobs run on.
+        /// The agent process logged in (AUTO_USER), and this process logged in as USER with the
+        /// machine (its quadaLio and the service) given to USER: what the main window's jobs run on.
         /// </summary>
         public void ensureLoggedIn()
         {
@@ -190,6 +192,10 @@ namespace lorreBex.Tests
             if (Program.g_loginSSLStream == null || Program.g_appPropertyData != USER)
             {
                 closingMessageBoxes(() => new lorreBexLoginForm().login(USER, PASSWORD));
+            }
+            if (m_machineUser != USER)
+            {
+                useMachine(USER, false);
             }
         }
 
@@ -218,6 +224,7 @@ namespace lorreBex.Tests
                 startAgent();
             }
             m_quadaLio = quadaLio;
+            m_machineUser = _user;
             for (int i = 0; i < 100 && !answers(5117); i++)
             {
                 Thread.Sleep(100);

@@ -49,9 +49,9 @@ namespace lorreBex.Tests
         }
 
         /// <summary>
-        /// Runs an action as AUTO_USER, the account quadaLio serves.
+        /// Runs an action as AUTO_USER, an account other than the one quadaLio serves.
         /// </summary>
-        private static void asHolder(Action action)
+        private static void asOther(Action action)
         {
             Program.g_appPropertyData = agentFixture.AUTO_USER;
             try
@@ -68,7 +68,7 @@ namespace lorreBex.Tests
         {
             string file = Path.Combine(m_env.m_root, "export-" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".txt");
             File.WriteAllText(file, "exported text");
-            asHolder(() => agentFixture.closingMessageBoxes(() => new lorreBex.action.lorrebexFileInputForm(new List<string> { file }, 1)));
+            agentFixture.closingMessageBoxes(() => new lorreBex.action.lorrebexFileInputForm(new List<string> { file }, 1));
             return Path.GetFileName(file);
         }
 
@@ -114,17 +114,18 @@ namespace lorreBex.Tests
             try
             {
                 List<string> opened = new List<string>();
-                select(form, name);
-                List<string> refused = agentFixture.drivingDialogs(() => field<Button>(form, "btn_fileCopyexport").PerformClick(), exportTo(target, opened));
+                List<string> refused = null;
+                asOther(() =>
+                {
+                    select(form, name);
+                    refused = agentFixture.drivingDialogs(() => field<Button>(form, "btn_fileCopyexport").PerformClick(), exportTo(target, opened));
+                });
                 Assert.Empty(opened);
                 Assert.Contains(refused, t => t.Contains("반출 권한이 없습니다"));
                 Assert.False(File.Exists(Path.Combine(target, name)));
 
-                asHolder(() =>
-                {
-                    select(form, name);
-                    agentFixture.drivingDialogs(() => field<Button>(form, "btn_fileCopyexport").PerformClick(), exportTo(target, opened));
-                });
+                select(form, name);
+                agentFixture.drivingDialogs(() => field<Button>(form, "btn_fileCopyexport").PerformClick(), exportTo(target, opened));
                 Assert.Equal("exported text", File.ReadAllText(Path.Combine(target, name)));
             }
             finally
@@ -169,8 +170,8 @@ namespace lorreBex.Tests
         }
 
         /// <summary>
-        /// "저작권 요청" asks the holder of another account's file for export; "저작권 운영 현황"
-        /// lists the request as waiting.
+        /// "저작권 요청" asks the holder of another account's file (AUTO_USER asks USER) for export;
+        /// "저작권 운영 현황" lists the request as waiting.
         /// </summary>
         [Fact]
         public void CopyrightRequestIsListedAsWaiting()
@@ -180,23 +181,26 @@ namespace lorreBex.Tests
             lorreBexMainForm_new form = openMainWindow();
             try
             {
-                click(form, "btn_copyRightRequest", dialog =>
-                {
-                    ComboBox[] boxes = agentFixture.allControls(dialog).OfType<ComboBox>().ToArray();
-                    boxes[0].SelectedIndex = boxes[0].Items.Cast<string>().ToList().FindIndex(x => x.StartsWith(name));
-                    boxes[1].SelectedItem = "반출";
-                    agentFixture.control<TextBox>(dialog).Text = reason;
-                    agentFixture.control<Button>(dialog, b => b.Text == "요청").PerformClick();
-                });
                 List<string> row = null;
-                click(form, "btn_currentCopyRightOperation", dialog =>
+                asOther(() =>
                 {
-                    ListViewItem item = agentFixture.control<ListView>(dialog).Items.Cast<ListViewItem>().FirstOrDefault(x => x.SubItems[4].Text == reason);
-                    row = item == null ? null : item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(x => x.Text).ToList();
-                    dialog.Close();
+                    click(form, "btn_copyRightRequest", dialog =>
+                {
+                        ComboBox[] boxes = agentFixture.allControls(dialog).OfType<ComboBox>().ToArray();
+                        boxes[0].SelectedIndex = boxes[0].Items.Cast<string>().ToList().FindIndex(x => x.StartsWith(name));
+                        boxes[1].SelectedItem = "반출";
+                        agentFixture.control<TextBox>(dialog).Text = reason;
+                        agentFixture.control<Button>(dialog, b => b.Text == "요청").PerformClick();
+                    });
+                    click(form, "btn_currentCopyRightOperation", dialog =>
+                    {
+                        ListViewItem item = agentFixture.control<ListView>(dialog).Items.Cast<ListViewItem>().FirstOrDefault(x => x.SubItems[4].Text == reason);
+                        row = item == null ? null : item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(x => x.Text).ToList();
+                        dialog.Close();
+                    });
                 });
                 Assert.NotNull(row);
-                Assert.Equal(agentFixture.AUTO_USER, row[1]);
+                Assert.Equal(agentFixture.USER, row[1]);
                 Assert.Equal("대기", row[3]);
             }
             finally

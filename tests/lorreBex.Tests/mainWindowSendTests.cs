@@ -125,7 +125,6 @@ namespace lorreBex.Tests
         [Fact]
         public void A_SendDialogUploadsTheFileForTheContact()
         {
-            m_env.useMachine(agentFixture.USER, false);
             s_name = "send-" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".txt";
             lorreBexMainForm_new form = openMainWindow();
             try
@@ -142,6 +141,40 @@ namespace lorreBex.Tests
                 form.NavigateSendFileBrowser(recipient);
                 agentFixture.pump(1000);
                 Assert.Contains(field<ListView>(form, "lv_sendFile").Items.Cast<ListViewItem>(), x => x.Text == s_name);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// The distribution tab lists the sent file; refresh with the file selected downloads its ledger,
+        /// and its trace shows the sender with the recipient below.
+        /// </summary>
+        [Fact]
+        public void B_DistributionTabTracesTheSentFile()
+        {
+            Assert.NotNull(s_code);
+            lorreBexMainForm_new form = openMainWindow();
+            try
+            {
+                TreeNode sender = null;
+                Assert.True(waitFor(() =>
+                {
+                    selectFile(form, s_name);
+                    agentFixture.closingMessageBoxes(() => invoke(form, "btn_refresh_Click"));
+                    selectTab(form, 4);
+                    TreeNode file = field<TreeView>(form, "ltv_CRTRACE").Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == s_name);
+                    if (file == null)
+                    {
+                        return false;
+                    }
+                    form.NavigateCTRACEBrowser(file);
+                    sender = field<TreeView>(form, "ltv_Trace").Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == agentFixture.USER);
+                    return sender != null && sender.Nodes.Count > 0;
+                }, 60), "trace");
+                Assert.Equal(agentFixture.AUTO_USER, sender.Nodes[0].Text);
             }
             finally
             {
