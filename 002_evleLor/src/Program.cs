@@ -345,9 +345,10 @@ namespace evleLor
 
                                         break;
 
-                                    // This code adds no join, so only TB_NETTASK and TB_NTPARAM
+                                    // These codes add no join, so only TB_NETTASK and TB_NTPARAM
                                     // columns are available in this branch.
                                     case TaskCode.ledgerDownload:
+                                    case TaskCode.ledgerUpload:
                                         searchArgsResult.NP_WORKIP = reader["NP_WORKIP"] as string;
                                         searchArgsResult.NP_EDW_ID = reader["NP_EDW_ID"] as string;
                                         searchArgsResult.NP_TOKEN = reader["NP_TOKEN"] as string;
@@ -374,20 +375,6 @@ namespace evleLor
                                         g_lorreBexLogger.WriteLine("[evleLor]NP_EDW_ID:" + searchArgsResult.NP_EDW_ID);
                                         g_lorreBexLogger.WriteLine("[evleLor]NP_TOKEN:" + MaskSecret(searchArgsResult.NP_TOKEN));
                                         g_lorreBexLogger.WriteLine("[evleLor]FI_FILENAMECODE:" + searchArgsResult.FI_FILENAMECODE);
-                                        break;
-
-                                    // Like ledgerDownload: no join, only the server and the row.
-                                    case TaskCode.ledgerUpload:
-                                        searchArgsResult.NP_WORKIP = reader["NP_WORKIP"] as string;
-                                        searchArgsResult.NP_EDW_ID = reader["NP_EDW_ID"] as string;
-                                        searchArgsResult.NP_TOKEN = reader["NP_TOKEN"] as string;
-
-                                        long.TryParse(reader["NP_WORKPORT"].ToString(), out searchArgsResult.NP_WORKPORT);
-                                        long.TryParse(reader["NP_IDX"].ToString(), out searchArgsResult.NP_IDX);
-
-                                        g_lorreBexLogger.WriteLine("[evleLor]NP_WORKIP:" + searchArgsResult.NP_WORKIP);
-                                        g_lorreBexLogger.WriteLine("[evleLor]NP_EDW_ID:" + searchArgsResult.NP_EDW_ID);
-                                        g_lorreBexLogger.WriteLine("[evleLor]NP_TOKEN:" + MaskSecret(searchArgsResult.NP_TOKEN));
                                         break;
 
                                     case TaskCode.lastledgerUpload:
