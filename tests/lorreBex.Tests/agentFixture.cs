@@ -324,6 +324,42 @@ namespace lorreBex.Tests
             return texts;
         }
 
+        public static T field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(form);
+        }
+
+        /// <summary>
+        /// Calls a form's event handler as the control would (sender the form unless given).
+        /// </summary>
+        public static void invoke(object form, string handler, object sender = null, EventArgs args = null)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { sender ?? form, args ?? EventArgs.Empty });
+        }
+
+        public static lorreBexMainForm_new openMainWindow()
+        {
+            lorreBexMainForm_new form = new lorreBexMainForm_new();
+            form.Show();
+            pump(2000);
+            return form;
+        }
+
+        public static List<tbSqlStruct> folders()
+        {
+            return new sqlTool().sendQuery(new tbSqlStruct { queryType = "selectTB_DIRECTORY" });
+        }
+
+        /// <summary>
+        /// The main window's file list for a folder, and the item with that name in it (null when absent).
+        /// </summary>
+        public static ListViewItem listed(lorreBexMainForm_new form, int folder, string name)
+        {
+            form.NavigateFileBrowser(folder);
+            pump(1000);
+            return field<ListView>(form, "lv_fileList").Items.Cast<ListViewItem>().FirstOrDefault(x => x.Text == name);
+        }
+
         public static T control<T>(Control parent, Func<T, bool> match = null) where T : Control
         {
             return allControls(parent).OfType<T>().First(c => match == null || match(c));

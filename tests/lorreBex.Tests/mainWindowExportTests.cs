@@ -8,6 +8,7 @@ using lorreBex.buttonAction;
 using lorreBex.dataStruct;
 using lorreBex.tool;
 using Xunit;
+using static lorreBex.Tests.agentFixture;
 
 namespace lorreBex.Tests
 {
@@ -28,24 +29,11 @@ namespace lorreBex.Tests
             m_env.ensureLoggedIn();
         }
 
-        private static T field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(form);
-        }
-
         private static void click(lorreBexMainForm_new form, string button, Action<Form> _dialog)
         {
             Button target = field<Button>(form, button);
             Assert.True(target.Visible, button + " hidden in " + Program.g_lorreBexEdition);
             agentFixture.drivingDialogs(() => target.PerformClick(), _dialog);
-        }
-
-        private static lorreBexMainForm_new openMainWindow()
-        {
-            lorreBexMainForm_new form = new lorreBexMainForm_new();
-            form.Show();
-            agentFixture.pump(2000);
-            return form;
         }
 
         /// <summary>

@@ -9,6 +9,7 @@ using lorreBex.buttonAction;
 using lorreBex.dataStruct;
 using lorreBex.tool;
 using Xunit;
+using static lorreBex.Tests.agentFixture;
 
 namespace lorreBex.Tests
 {
@@ -27,39 +28,9 @@ namespace lorreBex.Tests
             m_env.ensureLoggedIn();
         }
 
-        private static T field<T>(object form, string name)
-        {
-            return (T)typeof(lorreBexMainForm_new).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
-        private static void invoke(object form, string handler, object sender = null, EventArgs args = null)
-        {
-            typeof(lorreBexMainForm_new).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { sender ?? form, args ?? EventArgs.Empty });
-        }
-
-        private static lorreBexMainForm_new openMainWindow()
-        {
-            lorreBexMainForm_new form = new lorreBexMainForm_new();
-            form.Show();
-            agentFixture.pump(2000);
-            return form;
-        }
-
         private static string unique(string prefix)
         {
             return prefix + "-" + Guid.NewGuid().ToString("N").Substring(0, 6);
-        }
-
-        private static List<tbSqlStruct> folders()
-        {
-            return new sqlTool().sendQuery(new tbSqlStruct { queryType = "selectTB_DIRECTORY" });
-        }
-
-        private static ListViewItem listed(lorreBexMainForm_new form, int folder, string name)
-        {
-            form.NavigateFileBrowser(folder);
-            agentFixture.pump(1000);
-            return field<ListView>(form, "lv_fileList").Items.Cast<ListViewItem>().FirstOrDefault(x => x.Text == name);
         }
 
         private string importFile(string name, string text)

@@ -11,6 +11,7 @@ using lorreBex.buttonAction;
 using lorreBex.dataStruct;
 using lorreBex.tool;
 using Xunit;
+using static lorreBex.Tests.agentFixture;
 
 namespace lorreBex.Tests
 {
@@ -28,16 +29,6 @@ namespace lorreBex.Tests
         {
             m_env = env;
             m_env.ensureLoggedIn();
-        }
-
-        private static T field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(form);
-        }
-
-        private static void invoke(object form, string handler)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
         }
 
         private bool stored(Func<stubs::lorreBexStubs.stubStore, bool> _test)
@@ -93,14 +84,6 @@ namespace lorreBex.Tests
 
         private static string s_name;
         private static string s_code;
-
-        private static lorreBexMainForm_new openMainWindow()
-        {
-            lorreBexMainForm_new form = new lorreBexMainForm_new();
-            form.Show();
-            agentFixture.pump(2000);
-            return form;
-        }
 
         private static void selectTab(lorreBexMainForm_new form, int tab)
         {

@@ -8,6 +8,7 @@ using lorreBex.buttonAction;
 using lorreBex.dataStruct;
 using lorreBex.tool;
 using Xunit;
+using static lorreBex.Tests.agentFixture;
 
 namespace lorreBex.Tests
 {
@@ -26,21 +27,6 @@ namespace lorreBex.Tests
             m_env.ensureLoggedIn();
         }
 
-        private static T field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(form);
-        }
-
-        private static void invoke(object form, string handler)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
-        }
-
-        private static List<tbSqlStruct> folders()
-        {
-            return new sqlTool().sendQuery(new tbSqlStruct { queryType = "selectTB_DIRECTORY" });
-        }
-
         private static tbSqlStruct newFolder(string name)
         {
             agentFixture.drivingDialogs(() => new lorreBexNewFolderForm(1, 1, 0).ShowDialog(), dialog =>
@@ -54,22 +40,6 @@ namespace lorreBex.Tests
                 }
             });
             return folders().FirstOrDefault(x => x.DI_DIRNAME == name);
-        }
-
-        private static lorreBexMainForm_new openMainWindow()
-        {
-            lorreBexMainForm_new form = new lorreBexMainForm_new();
-            form.Show();
-            agentFixture.pump(2000);
-            return form;
-        }
-
-        private static ListViewItem listed(lorreBexMainForm_new form, int folder, string name)
-        {
-            form.NavigateFileBrowser(folder);
-            agentFixture.pump(1000);
-            ListView list = field<ListView>(form, "lv_fileList");
-            return list.Items.Cast<ListViewItem>().FirstOrDefault(x => x.Text == name);
         }
 
         [Fact]
