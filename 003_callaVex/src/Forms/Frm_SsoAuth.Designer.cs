@@ -55,7 +55,6 @@ namespace callaVex.Forms
             this.Name = "Frm_SsoAuth";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "소셜 인증";
-            this.Activated += new System.EventHandler(this.Frm_SsoAuth_Activated);
             this.Shown += new System.EventHandler(this.Frm_SsoAuth_Shown);
             this.ResumeLayout(false);
 

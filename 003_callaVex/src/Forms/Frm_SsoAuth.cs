@@ -4,8 +4,8 @@ using System.Windows.Forms;
 namespace callaVex.Forms
 {
     /// <summary>
-    /// 소셜(네이버) 인증 창. 열리면 브라우저로 네이버 로그인을 시작하고, 인증이 끝나 OAuthNaver가 이 창을
-    /// 활성화하면 닫힌다. 결과는 UserDTO.AUTHTYPE으로 호출한 쪽(Uc_register)이 확인한다.
+    /// 소셜(네이버) 인증 창. 열리면 브라우저로 네이버 로그인을 시작하고, 인증이 끝나면 OAuthNaver가 이 창을
+    /// 닫는다. 결과는 UserDTO.AUTHTYPE으로 호출한 쪽(Uc_register)이 확인한다.
     /// </summary>
     public partial class Frm_SsoAuth : Form
     {
@@ -21,18 +21,6 @@ namespace callaVex.Forms
         {
             Program.g_lorreBexLogger.WriteLine("소셜 인증 시작");
             this.m_oAuthNaver.Start();
-        }
-
-        /// <summary>
-        /// 인증 완료 후 OAuthNaver가 창을 활성화하면 닫는다.
-        /// </summary>
-        private void Frm_SsoAuth_Activated(object sender, EventArgs e)
-        {
-            if (string.IsNullOrEmpty(DataStruct.UserDTO.Instance.AUTHTYPE) == false)
-            {
-                Program.g_lorreBexLogger.WriteLine("소셜 인증 완료 : " + DataStruct.UserDTO.Instance.AUTHTYPE);
-                this.Close();
-            }
         }
 
         private void Btn_close_Click(object sender, EventArgs e)

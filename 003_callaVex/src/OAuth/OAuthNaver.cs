@@ -70,9 +70,11 @@ namespace callaVex.OAuth
                     m_clientID,
                     state);
 
+                // Windows opens the URL with the default browser; elsewhere the desktop's opener (xdg-open) does.
                 System.Diagnostics.Process.Start(new ProcessStartInfo()
                 {
-                    FileName = authorizationRequest,
+                    FileName = Path.DirectorySeparatorChar == '\\' ? authorizationRequest : "xdg-open",
+                    Arguments = Path.DirectorySeparatorChar == '\\' ? string.Empty : "\"" + authorizationRequest + "\"",
                     UseShellExecute = true
                 });
 
@@ -198,7 +200,7 @@ namespace callaVex.OAuth
                 var jsoUinfo = JObject.Parse(userinfoResponseText);
                 UserDTO.Instance.AU_SOCIALNAME = jsoUinfo["response"]["name"].ToString();
                 UserDTO.Instance.AUTHTYPE = "네이버";
-                m_ParentForm.Activate();
+                m_ParentForm.Close();
             }
             Program.g_lorreBexLogger.WriteLine("OAuth 인증 완료");
         }
