@@ -12,7 +12,7 @@ namespace lorreBexStubs
     /// idDupCheck on loginSvrIp:80) and 003's OAuth flow (adminIp:adminPort, authEnd.se) call. sendCertification
     /// "sends" the confirmation mail of an account that still needs it (written to dataDir/outbox with its link),
     /// confirmMail is that link, checkState says whether the account's mail is confirmed, idDupCheck whether an ID
-    /// is free, authEnd.se is the page the sign-in ends on.
+    /// is free, authEnd.se is the page the sign-in ends on. The front stand-in sends the first mail at sign-up.
     /// </summary>
     public class adminSvrStub : httpSvrBase
     {
@@ -31,17 +31,7 @@ namespace lorreBexStubs
                     {
                         return JsonConvert.SerializeObject(new { message = "mailSendFail", code = acc == null ? "-1" : "0" });
                     }
-                    string token = stubStore.sha256(acc.AU_ID + "|" + store.next() + "|" + DateTime.Now.Ticks);
-                    lock (store)
-                    {
-                        acc.CONFIRM_TOKEN = token;
-                    }
-                    store.save();
-                    string outbox = Path.Combine(m_host.m_config.dataDir, "outbox");
-                    Directory.CreateDirectory(outbox);
-                    File.WriteAllText(Path.Combine(outbox, token.Substring(0, 16) + ".eml"),
-                        "To: " + acc.AU_ID + "\r\nSubject: mail confirmation\r\n\r\nhttp://" + m_host.m_config.bindIp + ":" + m_port
-                        + "/lorreBexAdmin/confirmMail?token=" + token + "\r\n");
+                    sendCertification(m_host, acc);
                     return JsonConvert.SerializeObject(new { message = "mailSendOk", code = "1" });
                 case "/lorreBexAdmin/confirmMail":
                     stubStore.account confirmed;
@@ -71,6 +61,25 @@ namespace lorreBexStubs
                     return "<html><head><meta charset=\"utf-8\"></head><body>sign-in complete</body></html>";
             }
             return null;
+        }
+
+        /// <summary>
+        /// "Sends" the account's confirmation mail: a new link (this server's confirmMail), written to dataDir/outbox.
+        /// </summary>
+        public static void sendCertification(stubHost host, stubStore.account acc)
+        {
+            stubStore store = host.m_store;
+            string token = stubStore.sha256(acc.AU_ID + "|" + store.next() + "|" + DateTime.Now.Ticks);
+            lock (store)
+            {
+                acc.CONFIRM_TOKEN = token;
+            }
+            store.save();
+            string outbox = Path.Combine(host.m_config.dataDir, "outbox");
+            Directory.CreateDirectory(outbox);
+            File.WriteAllText(Path.Combine(outbox, token.Substring(0, 16) + ".eml"),
+                "To: " + acc.AU_ID + "\r\nSubject: mail confirmation\r\n\r\nhttp://" + host.m_config.bindIp + ":" + host.m_config.get("adminPort")
+                + "/lorreBexAdmin/confirmMail?token=" + token + "\r\n");
         }
     }
 }

@@ -9,7 +9,7 @@ namespace lorreBexStubs
     /// upgrade server addresses and a session token (lrFrontData). It also keeps the accounts the sign-up
     /// (003 Mdu_socketCon) registers: "register", ID (refused when taken or without a domain), password, the device's
     /// EDW ID, public key, "registerOK" and lrEdwData with the EDW ID (a new one unless the device's is known); the
-    /// new account waits for its mail confirmation (admin stand-in).
+    /// new account is sent its confirmation mail and waits for it to be confirmed (admin stand-in).
     /// </summary>
     public class frontSvrStub : sslSvrBase
     {
@@ -91,6 +91,7 @@ namespace lorreBexStubs
                 store.accountVersion++;
             }
             store.save();
+            adminSvrStub.sendCertification(m_host, acc);
             m_host.m_certs.placeFor(acc.AU_ID, acc.EDW_ID, store);
             conn.sendCmd("registerOK");
             conn.write(new lrEdwData { USERMAIL = id, EDW_ID = edwId });

@@ -142,7 +142,7 @@ namespace stubs.Tests
         }
 
         /// <summary>
-        /// 001's mail confirmation: the mail server sends the mail, the user opens its link.
+        /// 001's mail confirmation: the mail server sends the mail again, the user opens its (the newest) link.
         /// </summary>
         private void confirmMail(string id)
         {
@@ -150,7 +150,7 @@ namespace stubs.Tests
             Assert.Equal(1, mail.MailSend(id));
             Assert.Equal(-1, mail.MailVerify(id));
             string outbox = Path.Combine(m_fixture.m_host.m_config.dataDir, "outbox");
-            string letter = Directory.GetFiles(outbox).Select(File.ReadAllText).Single(text => text.Contains("To: " + id));
+            string letter = Directory.GetFiles(outbox).OrderBy(File.GetLastWriteTimeUtc).Select(File.ReadAllText).Last(text => text.Contains("To: " + id));
             new WebClient().DownloadString(Regex.Match(letter, @"http://\S+").Value);
             Assert.Equal(1, mail.MailVerify(id));
         }
