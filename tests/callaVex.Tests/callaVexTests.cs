@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Security.Cryptography;
@@ -221,6 +222,37 @@ namespace callaVex.Tests
             }
             Assert.Equal(3, wizard.m_stepCnt);
             Assert.Equal(Program.g_InsResult, field<Label>(wizard, "lb_result").Text);
+            Assert.Contains(Directory.GetFiles(Path.Combine(m_fixture.m_root, "stubs", "outbox")), letter => File.ReadAllText(letter).Contains("To: " + m_mail));
+            wizard.Close();
+        }
+
+        [Fact]
+        public void NaverSignIn_ThroughTheBrowser_ClosesItsWindow_AndMarksTheButton()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string naver = "http://127.0.0.1:" + (m_fixture.m_stubs.m_config.m_values["naverPort"] = ((IPEndPoint)probe.LocalEndpoint).Port.ToString());
+            probe.Stop();
+            Program.g_Config.NAVERAUTHURL = naver + "/oauth2.0/authorize";
+            Program.g_Config.NAVERTOKENURL = naver + "/oauth2.0/token";
+            Program.g_Config.NAVERUSERINFOURL = naver + "/v1/nid/me";
+            Environment.SetEnvironmentVariable("BROWSER", Path.GetFullPath(Path.Combine(m_fixture.m_outDir, "..", "stubs", "browser")));
+            Frm_Initializer wizard = openSignUp("", "");
+            Button sso = field<Button>(field<Panel>(wizard, "pn_main").Controls.OfType<Uc_register>().Single(), "btn_Sso");
+
+            // Should the window stay open, it is closed after 30 s and the test fails.
+            using (new stubs::lorreBexStubs.naverStub(m_fixture.m_stubs).start("naverPort"))
+            using (System.Windows.Forms.Timer timeout = new System.Windows.Forms.Timer { Interval = 30000 })
+            {
+                timeout.Tick += (s, e) => { timeout.Stop(); Application.OpenForms.OfType<Frm_SsoAuth>().Single().Close(); };
+                timeout.Start();
+                Assert.Empty(answerMessageBoxes(() => sso.PerformClick()));
+                Assert.True(timeout.Enabled);
+            }
+
+            Assert.Equal("네이버", UserDTO.Instance.AUTHTYPE);
+            Assert.Equal("stub user", UserDTO.Instance.AU_SOCIALNAME);
+            Assert.False(sso.Enabled);
             wizard.Close();
         }
 
