@@ -1383,7 +1383,14 @@ namespace lorreBex.tool
             {
                 if (File.Exists(certUrl))
                 {
-                    File.Decrypt(certUrl);
+                    try
+                    {
+                        File.Decrypt(certUrl);
+                    }
+                    catch (PlatformNotSupportedException)
+                    {
+                        // No EFS here (Mono): the file was never encrypted.
+                    }
                 }
             }
 
