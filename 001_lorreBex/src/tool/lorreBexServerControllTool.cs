@@ -121,7 +121,7 @@ namespace lorreBex.tool
 
                     using (System.IO.StreamWriter sw = new System.IO.StreamWriter(@Program.g_lorreBexUpdateFilePath + "\\lorreBex-setup.req"))
                     {
-                        sw.Write(@Program.g_lorreBexUpdateFilePath +fileName);
+                        sw.Write(@Program.g_lorreBexUpdateFilePath + "\\" + fileName);
                         @Program.g_lorreBexLogger.WriteLine($"lorreBex-setup.req 파일 생성");
                     }
 
