@@ -41,7 +41,8 @@ namespace lorreBex.vhd
             ipcStruct param = new ipcStruct();
             param.cmd = "vhd create";
             param.registryKey = Program.g_appPropertyData;
-            param.vhdName = "LorreBexDisk.vhd";
+            // A name of its own: an earlier wallet the user chose not to use (checkVhd) stays as it is.
+            param.vhdName = "LorreBexDisk" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".vhd";
             param.vhdPath = "C:\\";
             param.vhdSize = cb_size.SelectedItem.ToString();
             param.userName = Program.g_curWindowsUserName;
