@@ -66,6 +66,7 @@ namespace lorreBex
 
             // FileList 이동
             fileListMoveWork(m_getFileList);
+            Program.g_loadingStartCheck = false;
 
         }// End folderInput
 

@@ -708,6 +708,7 @@ namespace lorreBex
 
                         Program.g_quadaLioControllTool.fileExport(newFileName, orgFilecode, selectedPath, "1");
                     }
+                    Program.g_loadingStartCheck = false;
                     // The loading dialog is shown even when the folder dialog was cancelled and no
                     // export started.
                     m_lorreBexLoading.ShowDialog();
@@ -731,6 +732,7 @@ namespace lorreBex
 
                             Program.g_quadaLioControllTool.fileExport(newFileName, orgFilecode, selectedPath, "1");
                         }
+                        Program.g_loadingStartCheck = false;
                         m_lorreBexLoading.ShowDialog();
 
                         EnabledUI();

@@ -129,6 +129,7 @@ namespace lorreBex
                     #endregion
                     // 최종원장 다운로드 완료
                     #region [비동기] 최종원장 다운로드완료
+                    case "asyncLedgerDownloadOneEnd":
                     case "asyncLedgerDownloadEnd":
 
                         Program.g_loadingStartCheck = false;

@@ -69,7 +69,7 @@ namespace lorreBex.Tests
         }
 
         /// <summary>
-        /// The folder dialog gets the target folder and "OK"; the wait box that follows is closed.
+        /// The folder dialog gets the target folder and "OK"; the wait box that follows closes itself.
         /// </summary>
         private static Action<Form> exportTo(string folder, List<string> opened)
         {
@@ -80,7 +80,10 @@ namespace lorreBex.Tests
                 FolderBrowserDialog browser = owner == null ? null : owner.GetValue(dialog) as FolderBrowserDialog;
                 if (browser == null)
                 {
-                    dialog.Close();
+                    if (!(dialog is lorreBexLoading))
+                    {
+                        dialog.Close();
+                    }
                     return;
                 }
                 browser.SelectedPath = folder;
@@ -89,8 +92,9 @@ namespace lorreBex.Tests
         }
 
         /// <summary>
-        /// The holder exports a file: quadaLio writes it decrypted into the chosen folder. Another
-        /// account without an export right in the contract is refused and gets no folder dialog.
+        /// The holder exports a file: quadaLio writes it decrypted into the chosen folder, and the
+        /// wait box closes then. Another account without an export right in the contract is
+        /// refused and gets no folder dialog.
         /// </summary>
         [Fact]
         public void ExportWritesTheHoldersFileAndRefusesOthers()
@@ -113,7 +117,9 @@ namespace lorreBex.Tests
                 Assert.False(File.Exists(Path.Combine(target, name)));
 
                 select(form, name);
+                DateTime started = DateTime.Now;
                 agentFixture.drivingDialogs(() => field<Button>(form, "btn_fileCopyexport").PerformClick(), exportTo(target, opened));
+                Assert.True(DateTime.Now - started < TimeSpan.FromSeconds(20), "wait box");
                 Assert.Equal("exported text", File.ReadAllText(Path.Combine(target, name)));
             }
             finally

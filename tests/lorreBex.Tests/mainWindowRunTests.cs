@@ -183,7 +183,7 @@ namespace lorreBex.Tests
 
         /// <summary>
         /// "폴더 복사" with the secure-disk root selected imports the picked folder with its
-        /// subfolder and files under the root.
+        /// subfolder and files under the root; the wait box closes when the import is done.
         /// </summary>
         [Fact]
         public void FolderImportBringsInSubfoldersAndFiles()
@@ -198,6 +198,7 @@ namespace lorreBex.Tests
             try
             {
                 field<Label>(form, "lb_filePath").Text = "보안디스크\\";
+                DateTime started = DateTime.Now;
                 agentFixture.drivingDialogs(() => invoke(form, "btn_folderCopyInput_Click"), dialog =>
                 {
                     // The folder picker (Mono's FolderBrowserDialog form): choose the folder, OK.
@@ -208,6 +209,7 @@ namespace lorreBex.Tests
                         dialog.DialogResult = DialogResult.OK;
                     }
                 });
+                Assert.True(DateTime.Now - started < TimeSpan.FromSeconds(20), "wait box");
                 tbSqlStruct top = folders().FirstOrDefault(x => x.DI_DIRNAME == name);
                 Assert.NotNull(top);
                 Assert.Equal(1, top.DI_SUPER_IDX);

@@ -75,6 +75,7 @@ namespace lorreBex.action
                     Program.g_lorreBexLogger.WriteLine("[lorrebexFileInputForm] 파일 추가 실패 : " + m_path + " " + ex.Message);
                 }
             }
+            Program.g_loadingStartCheck = false;
         }
     }
 }
