@@ -605,6 +605,7 @@
               // m_selectedDragItem refers to itemtoDrag.
               int imageIndex = itemtoDrag.ImageIndex;
               m_selectedDragItem = itemtoDrag;
+              g_selectedDragNode = null;
               m_selectedDragItem.ImageIndex = imageIndex;
               string textFtoDrag = itemtoDrag.Text;
               // Only the item text is dragged, as a string, with copy or move allowed.

@@ -517,6 +517,7 @@ namespace lorreBex
             // 드래그시작
             //노드 선택정보 저장
             g_selectedDragNode = m_DragNode;
+            m_selectedDragItem = null;
 
             // Only the node's text travels as drag data. A Text payload is what DragEnter accepts
             // as an internal move.

@@ -360,6 +360,15 @@ namespace lorreBex.Tests
             return field<ListView>(form, "lv_fileList").Items.Cast<ListViewItem>().FirstOrDefault(x => x.Text == name);
         }
 
+        /// <summary>
+        /// A drop of in-app drag data (text) at the middle of a rectangle of the control.
+        /// </summary>
+        public static DragEventArgs dropAt(Control control, System.Drawing.Rectangle bounds, string text)
+        {
+            System.Drawing.Point screen = control.PointToScreen(new System.Drawing.Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
+            return new DragEventArgs(new DataObject(DataFormats.Text, text), 0, screen.X, screen.Y, DragDropEffects.All, DragDropEffects.Move);
+        }
+
         public static T control<T>(Control parent, Func<T, bool> match = null) where T : Control
         {
             return allControls(parent).OfType<T>().First(c => match == null || match(c));

@@ -41,15 +41,6 @@ namespace lorreBex.Tests
             return name;
         }
 
-        /// <summary>
-        /// A drop of in-app drag data (text) at the middle of a rectangle of the control.
-        /// </summary>
-        private static DragEventArgs dropAt(Control control, Rectangle bounds, string text)
-        {
-            Point screen = control.PointToScreen(new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
-            return new DragEventArgs(new DataObject(DataFormats.Text, text), 0, screen.X, screen.Y, DragDropEffects.All, DragDropEffects.Move);
-        }
-
         private static string opened()
         {
             string log = Path.Combine(Environment.GetEnvironmentVariable("LORREBEX_ROOT"), "opened.log");

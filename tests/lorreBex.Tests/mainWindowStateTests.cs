@@ -31,6 +31,25 @@ namespace lorreBex.Tests
             m_env.ensureLoggedIn();
         }
 
+        private static string unique(string prefix)
+        {
+            return prefix + "-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+        }
+
+        private static tbSqlStruct folder(string name, long parent, int level)
+        {
+            new sqlTool().sendQuery(new tbSqlStruct { queryType = "insertTB_DIRECTORY", DI_DIRNAME = name, DI_SUPER_IDX = parent, DI_ROOT_IDX = 1, DI_LEVEL = level, searchOption = 1 });
+            return folders().First(x => x.DI_DIRNAME == name);
+        }
+
+        private tbSqlStruct import(string name, int folder)
+        {
+            string file = Path.Combine(m_env.m_root, name);
+            File.WriteAllText(file, "state " + name);
+            agentFixture.closingMessageBoxes(() => new lorreBex.action.lorrebexFileInputForm(new List<string> { file }, folder));
+            return new sqlTool().sendQuery(new tbSqlStruct { queryType = "selectTB_FILE" }).First(x => x.FI_FILENAME_VIEW == name);
+        }
+
         /// <summary>
         /// An end evleLor reports on 4885, handed to the agent's own handler.
         /// </summary>
@@ -45,6 +64,77 @@ namespace lorreBex.Tests
                 new lorrebexTaskingProc().Start(listener.AcceptTcpClient());
             }
             listener.Stop();
+        }
+
+        /// <summary>
+        /// Runs a handler that starts a drag (DoDragDrop's own loop) and ends the drag with Escape,
+        /// posted from another thread (the loop runs no timers).
+        /// </summary>
+        private static void dragging(Control source, Action start)
+        {
+            Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+            MethodInfo post = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
+            IntPtr handle = source.Handle;
+            bool done = false;
+            Thread escape = new Thread(() =>
+            {
+                while (!done)
+                {
+                    Thread.Sleep(300);
+                    post.Invoke(null, new object[] { handle, Enum.ToObject(msg, 0x100), (IntPtr)0x1B, IntPtr.Zero });
+                }
+            });
+            escape.Start();
+            try
+            {
+                start();
+            }
+            finally
+            {
+                done = true;
+                escape.Join();
+            }
+        }
+
+        private static IEnumerable<TreeNode> nodes(TreeNodeCollection list)
+        {
+            return list.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(nodes(n.Nodes)));
+        }
+
+        /// <summary>
+        /// A folder dropped onto its own subfolder is refused; a file then dragged from the list onto
+        /// another folder goes there, and the refused folder stays where it was.
+        /// </summary>
+        [Fact]
+        public void FileDraggedAfterARefusedFolderDropMovesTheFile()
+        {
+            tbSqlStruct parent = folder(unique("par"), 1, 1);
+            folder(unique("sub"), parent.DI_IDX, 2);
+            tbSqlStruct target = folder(unique("tgt"), 1, 1);
+            tbSqlStruct file = import(unique("drag") + ".txt", 1);
+            lorreBexMainForm_new form = openMainWindow();
+            try
+            {
+                TreeView tree = field<TreeView>(form, "ltv_dirViewer");
+                ListView list = field<ListView>(form, "lv_fileList");
+                ListViewItem fileItem = listed(form, 1, file.FI_FILENAME_VIEW);
+                tree.ExpandAll();
+                agentFixture.pump(300);
+                TreeNode parentNode = nodes(tree.Nodes).First(n => n.Text == parent.DI_DIRNAME);
+                dragging(tree, () => invoke(form, "ltv_dirViewer_ItemDrag", tree, new ItemDragEventArgs(MouseButtons.Left, parentNode)));
+                List<string> refused = agentFixture.closingMessageBoxes(() => invoke(form, "ltv_dirViewer_DragDrop", tree, dropAt(tree, parentNode.Nodes[0].Bounds, parent.DI_DIRNAME)));
+                Assert.Contains(refused, t => t.Contains("하위 폴더"));
+
+                dragging(list, () => invoke(form, "lv_fileList_ItemDrag", list, new ItemDragEventArgs(MouseButtons.Left, fileItem)));
+                TreeNode targetNode = nodes(tree.Nodes).First(n => n.Text == target.DI_DIRNAME);
+                agentFixture.closingMessageBoxes(() => invoke(form, "ltv_dirViewer_DragDrop", tree, dropAt(tree, targetNode.Bounds, file.FI_FILENAME_VIEW)));
+                Assert.Equal(target.DI_IDX, new sqlTool().sendQuery(new tbSqlStruct { queryType = "selectTB_FILE" }).First(x => x.FI_IDX == file.FI_IDX).FI_DI_IDX);
+                Assert.Equal(1, folders().First(x => x.DI_IDX == parent.DI_IDX).DI_SUPER_IDX);
+            }
+            finally
+            {
+                form.Dispose();
+            }
         }
 
         /// <summary>
