@@ -675,6 +675,19 @@ namespace lorreBex
                 }
 
                 ListViewItem selectedFile = lv_fileList.SelectedItems[0];
+                // A folder item's Name is its folder index, which is no file index: the tag is
+                // checked before the file lookup.
+                if (selectedFile.Tag == null)
+                {
+                    EnabledUI();
+                    return;
+                }
+                else if (selectedFile.Tag.ToString() == "Folder")
+                {
+                    MessageBox.Show("잘못된 항목을 선택했습니다.");
+                    EnabledUI();
+                    return;
+                }
                 // int.Parse runs for each element checked. A file with no matching index leaves
                 // item null, and the line below throws into the catch.
                 directorynodeObject item = Enumerable.FirstOrDefault(m_directoryFileNodeCollection, x => x.NODE_FI_IDX == int.Parse(selectedFile.Name));
@@ -682,20 +695,6 @@ namespace lorreBex
                 string orgFilecode = item.NODE_FI_FILENAMECODE;
                 string fileIndex = item.NODE_FI_IDX.ToString();
                 string newFileName = selectedFile.Text;
-
-                // The tag check comes after item is used, so a missing file index fails first in
-                // the catch rather than here.
-                if (selectedFile.Tag == null)
-                {
-                    EnabledUI();
-                    return;
-                }
-                else if (item.IS_DIRECTORY == true)
-                {
-                    MessageBox.Show("잘못된 항목을 선택했습니다.");
-                    EnabledUI();
-                    return;
-                }
 
                 if (Program.g_quadaLioControllTool.getFileCopyright(item.NODE_FI_FILENAMECODE) == Program.g_appPropertyData)
                 {

@@ -138,6 +138,28 @@ namespace lorreBex.Tests
         }
 
         /// <summary>
+        /// 반출 with a folder selected says the item is wrong and opens no folder dialog.
+        /// </summary>
+        [Fact]
+        public void ExportOfAFolderIsRefused()
+        {
+            tbSqlStruct selected = folder(unique("exp"), 1, 1);
+            lorreBexMainForm_new form = openMainWindow();
+            try
+            {
+                listed(form, 1, selected.DI_DIRNAME).Selected = true;
+                List<string> opened = new List<string>();
+                List<string> texts = agentFixture.drivingDialogs(() => invoke(form, "btn_fileCopyexport_Click"), dialog => { opened.Add(dialog.GetType().Name); dialog.Close(); });
+                Assert.Empty(opened);
+                Assert.Contains(texts, t => t.Contains("잘못된 항목을 선택했습니다"));
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        /// <summary>
         /// The end of a single-file ledger download (새로고침 with a file selected) ends the wait.
         /// </summary>
         [Fact]
