@@ -228,10 +228,11 @@
                           }
                           else
                           {
-                              // When the page file is missing, the browser is hidden but
-                              // ltv_address was already hidden above and is not shown again, and
-                              // the close button stays visible.
+                              // Without the page file, the address list comes back and the close
+                              // button is hidden, as the file list's help does.
+                              ltv_address.Visible = true;
                               wb_address.Visible = false;
+                              btn_wbaddress_close.Visible = false;
                               Program.g_lorreBexLogger.WriteLine("address HTML 파일을 찾을 수 없습니다.");
                           }
                       }

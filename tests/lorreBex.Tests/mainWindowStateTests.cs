@@ -160,6 +160,26 @@ namespace lorreBex.Tests
         }
 
         /// <summary>
+        /// The address book's help with no page installed leaves the address list in view.
+        /// </summary>
+        [Fact]
+        public void AddressHelpWithoutItsPageKeepsTheList()
+        {
+            lorreBexMainForm_new form = openMainWindow();
+            try
+            {
+                TreeView addresses = field<TreeView>(form, "ltv_address");
+                Assert.True(addresses.Visible);
+                invoke(form, "btn_explanAddress_Click");
+                Assert.True(addresses.Visible);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        /// <summary>
         /// The end of a single-file ledger download (새로고침 with a file selected) ends the wait.
         /// </summary>
         [Fact]
