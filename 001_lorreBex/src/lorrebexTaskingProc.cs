@@ -259,7 +259,7 @@ namespace lorreBex
                         try
                         {
                             m_directoryFileNodeCollection = new directorynodeObjTool().GetDirectoryNodeObjCollection(directoryNodeViewType.SelectFileAndFolder, "", 2);
-                            new lorrebexVHDFileDeleteForm(m_directoryFileNodeCollection);
+                            new lorrebexVHDFileDeleteForm(m_directoryFileNodeCollection.FindAll(x => x.NODE_FI_FILENAMECODE == ipcData_recv.FI_FILENAMECODE));
                         }
                         catch (Exception ex)
                         {

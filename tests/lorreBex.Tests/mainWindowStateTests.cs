@@ -198,6 +198,18 @@ namespace lorreBex.Tests
             }
         }
 
+        /// <summary>
+        /// CD editions: the end of one file's upload from the send box deletes that file only.
+        /// </summary>
+        [Fact]
+        public void CrossDomainUploadEndDeletesOnlyTheSentFile()
+        {
+            tbSqlStruct sent = import(unique("cd1") + ".txt", 2);
+            tbSqlStruct next = import(unique("cd2") + ".txt", 2);
+            report(new ipcStruct { cmd = "asyncCDUplaodEnd", FI_FILENAMECODE = sent.FI_FILENAMECODE });
+            List<tbSqlStruct> files = new sqlTool().sendQuery(new tbSqlStruct { queryType = "selectTB_FILE" });
+            Assert.DoesNotContain(files, x => x.FI_IDX == sent.FI_IDX);
+            Assert.Contains(files, x => x.FI_IDX == next.FI_IDX);
         }
     }
 }
