@@ -57,9 +57,9 @@ namespace lorreBex
                 return;
             }
             string m_value = new ipcTool().sendMessage(new ipcStruct { cmd = "getConnectProcValue", appPropertyData = Program.g_appPropertyData, registryKey = extension() });
-            if (!string.IsNullOrEmpty(m_value) && m_value != "none Msg")
+            if (!string.IsNullOrEmpty(m_value))
             {
-                tb_program.Text = m_value;
+                tb_program.Text = m_value != "none Msg" ? m_value : string.Empty;
             }
         }
 

@@ -180,6 +180,21 @@ namespace lorreBex.Tests
                 agentFixture.control<Button>(dialog, b => b.Text == "등록").PerformClick();
             });
             Assert.Equal("/usr/bin/xdg-open", agentFixture.ipc(new ipcStruct { cmd = "getConnectProcValue", appPropertyData = Program.g_appPropertyData, registryKey = ".xyz" }));
+
+            // Leaving the extension box shows its program, or an empty box for an extension without one.
+            List<string> shown = new List<string>();
+            agentFixture.drivingDialogs(() => new lorrebexConnectionProgramForm().ShowDialog(), dialog =>
+            {
+                TextBox[] boxes = agentFixture.allControls(dialog).OfType<TextBox>().ToArray();
+                foreach (string extension in new[] { "xyz", "none" + Guid.NewGuid().ToString("N").Substring(0, 4) })
+                {
+                    boxes[0].Text = extension;
+                    typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(boxes[0], new object[] { EventArgs.Empty });
+                    shown.Add(boxes[1].Text);
+                }
+                dialog.Close();
+            });
+            Assert.Equal(new[] { "/usr/bin/xdg-open", "" }, shown);
         }
     }
 }
