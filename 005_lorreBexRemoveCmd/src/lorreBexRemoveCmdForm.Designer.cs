@@ -22,6 +22,7 @@ namespace lorreBexRemoveCmd
         private TextBox textBox1;
         private Panel pn_deleteSuccess;
         private Button btn_complate;
+        private Label lb_deleteSuccess;
         private Panel panel4;
 
         protected override void Dispose(bool disposing)
@@ -39,6 +40,7 @@ namespace lorreBexRemoveCmd
             this.pn_main = new System.Windows.Forms.Panel();
             this.pn_deleteSuccess = new System.Windows.Forms.Panel();
             this.btn_complate = new System.Windows.Forms.Button();
+            this.lb_deleteSuccess = new System.Windows.Forms.Label();
             this.textBox1 = new System.Windows.Forms.TextBox();
             this.panel3 = new System.Windows.Forms.Panel();
             this.lb_filename = new System.Windows.Forms.Label();
@@ -77,6 +79,7 @@ namespace lorreBexRemoveCmd
             // 
             this.pn_deleteSuccess.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("pn_deleteSuccess.BackgroundImage")));
             this.pn_deleteSuccess.Controls.Add(this.btn_complate);
+            this.pn_deleteSuccess.Controls.Add(this.lb_deleteSuccess);
             this.pn_deleteSuccess.Location = new System.Drawing.Point(113, 182);
             this.pn_deleteSuccess.Name = "pn_deleteSuccess";
             this.pn_deleteSuccess.Size = new System.Drawing.Size(400, 400);
@@ -95,8 +98,17 @@ namespace lorreBexRemoveCmd
             this.btn_complate.Name = "btn_complate";
             this.btn_complate.Size = new System.Drawing.Size(98, 35);
             this.btn_complate.TabIndex = 0;
+            this.btn_complate.Text = "완료";
             this.btn_complate.UseVisualStyleBackColor = true;
             this.btn_complate.Click += new System.EventHandler(this.Btn_complate_Click);
+            // 
+            // lb_deleteSuccess
+            // 
+            this.lb_deleteSuccess.Location = new System.Drawing.Point(0, 150);
+            this.lb_deleteSuccess.Name = "lb_deleteSuccess";
+            this.lb_deleteSuccess.Size = new System.Drawing.Size(400, 40);
+            this.lb_deleteSuccess.Text = "lorreBex 제거가 완료되었습니다.";
+            this.lb_deleteSuccess.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // textBox1
             // 

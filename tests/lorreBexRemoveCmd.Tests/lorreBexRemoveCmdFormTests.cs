@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
@@ -60,6 +61,10 @@ namespace lorreBexRemoveCmd.Tests
             using (lorreBexRemoveCmdForm form = new lorreBexRemoveCmdForm())
             {
                 clickRemove(form);
+                // The completion panel it shows says so, with its 완료 button.
+                Control done = form.Controls.Find("pn_deleteSuccess", true)[0];
+                Assert.Contains(done.Controls.Cast<Control>(), c => c is Label && c.Text.Contains("완료"));
+                Assert.Equal("완료", done.Controls.Find("btn_complate", false)[0].Text);
             }
 
             Assert.True(running.WaitForExit(5000));
