@@ -313,6 +313,11 @@ namespace quadaLio.Tests
                 Assert.Equal("u01", (string)lastTrans["transactions"]["code"]);
                 Assert.StartsWith("top secret content", File.ReadAllText(Path.Combine(m_fixture.recvDir("p_Tmp"), "fileRun", "secret.txt")));
                 Assert.Contains(Program.g_startProcessList.Values, f => f.fileNameCode == code);
+
+                // A file under the 64-byte head opens as it was.
+                code = new quadaLioServerTests(m_fixture).inputFile("short.txt", "8 bytes.", out created);
+                run(client5117.query(new tbSqlStruct() { queryType = "selectTB_FILE", searchOption = 1, FI_FILENAMECODE = code })[0].FI_IDX);
+                Assert.Equal("8 bytes.", File.ReadAllText(Path.Combine(m_fixture.recvDir("p_Tmp"), "fileRun", "short.txt")));
             }
             finally
             {

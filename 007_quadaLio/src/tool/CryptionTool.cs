@@ -671,7 +671,7 @@ namespace quadaLio.tool
 
             using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
-                fs.Read(firstBytes, 0, firstBytes.Length);
+                Array.Resize(ref firstBytes, fs.Read(firstBytes, 0, firstBytes.Length));
             }
 
             return firstBytes;
