@@ -12,6 +12,7 @@ using quadaLio.tool;
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("quadaLio.Tests")]
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("dalnoRex.Tests")]
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("stubs.Tests")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("callaVex.Tests")]
 
 namespace quadaLio
 {

@@ -1,3 +1,4 @@
+extern alias quadaLioAsm;
 extern alias stubs;
 
 using System;
@@ -352,6 +353,12 @@ namespace callaVex.Tests
             string hash = new callaVexTool().getSHA256OfFile(agentPath);
             Assert.Contains(File.ReadAllLines(plain), line => line.EndsWith("raltaVik.exe=" + hash));
             wizard.Close();
+
+            // The agent's check (quadaLio's userTextintegrity) in the same program folder: the intact install passes, a changed program fails.
+            quadaLioAsm::quadaLio.Program.g_curDirPath = Program.g_curDirPath;
+            Assert.Equal(100, new quadaLioAsm::quadaLio.tool.lorreBexTool().plainTextintegrityAgent());
+            File.AppendAllText(agentPath, " changed");
+            Assert.Equal(-199, new quadaLioAsm::quadaLio.tool.lorreBexTool().plainTextintegrityAgent());
         }
     }
 }

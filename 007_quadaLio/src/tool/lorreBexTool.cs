@@ -356,7 +356,9 @@ namespace quadaLio.tool
 
         public int plainTextintegrityAgent()
         {
-            string integrityParentPath = pathTool.MapPath(Application.StartupPath + @"\lorreBexIntegrity");
+            // The install manager writes the pieces encrypted into the program folder: each is read
+            // through its decrypted copy, as integrityAgent does.
+            string integrityParentPath = pathTool.MapPath(Program.g_curDirPath + @"\lorreBexIntegrity");
 
             string integrityTargetFile1 = integrityParentPath + "" + Path.DirectorySeparatorChar + "" + "lorreBexPiece00.conf";
             string integrityTargetFile2 = integrityParentPath + "" + Path.DirectorySeparatorChar + "" + "lorreBexPiece01.conf";
@@ -372,21 +374,36 @@ namespace quadaLio.tool
                 else
                 {
                     //==> integrityTargetFile1
-                    int resInt = compareHash(integrityTargetFile1);
+                    if (deCryptoFileReadFromCryptoFile(integrityTargetFile1, integrityTargetFile1 + ".dec") < 0)
+                    {
+                        return -100;
+                    }
+                    int resInt = compareHash(integrityTargetFile1 + ".dec");
+                    File.Delete(integrityTargetFile1 + ".dec");
                     if (resInt < 0)
                     {
                         return resInt;
                     }
 
                     //==> integrityTargetFile2
-                    resInt = compareHash(integrityTargetFile2);
+                    if (deCryptoFileReadFromCryptoFile(integrityTargetFile2, integrityTargetFile2 + ".dec") < 0)
+                    {
+                        return -200;
+                    }
+                    resInt = compareHash(integrityTargetFile2 + ".dec");
+                    File.Delete(integrityTargetFile2 + ".dec");
                     if (resInt < 0)
                     {
                         return resInt;
                     }
 
                     //==> integrityTargetFile3
-                    resInt = compareHash(integrityTargetFile3);
+                    if (deCryptoFileReadFromCryptoFile(integrityTargetFile3, integrityTargetFile3 + ".dec") < 0)
+                    {
+                        return -300;
+                    }
+                    resInt = compareHash(integrityTargetFile3 + ".dec");
+                    File.Delete(integrityTargetFile3 + ".dec");
                     if (resInt < 0)
                     {
                         return resInt;
@@ -415,8 +432,9 @@ namespace quadaLio.tool
                 fsCrypt = new FileStream(targetCrpytoPath, FileMode.Open, FileAccess.Read);
                 aesManaged = new AesManaged();
                 aesManaged.KeySize = 256;
-                aesManaged.Key = Encoding.ASCII.GetBytes("YOUR_32_BYTE_AES_KEY_PLACEHOLDER");
-                aesManaged.IV = Encoding.ASCII.GetBytes("YOUR_16B_IV_HERE");
+                // The key and IV the install manager writes the pieces with (callaVexTool.enCryptoAESFileWriteFromPlanFile).
+                aesManaged.Key = Encoding.ASCII.GetBytes("AES256_KEY_PLACEHOLDER_000000000");
+                aesManaged.IV = Encoding.ASCII.GetBytes("IV_PLACEHOLDER16");
 
                 cryptoStream = new CryptoStream(fsCrypt, aesManaged.CreateDecryptor(), CryptoStreamMode.Read);
 
