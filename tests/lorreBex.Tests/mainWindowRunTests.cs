@@ -83,6 +83,24 @@ namespace lorreBex.Tests
         }
 
         /// <summary>
+        /// A history past 64 KB (about 35 records) reads back whole through the agent's client.
+        /// </summary>
+        [Fact]
+        public void ALongHistoryReadsBackWhole()
+        {
+            string name = importFile(unique("history") + ".txt", "history");
+            string code = new sqlTool().sendQuery(new tbSqlStruct { queryType = "selectTB_FILE" }).First(x => x.FI_FILENAME_VIEW == name).FI_FILENAMECODE;
+            int before = Program.g_quadaLioControllTool.getBlockHistory(code).Count;
+            Newtonsoft.Json.Linq.JObject last;
+            for (int i = 0; i < 40; i++)
+            {
+                Program.g_quadaLioControllTool.updateBlockHistory(new transBlockStruct { td_filenamecode = code, to_code = "u01", to_from = USER, to_to = USER }, out last);
+            }
+            Assert.True(Program.g_quadaLioControllTool.getBlockHistory_noParse(code).Length > 65536);
+            Assert.Equal(before + 40, Program.g_quadaLioControllTool.getBlockHistory(code).Count);
+        }
+
+        /// <summary>
         /// The My PC tab lists this machine's folders from "/" down; a folder double-click lists
         /// it, a file double-click hands it to the desktop's opener.
         /// </summary>

@@ -19,6 +19,24 @@ namespace lorreBex.tool
     internal class quadaLioControllTool
     {
         /// <summary>
+        /// Reads until the announced size has come or the service closes, as sqlTool.sendQuery does.
+        /// </summary>
+        private static int readAnnounced(NetworkStream networkStream, byte[] buffer)
+        {
+            int totalRead = 0;
+            while (totalRead < buffer.Length)
+            {
+                int read = networkStream.Read(buffer, totalRead, buffer.Length - totalRead);
+                if (read <= 0)
+                {
+                    break;
+                }
+                totalRead += read;
+            }
+            return totalRead;
+        }
+
+        /// <summary>
         /// 파일 식별 코드를 통한 파일 히스토리 조회
         /// </summary>
         /// <param name="_FI_FILENAMECODE"></param>
@@ -83,10 +101,10 @@ namespace lorreBex.tool
                         networkStream.Write(serializedStructure2, 0, serializedStructure2.Length);
 
                         bytesRead = 0;
-                        // The buffer is sized exactly to the announced length. One Read fills it
-                        // with whatever has arrived, and only bytesRead bytes are decoded.
+                        // The buffer is sized exactly to the announced length and read until it
+                        // is full (or the service closes); only bytesRead bytes are decoded.
                         buffer1 = new byte[jsonSize];
-                        bytesRead = networkStream.Read(buffer1, 0, buffer1.Length);
+                        bytesRead = readAnnounced(networkStream, buffer1);
                         var jsonString = Encoding.UTF8.GetString(buffer1, 0, bytesRead);
 
                         // The service signals failure with a body that starts with "error" instead
@@ -282,7 +300,7 @@ namespace lorreBex.tool
 
                         bytesRead = 0;
                         buffer1 = new byte[jsonSize];
-                        bytesRead = networkStream.Read(buffer1, 0, buffer1.Length);
+                        bytesRead = readAnnounced(networkStream, buffer1);
                         var jsonString = Encoding.UTF8.GetString(buffer1, 0, bytesRead);
                         if (jsonString.StartsWith("error"))
                         {
@@ -576,7 +594,7 @@ namespace lorreBex.tool
 
                         bytesRead = 0;
                         buffer1 = new byte[jsonSize];
-                        bytesRead = networkStream.Read(buffer1, 0, buffer1.Length);
+                        bytesRead = readAnnounced(networkStream, buffer1);
                         returnString = Encoding.UTF8.GetString(buffer1, 0, bytesRead);
 
                         if (returnString.StartsWith("error"))
@@ -1326,7 +1344,7 @@ namespace lorreBex.tool
 
                                 bytesRead = 0;
                                 buffer1 = new byte[blockHistoryIntSize];
-                                bytesRead = networkStream.Read(buffer1, 0, buffer1.Length);
+                                bytesRead = readAnnounced(networkStream, buffer1);
                                 transString = Encoding.UTF8.GetString(buffer1, 0, bytesRead);
                             }
 
@@ -1420,7 +1438,7 @@ namespace lorreBex.tool
 
                             bytesRead = 0;
                             buffer1 = new byte[blockHistoryIntSize];
-                            bytesRead = networkStream.Read(buffer1, 0, buffer1.Length);
+                            bytesRead = readAnnounced(networkStream, buffer1);
                             transString = Encoding.UTF8.GetString(buffer1, 0, bytesRead);
                         }
 
@@ -1496,7 +1514,7 @@ namespace lorreBex.tool
                         networkStream.Write(serializedStructure2, 0, serializedStructure2.Length);
 
                         buffer1 = new byte[intJsonSize];
-                        bytesRead = networkStream.Read(buffer1, 0, buffer1.Length);
+                        bytesRead = readAnnounced(networkStream, buffer1);
                         returnString = Encoding.UTF8.GetString(buffer1, 0, bytesRead);
 
                         if (returnString.Equals("0"))
@@ -2328,7 +2346,7 @@ namespace lorreBex.tool
 
                         bytesRead = 0;
                         buffer1 = new byte[jsonSize];
-                        bytesRead = networkStream.Read(buffer1, 0, buffer1.Length);
+                        bytesRead = readAnnounced(networkStream, buffer1);
                         var jsonString = Encoding.UTF8.GetString(buffer1, 0, bytesRead);
 
                         if (jsonString.StartsWith("error"))
@@ -3202,7 +3220,7 @@ namespace lorreBex.tool
 
                         bytesRead = 0;
                         buffer1 = new byte[jsonSize];
-                        bytesRead = networkStream.Read(buffer1, 0, buffer1.Length);
+                        bytesRead = readAnnounced(networkStream, buffer1);
                         var jsonString = Encoding.UTF8.GetString(buffer1, 0, bytesRead);
 
                         if (jsonString.StartsWith("error"))
