@@ -84,10 +84,12 @@ namespace evleLor.tool
                     stream.Write(b_sender3, 0, b_sender3.Length);
 
                     bytes = 0;
-                    // The buffer is sized to the announced byte count, and only the bytes this one
-                    // Read returns are decoded.
+                    // The buffer is sized to the announced byte count, read until all of it has come.
                     data2 = new Byte[blockHistorySize];
-                    bytes = stream.Read(data2, 0, data2.Length);
+                    for (int read = 1; bytes < data2.Length && read > 0; bytes += read)
+                    {
+                        read = stream.Read(data2, bytes, data2.Length - bytes);
+                    }
                     resultRaiString = System.Text.Encoding.UTF8.GetString(data2, 0, bytes);
                     // The service reports a failure in place of the history as text beginning with
                     // "error".
@@ -718,7 +720,10 @@ namespace evleLor.tool
                     stream.Write(b_sender, 0, b_sender.Length);
                     bytes2 = 0;
                     data2 = new Byte[FI_FILENAMECODE_SIZE];
-                    bytes2 = stream.Read(data2, 0, data2.Length);
+                    for (int read = 1; bytes2 < data2.Length && read > 0; bytes2 += read)
+                    {
+                        read = stream.Read(data2, bytes2, data2.Length - bytes2);
+                    }
 
                     blockHistory = System.Text.Encoding.UTF8.GetString(data2, 0, bytes2);
 
@@ -995,7 +1000,10 @@ namespace evleLor.tool
 
                     bytes3 = 0;
                     data3 = new Byte[blockHistorySize];
-                    bytes3 = stream.Read(data3, 0, data3.Length);
+                    for (int read = 1; bytes3 < data3.Length && read > 0; bytes3 += read)
+                    {
+                        read = stream.Read(data3, bytes3, data3.Length - bytes3);
+                    }
                     resultRaiString = System.Text.Encoding.UTF8.GetString(data3, 0, bytes3);
                     if (resultRaiString.StartsWith("error"))
                     {
