@@ -393,7 +393,8 @@ namespace lorreBex
         }
 
         /// <summary>
-        /// Queues a task but starts no worker. It returns 0, not -1, on a refused send.
+        /// Queues the ledger upload task and starts the "asyncLedgerUpload" worker. It returns 0,
+        /// not -1, on a refused send.
         /// </summary>
         public int asyncLedgerUpload(lrTransCallbackData m_transStruct)
         {
@@ -407,6 +408,8 @@ namespace lorreBex
             {
                 return 0;
             }
+            quadaLioControllTool m_quadaLioControllTool = new quadaLioControllTool();
+            m_quadaLioControllTool.startAyncCoreProc("asyncLedgerUpload");
             return 1;
         }
 

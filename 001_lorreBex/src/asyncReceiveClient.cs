@@ -801,9 +801,8 @@ namespace lorreBex
                         Program.g_loginSSLStream.LrSslSendSync(m_lrTransCallbackData);
                         break;
                     case "response":
-                        // A response is only logged here; no upload work is started from this
-                        // handler.
                         Program.g_lorreBexLogger.WriteLine("[rsp_ledgerUpload][Receive] 업로드 구조체 수신, Type end 발송 및 업로드 서비스 등록");
+                        Program.g_asyncCoreThreadProc.asyncLedgerUpload(m_lrTransCallbackData);
                         break;
                     default:
                         Program.g_lorreBexLogger.WriteLine("[rsp_ledgerUpload] " + m_lrTransCallbackData.type + "!");

@@ -85,8 +85,8 @@ namespace lorreBex
                     // "logOut" plus its number.
                     Program.g_lorreBexLogger.WriteLine("loSignal : " + m_wait.Key.ToString() + (byte)m_wait.Key);
                     Program.g_lorreBexLogger.WriteLine("Param : " + m_wait.Value?.ToString());
-                    // Signals with no case, and the empty ledgerUpload and fileRemoveCall cases,
-                    // are taken off the queue and discarded without a request.
+                    // Signals with no case, and the empty fileRemoveCall case, are taken off the
+                    // queue and discarded without a request.
                     switch (m_wait.Key)
                     {
                         case loServSignal.fileInput:  // 파일 등록 
@@ -135,6 +135,7 @@ namespace lorreBex
                             req_reFileRecallDownload();
                             break;
                         case loServSignal.ledgerUpload: // 원장 업로드
+                            req_ledgerUpload();
                             break;
                         case loServSignal.ledgerDownload: // 원장 다운로드
                             req_ledgerDownload();
@@ -610,6 +611,30 @@ namespace lorreBex
             catch (Exception ex_)
             {
                 Program.g_lorreBexLogger.WriteLine("[req_ledgerDownload] 원장 다운로드 발송 실패 : " + ex_.Message);
+            }
+        }
+
+        /// <summary>
+        /// Asks for the ledger server to upload the user's own histories to (task 22).
+        /// </summary>
+        private void req_ledgerUpload()
+        {
+            Program.g_lorreBexLogger.WriteLine("원장 업로드 명령 전송 시작");
+
+            try
+            {
+                lrTransCallbackData _request = new lrTransCallbackData();
+
+                _request.cmd = "ledgerUpload";
+                _request.type = "request";
+                _request.AU_ID = Program.g_appPropertyData;
+                Program.g_lorreBexLogger.WriteLine("[req_ledgerUpload] cmd : " + _request.cmd);
+
+                Program.g_loginSSLStream.LrSslSendSync(_request);
+            }
+            catch (Exception ex_)
+            {
+                Program.g_lorreBexLogger.WriteLine("[req_ledgerUpload] 원장 업로드 발송 실패 : " + ex_.Message);
             }
         }
 

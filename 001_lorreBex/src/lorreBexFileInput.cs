@@ -85,6 +85,7 @@ namespace lorreBex
                     JObject output;
                     st.sendInput(data.fileFullPath, data.applicationPath, uuidPlus, fileHash, m_super_DI_IDX, out output);
                     Program.g_lorreBexLogger.WriteLine("파일 등록 테스트 : " + output);
+                    Program.g_asyncSendClient.Send(loServSignal.ledgerUpload, null);
                     // 폼 갱신
                     Program.g_updateMainView.Invoke();
                 }
@@ -219,6 +220,7 @@ namespace lorreBex
                     // instead of selectFile.Name.
                     st.dupSendInput(data.fileFullPath, data.applicationPath, uuidPlus, fileHash, m_super_DI_IDX, m_changeName, out output);
                     Program.g_lorreBexLogger.WriteLine("파일 등록 테스트 : " + output);
+                    Program.g_asyncSendClient.Send(loServSignal.ledgerUpload, null);
                     // 폼 갱신
                     Program.g_updateMainView.Invoke();
                 }

@@ -16,6 +16,7 @@ namespace quadaLio
             { "asyncUpload", "12" },
             { "asyncUploadDirect", "13" },
             { "asyncLedgerDownload", "21" },
+            { "asyncLedgerUpload", "22" },
             { "asyncLastLedgerUpload", "23" },
             { "asyncFileRecallUpload", "24" },
             { "asyncFileRecallDownload", "25" },

@@ -180,6 +180,44 @@ namespace lorreBex.Tests
         }
 
         /// <summary>
+        /// An import's registration (c01) reaches the ledger server through the ledger upload
+        /// (task 22), so the refresh's ledger download (task 21) keeps it in the file's header
+        /// history (the block info tab).
+        /// </summary>
+        [Fact]
+        public void ImportedFilesHistorySurvivesARefresh()
+        {
+            lorreBexMainForm_new form = openMainWindow();
+            try
+            {
+                Program.g_loadingStartCheck = true;
+                string code = import(unique("hist") + ".txt", 1).FI_FILENAMECODE;
+                Assert.False(Program.g_loadingStartCheck);
+                string ledger = Path.Combine(m_env.m_stubs.m_config.dataDir, "ledger");
+                Func<bool> onLedger = () => Directory.Exists(ledger) && Directory.GetFiles(ledger).Select(File.ReadAllText).Any(t => t.Contains(code) && t.Contains("\"c01\""));
+                for (int i = 0; i < 360 && !onLedger(); i++)
+                {
+                    agentFixture.pump(250);
+                }
+                Assert.True(onLedger(), "ledger");
+                string header = Directory.GetFiles(Path.Combine(m_env.m_root, "R"), code + ".raih", SearchOption.AllDirectories).First();
+                DateTime written = File.GetLastWriteTimeUtc(header);
+                agentFixture.drivingDialogs(() => invoke(form, "btn_refresh_Click"), wait => wait.Close());
+                for (int i = 0; i < 360 && (!File.Exists(header) || File.GetLastWriteTimeUtc(header) == written); i++)
+                {
+                    agentFixture.pump(250);
+                }
+                agentFixture.pump(2000);
+                // The header's history starts with the record's holder (the box shows its first 1024 bytes).
+                Assert.Contains(agentFixture.USER, Program.g_quadaLioControllTool.blockHeaderHistroy(code));
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        /// <summary>
         /// The end of a single-file ledger download (새로고침 with a file selected) ends the wait.
         /// </summary>
         [Fact]
