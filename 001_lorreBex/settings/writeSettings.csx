@@ -35,6 +35,7 @@ write("lorrebex.conf",
 
 // Block history codes → the text the file's history shows ({placeholders} from the record).
 write("blockCode.conf",
+    "c01={user} {filename} 등록\r\n" +
     "t02={user} {filename} 전송 ({from} → {to})\r\n" +
     "t04={user} {filename} 수신 ({from} → {to})\r\n" +
     "t05={user} {filename} 직접 전송 ({from} → {to})\r\n" +
