@@ -299,10 +299,8 @@ namespace lorreBex.tool
         /// </summary>
         private int getFileExtension(string filename)
         {
-			// FileInfo throws on a null, empty or invalid-path name, and that exception reaches
-			// the parser loop.
-			FileInfo fileInfo = new FileInfo(filename);
-            string newfilename = fileInfo.Extension;
+			// A sent record whose file is gone has an empty name: it gets 13 like any other.
+            string newfilename = Path.GetExtension(filename);
 
             int tmp_ImgIdx = 0;
             // Only all-lowercase and all-uppercase forms are matched. For example, ".Doc" falls
