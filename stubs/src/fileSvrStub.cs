@@ -13,7 +13,7 @@ namespace lorreBexStubs
     /// asyncFileUploadDirectForm, asyncFileRecallUploadForm): "OK", lrUploadData checked against the token the
     /// login server granted for this sender, recipient and file ("upGo"), header size, "raihReady", header,
     /// "fileReady", data (as long as the header's data size says), "end" (asyncFileExportUploadForm the same). The file
-    /// is kept for the named recipient, whose agent is then told over the push channel (fileDownload, fileRecallDownload
+    /// is kept for the named recipient, one per sender (a file recalled from two holders comes back twice), whose agent is then told over the push channel (fileDownload, fileRecallDownload
     /// for a recall, fileExportDownload for an export).
     /// </summary>
     public class uploadSvrStub : sslSvrBase
@@ -48,7 +48,7 @@ namespace lorreBexStubs
 
             string dir = Path.Combine(m_host.m_config.dataDir, "files", stubStore.sha256(grant.PEER.ToLowerInvariant()).Substring(0, 16));
             Directory.CreateDirectory(dir);
-            string name = stubStore.sha256(grant.TRANSFER + "|" + grant.CODE).Substring(0, 24);
+            string name = stubStore.sha256(grant.TRANSFER + "|" + grant.CODE + "|" + grant.AU_ID.ToLowerInvariant()).Substring(0, 24);
             stubStore.delivery delivery = new stubStore.delivery
             {
                 TRANSFER = grant.TRANSFER, SENDER = grant.AU_ID, RECIPIENT = grant.PEER, CODE = grant.CODE, FILENAME = upload.FI_FILENAME,
@@ -58,7 +58,8 @@ namespace lorreBexStubs
             File.WriteAllBytes(delivery.DATA_FILE, data);
             lock (store)
             {
-                store.deliveries.RemoveAll(d => d.TRANSFER == delivery.TRANSFER && d.CODE == delivery.CODE && d.RECIPIENT.Equals(delivery.RECIPIENT, StringComparison.OrdinalIgnoreCase));
+                store.deliveries.RemoveAll(d => d.TRANSFER == delivery.TRANSFER && d.CODE == delivery.CODE && d.RECIPIENT.Equals(delivery.RECIPIENT, StringComparison.OrdinalIgnoreCase)
+                    && d.SENDER.Equals(delivery.SENDER, StringComparison.OrdinalIgnoreCase));
                 store.deliveries.Add(delivery);
                 store.tokens.Remove(upload.tokenHexDataHash);
             }
@@ -112,7 +113,7 @@ namespace lorreBexStubs
     /// <summary>
     /// Stands in for the file download server (lrDownloadSvr) of 002's asyncFileDownloadForm and
     /// asyncFileRecallDownloadForm (lrTransData CODE "13"): lrTransData checked against the token the login server
-    /// granted this recipient for this file ("TOKENOK" / "TOKENFAIL"), then per "downGo" the size, its echo and the
+    /// granted this recipient for this file from its sender ("TOKENOK" / "TOKENFAIL"), then per "downGo" the size, its echo and the
     /// header, then the data; the recipient's "OK" marks the file delivered. asyncFileExportDownloadForm waits for an
     /// "OK" greeting first: exports are served that way on their own port (exportSvrPort), which the login server
     /// hands out for them.
@@ -140,7 +141,7 @@ namespace lorreBexStubs
             lock (store)
             {
                 delivery = store.deliveries.FirstOrDefault(d => d.TRANSFER == transfer && !d.DOWNLOADED && d.CODE == request.FI_FILENAMECODE
-                    && d.RECIPIENT.Equals(request.AU_ID, StringComparison.OrdinalIgnoreCase));
+                    && d.RECIPIENT.Equals(request.AU_ID, StringComparison.OrdinalIgnoreCase) && grant != null && d.SENDER.Equals(grant.PEER, StringComparison.OrdinalIgnoreCase));
             }
             if (grant == null || delivery == null || grant.TRANSFER != transfer || grant.CODE != request.FI_FILENAMECODE
                 || !grant.AU_ID.Equals(request.AU_ID, StringComparison.OrdinalIgnoreCase) || !grant.AU_ID.Equals(conn.m_certInfo.AU_ID, StringComparison.OrdinalIgnoreCase))
