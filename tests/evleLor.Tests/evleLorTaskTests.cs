@@ -162,6 +162,38 @@ namespace evleLor.Tests
             Assert.True(delivery(code, "recall").DOWNLOADED);
         }
 
+        /// <summary>
+        /// Alice's file, sent to Bob and to Carol: each downloads it and sends it back (task 24), and
+        /// both copies come back to her, one delivery each.
+        /// </summary>
+        [Fact]
+        public void task24_fileRecallUpload_fromTwoHoldersComesBackTwice()
+        {
+            s.login(ALICE);
+            string code = s.import("shared.txt", Encoding.UTF8.GetBytes("shared twice"));
+            foreach (string holder in new[] { BOB, CAROL })
+            {
+                s.login(ALICE);
+                ipcStruct task = upload(code, s.grant("upload", ALICE, holder, code, "send"), "12", s.m_uploadPort);
+                task.NP_RCP_AU_ID = holder;
+                Assert.Equal("asyncUplaodEnd", s.runTask(task, "asyncUpload").cmd);
+                s.login(holder);
+                Assert.Equal("asyncDownloadEnd", s.runTask(new ipcStruct
+                {
+                    NT_CODE = "11", FI_FILENAME = "shared.txt", FI_FILENAMECODE = code, AU_ID = ALICE, NP_WORKIP = "127.0.0.1",
+                    NP_WORKPORT = s.m_downloadPort.ToString(), tokenHexDataHash = s.grant("download", holder, ALICE, code, "send"), EDW_ID = evleLorSuite.EDW,
+                }, "asyncDownload").cmd);
+                task = upload(code, s.grant("upload", holder, ALICE, code, "recall"), "24", s.m_uploadPort);
+                task.AU_ID = holder;
+                task.NP_RCP_AU_ID = ALICE;
+                Assert.Equal("asyncFileRecallUploadEnd", s.runTask(task, "asyncFileRecallUpload").cmd);
+            }
+
+            store.delivery[] back = s.m_stubs.m_store.deliveries.Where(d => d.CODE == code && d.TRANSFER == "recall" && d.RECIPIENT == ALICE).OrderBy(d => d.SENDER).ToArray();
+            Assert.Equal(new[] { BOB, CAROL }, back.Select(d => d.SENDER));
+            Assert.All(back, d => Assert.Equal("shared twice", File.ReadAllText(d.DATA_FILE)));
+        }
+
         [Fact]
         public void task26_fileExportUpload_exportsAndKeepsACopy()
         {
