@@ -85,8 +85,7 @@ namespace lorreBex
                     // "logOut" plus its number.
                     Program.g_lorreBexLogger.WriteLine("loSignal : " + m_wait.Key.ToString() + (byte)m_wait.Key);
                     Program.g_lorreBexLogger.WriteLine("Param : " + m_wait.Value?.ToString());
-                    // Signals with no case, and the empty fileRemoveCall case, are taken off the
-                    // queue and discarded without a request.
+                    // Signals with no case are taken off the queue and discarded without a request.
                     switch (m_wait.Key)
                     {
                         case loServSignal.fileInput:  // 파일 등록 
@@ -167,6 +166,12 @@ namespace lorreBex
                             req_fileRemove();
                             break;
                         case loServSignal.fileRemoveCall: // 파일 삭제 
+                            if (!TypeCompare(m_wait.Value, typeof(List<lrUploadTransData>)))
+                            {
+                                Program.g_lorreBexLogger.WriteLine("[Send] FileRemoveCall Type Error");
+                                break;
+                            }
+                            req_fileRemoveCall((List<lrUploadTransData>)m_wait.Value);
                             break;
                         case loServSignal.logOut: // 로그아웃
                             req_logOut();
@@ -733,6 +738,33 @@ namespace lorreBex
             catch (Exception ex_)
             {
                 Program.g_lorreBexLogger.WriteLine("[req_fileRemove] 파일 삭제 수신 실패 : " + ex_.Message);
+            }
+        }
+
+        /// <summary>
+        /// Asks the server to have the holder (RCP_AU_ID) delete her copy of a file this user sent, as
+        /// req_fileRecallUpload asks it back: the server relays it to the holder's fileRemove.
+        /// </summary>
+        private void req_fileRemoveCall(List<lrUploadTransData> m_removeData)
+        {
+            try
+            {
+                lrTransCallbackData _request = new lrTransCallbackData();
+
+                _request.cmd = "fileRemove";
+                _request.type = "request";
+                _request.EDW_ID = Program.g_EDW_ID;
+                _request.RCP_AU_ID = m_removeData.Last().recvUserName;
+                _request.AU_ID = Program.g_appPropertyData;
+                _request.FILENAMECODE = m_removeData.Last().fileNameCode;
+                Program.g_lorreBexLogger.WriteLine("[req_fileRemoveCall] filenamecode : " + _request.FILENAMECODE);
+                Program.g_lorreBexLogger.WriteLine("[req_fileRemoveCall] RCP_AU_ID : " + _request.RCP_AU_ID);
+
+                Program.g_loginSSLStream.LrSslSendSync(_request);
+            }
+            catch (Exception ex_)
+            {
+                Program.g_lorreBexLogger.WriteLine("[req_fileRemoveCall] 파일 삭제 발송 실패 : " + ex_.Message);
             }
         }
 

@@ -94,7 +94,8 @@ namespace lorreBex
 
         /// <summary>
         /// Deletes the recipient's copy: a "u11" (delete) record in the file's block history from
-        /// the holder to the recipient, uploaded with the ledger; the recipient's agent applies it.
+        /// the holder to the recipient, uploaded with the ledger, and a fileRemove request the server
+        /// relays to the recipient's agent, which deletes its copy.
         /// </summary>
         public static void deleteDistributed(string _fileNameCode, List<string> _recipients)
         {
@@ -107,6 +108,7 @@ namespace lorreBex
                 updateData.to_code = "u11";
                 Program.g_quadaLioControllTool.updateBlockHistory(updateData, out Newtonsoft.Json.Linq.JObject resObj);
                 Program.g_asyncSendClient.Send(loServSignal.lastLedgerUpload, resObj);
+                Program.g_asyncSendClient.Send(loServSignal.fileRemoveCall, new List<lrUploadTransData> { new lrUploadTransData { recvUserName = recipient, fileNameCode = _fileNameCode } });
                 Program.g_lorreBexLogger.WriteLine("[배포 파일 삭제] " + _fileNameCode + " → " + recipient);
             }
         }

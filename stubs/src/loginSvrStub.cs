@@ -20,9 +20,9 @@ namespace lorreBexStubs
     /// "AutoLoginNo" when no auto-login key was ever given), then the password ("PWOK" / "PWFAIL") or the auto-login
     /// steps, then "OK" or "DUPLICATE" when the account is logged in elsewhere (the old session is closed once the
     /// user confirms). The push channel answers each request: copyright hashes registered to their owner, upload and
-    /// download and export grants with tokens for the file servers (only to registered recipients), recalls relayed to the
-    /// holder, ledger server addresses, password changes; the file servers tell recipients here when a file
-    /// is waiting for them.
+    /// download and export grants with tokens for the file servers (only to registered recipients), recalls and deletions
+    /// of sent copies relayed to the holder, ledger server addresses, password changes; the file servers tell recipients
+    /// here when a file is waiting for them.
     /// </summary>
     public class loginSvrStub : sslSvrBase
     {
@@ -268,6 +268,9 @@ namespace lorreBexStubs
                 case "fileRecallUpload":
                     answers.AddRange(recall(msg, acc));
                     break;
+                case "fileRemove":
+                    answers.AddRange(remove(msg, acc));
+                    break;
                 case "fileRecallMsg":
                 case "req_fileRecallMsg":
                     answers.AddRange(pendingRecalls(acc));
@@ -288,7 +291,7 @@ namespace lorreBexStubs
                     answers.Add(passwordChange(msg, acc));
                     break;
                 default:
-                    // confSynchronization, fileRemove, approvalResult: nothing waits here.
+                    // confSynchronization, approvalResult: nothing waits here.
                     answers.Add(reply(msg, "end"));
                     break;
             }
@@ -372,6 +375,43 @@ namespace lorreBexStubs
                 {
                     push(msg.RCP_AU_ID, relay);
                 }
+            }
+            return answers;
+        }
+
+        /// <summary>
+        /// The owner asks a holder (RCP_AU_ID) to delete a copy it sent: kept for the holder and relayed to her when
+        /// logged in; the holder's own fileRemove (after her login, or answering the relay) gets what waits for her.
+        /// </summary>
+        private List<lrTransCallbackData> remove(lrTransCallbackData msg, stubStore.account acc)
+        {
+            stubStore store = m_host.m_store;
+            List<stubStore.delivery> asked = new List<stubStore.delivery>();
+            bool sent;
+            lock (store)
+            {
+                sent = store.deliveries.Any(d => d.TRANSFER == "send" && d.CODE == msg.FILENAMECODE
+                    && d.SENDER.Equals(acc.AU_ID, StringComparison.OrdinalIgnoreCase) && d.RECIPIENT.Equals(msg.RCP_AU_ID, StringComparison.OrdinalIgnoreCase));
+                if (sent)
+                {
+                    store.deliveries.Add(new stubStore.delivery { TRANSFER = "removeRequest", SENDER = acc.AU_ID, RECIPIENT = msg.RCP_AU_ID, CODE = msg.FILENAMECODE });
+                }
+                else
+                {
+                    asked = store.deliveries.Where(d => d.TRANSFER == "removeRequest" && d.RECIPIENT.Equals(acc.AU_ID, StringComparison.OrdinalIgnoreCase)).ToList();
+                    store.deliveries.RemoveAll(asked.Contains);
+                }
+            }
+            store.save();
+            if (sent)
+            {
+                push(msg.RCP_AU_ID, new lrTransCallbackData { cmd = "fileRemove", type = "request", AU_ID = acc.AU_ID, RCP_AU_ID = msg.RCP_AU_ID, FILENAMECODE = msg.FILENAMECODE });
+            }
+            List<lrTransCallbackData> answers = asked.Select(d =>
+                new lrTransCallbackData { cmd = "fileRemove", type = "response", AU_ID = d.SENDER, RCP_AU_ID = d.RECIPIENT, FILENAMECODE = d.CODE }).ToList();
+            if (answers.Count == 0)
+            {
+                answers.Add(reply(msg, "end"));
             }
             return answers;
         }

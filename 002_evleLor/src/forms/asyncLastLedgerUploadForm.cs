@@ -281,9 +281,12 @@ namespace evleLor.forms
                     byte[] filenameByte = Convert.FromBase64String(filename);
                     filename = Encoding.UTF8.GetString(filenameByte);
                     Program.g_lorreBexLogger.WriteLine("[lastledgerupload] 파일 명 : " + filename);
-                    // For these record codes the file is deleted under all three types. Each call
-                    // is made whatever the earlier ones returned.
-                    if (code == "u11" || code == "u12" || code == "u03")
+                    // For these record codes the file is deleted under all three types when the
+                    // record is about this user (u11 "to", u12 "from", u03 "user"), as the block
+                    // history reads them: a sender's u11 for a recipient leaves the sender's file.
+                    // Each call is made whatever the earlier ones returned.
+                    string target = parsed.Value<string>(code == "u11" ? "to" : code == "u12" ? "from" : "user");
+                    if ((code == "u11" || code == "u12" || code == "u03") && target == Program.g_appPropertyData)
                     {
                         Program.g_lorreBexLogger.WriteLine("[lastledgerupload] 파일 삭제요청");
                         int isStop = 0;
