@@ -83,6 +83,11 @@ namespace lorreBex
             }
             tbSqlStruct row = m_rows[lv_list.SelectedIndices[0]];
             new sqlTool().sendQuery(new tbSqlStruct { queryType = "updateTB_RESPONSE_LIST", RSL_RQL_REQ_ID = row.RSL_RQL_REQ_ID, RSL_STATE = _state, searchOption = 1 });
+            // The answer goes back as the request came: a "u35" (approved) or "u36" (rejected)
+            // record to the drafter in the file's block history, uploaded with the ledger.
+            transBlockStruct updateData = new transBlockStruct { td_filenamecode = row.FI_FILENAMECODE, to_from = Program.g_appPropertyData, to_to = row.RSL_DRAFTER, to_code = _state == 1 ? "u35" : "u36", RQL_REQ_ID = row.RSL_RQL_REQ_ID };
+            Program.g_quadaLioControllTool.updateBlockHistory(updateData, out Newtonsoft.Json.Linq.JObject resObj);
+            Program.g_asyncSendClient.Send(loServSignal.lastLedgerUpload, resObj);
             fillList();
         }
     }

@@ -11,7 +11,8 @@ namespace lorreBex
     /// <summary>
     /// "저작권 요청": asks the holder of a received file for a right on it (redistribution, export,
     /// editing, copyright transfer). The request is a TB_REQUEST_LIST row (state 0, waiting) that
-    /// the copyright operation list then shows.
+    /// the copyright operation list then shows, and a "u34" record in the file's block history to
+    /// the holder, uploaded with the ledger: the holder's ledger download lists it for approval.
     /// </summary>
     public class lorrebexPermissionRequestForm : Form
     {
@@ -57,11 +58,12 @@ namespace lorreBex
                 return;
             }
             tbSqlStruct file = m_files[cb_file.SelectedIndex];
+            string reqId = Guid.NewGuid().ToString("N");
             List<tbSqlStruct> result = new sqlTool().sendQuery(new tbSqlStruct
             {
                 queryType = "insertTB_REQUEST_LIST",
                 RQL_FI_IDX = file.FI_IDX,
-                RQL_REQ_ID = Guid.NewGuid().ToString("N"),
+                RQL_REQ_ID = reqId,
                 RQL_CLASSIFICATION = cb_kind.SelectedIndex + 1,
                 RQL_APPROVER = file.FI_COPYRIGHT_ID,
                 RQL_DRAFTER = Program.g_appPropertyData,
@@ -75,6 +77,14 @@ namespace lorreBex
                 MessageBox.Show("요청 등록에 실패했습니다.", "링크라이");
                 return;
             }
+            transBlockStruct updateData = new transBlockStruct
+            {
+                td_filenamecode = file.FI_FILENAMECODE, to_from = Program.g_appPropertyData, to_to = file.FI_COPYRIGHT_ID, to_code = "u34",
+                RQL_REQ_ID = reqId, RQL_CLASSIFICATION = cb_kind.SelectedIndex + 1, RQL_APPROVER = file.FI_COPYRIGHT_ID,
+                RQL_DRAFTER = Program.g_appPropertyData, RQL_REGDATE = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss"), RQL_REASON = tb_reason.Text.Trim()
+            };
+            Program.g_quadaLioControllTool.updateBlockHistory(updateData, out Newtonsoft.Json.Linq.JObject resObj);
+            Program.g_asyncSendClient.Send(loServSignal.lastLedgerUpload, resObj);
             MessageBox.Show("저작권 요청이 등록되었습니다.", "링크라이");
             DialogResult = DialogResult.OK;
             Close();
