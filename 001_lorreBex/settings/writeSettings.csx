@@ -48,9 +48,9 @@ write("blockCode.conf",
     "u11={user} {filename} 삭제 ({from} → {to})\r\n" +
     "u12={user} {filename} 배포 파일 삭제 ({from} → {to})\r\n" +
     "u32={user} {filename} 저작권 변경\r\n" +
-    "u34={user} {filename} 등록\r\n" +
-    "u35={user} {filename} 반출 ({from} → {to})\r\n" +
-    "u36={user} {filename} 반입\r\n" +
+    "u34={user} {filename} 저작권 요청 ({from} → {to})\r\n" +
+    "u35={user} {filename} 요청 승인 ({from} → {to})\r\n" +
+    "u36={user} {filename} 요청 반려 ({from} → {to})\r\n" +
     "u37={user} {filename} 인쇄\r\n" +
     "u38={user} {filename} 사용 횟수 초과로 실행 차단\r\n");
 
