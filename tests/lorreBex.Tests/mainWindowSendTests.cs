@@ -166,11 +166,11 @@ namespace lorreBex.Tests
         }
 
         /// <summary>
-        /// The sent-file panel's recall asks the recipient's copy back (the server keeps the request
+        /// Once the recipient holds the file (C): the sent-file panel's recall asks the recipient's copy back (the server keeps the request
         /// for the recipient); its delete records "u11" for the recipient in the file's block history.
         /// </summary>
         [Fact]
-        public void C_RecallAndDeleteOfTheSentFile()
+        public void D_RecallAndDeleteOfTheSentFile()
         {
             Assert.NotNull(s_code);
             lorreBexMainForm_new form = openMainWindow();
@@ -201,7 +201,7 @@ namespace lorreBex.Tests
         /// the waiting file, and the received-files tab lists it under its sender.
         /// </summary>
         [Fact]
-        public void D_RecipientsReceivedTabListsTheFile()
+        public void C_RecipientsReceivedTabListsTheFile()
         {
             Assert.NotNull(s_code);
             try
