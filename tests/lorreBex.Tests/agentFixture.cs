@@ -361,6 +361,14 @@ namespace lorreBex.Tests
         }
 
         /// <summary>
+        /// A name no earlier run left behind: the prefix and six characters of a new GUID.
+        /// </summary>
+        public static string unique(string prefix)
+        {
+            return prefix + "-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+        }
+
+        /// <summary>
         /// A drop of in-app drag data (text) at the middle of a rectangle of the control.
         /// </summary>
         public static DragEventArgs dropAt(Control control, System.Drawing.Rectangle bounds, string text)

@@ -28,11 +28,6 @@ namespace lorreBex.Tests
             m_env.ensureLoggedIn();
         }
 
-        private static string unique(string prefix)
-        {
-            return prefix + "-" + Guid.NewGuid().ToString("N").Substring(0, 6);
-        }
-
         private string importFile(string name, string text)
         {
             string file = Path.Combine(m_env.m_root, name);

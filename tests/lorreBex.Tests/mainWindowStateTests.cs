@@ -31,11 +31,6 @@ namespace lorreBex.Tests
             m_env.ensureLoggedIn();
         }
 
-        private static string unique(string prefix)
-        {
-            return prefix + "-" + Guid.NewGuid().ToString("N").Substring(0, 6);
-        }
-
         private static tbSqlStruct folder(string name, long parent, int level)
         {
             new sqlTool().sendQuery(new tbSqlStruct { queryType = "insertTB_DIRECTORY", DI_DIRNAME = name, DI_SUPER_IDX = parent, DI_ROOT_IDX = 1, DI_LEVEL = level, searchOption = 1 });
