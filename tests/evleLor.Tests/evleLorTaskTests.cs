@@ -243,15 +243,20 @@ namespace evleLor.Tests
             string code = s.import(name, Encoding.UTF8.GetBytes(name + " body"), out lastTransData);
             JObject transaction = (JObject)JObject.Parse(lastTransData)["transactions"];
             copyrightHash = (string)transaction["copyrightHash"];
-            Assert.Equal("success", evleLorSuite.ipc(new ipcStruct { cmd = "add transaction", TRANSACTION = transaction.ToString(), FI_COPYRIGHTHASH = copyrightHash }));
+            lastLedgerUpload(code, name, transaction);
+            return code;
+        }
+
+        private void lastLedgerUpload(string code, string name, JObject transaction)
+        {
+            Assert.Equal("success", evleLorSuite.ipc(new ipcStruct { cmd = "add transaction", TRANSACTION = transaction.ToString(), FI_COPYRIGHTHASH = (string)transaction["copyrightHash"] }));
 
             ipcStruct task = ledgerTask("23", code);
             task.FI_FILENAME = name;
-            task.FI_COPYRIGHTHASH = copyrightHash;
+            task.FI_COPYRIGHTHASH = (string)transaction["copyrightHash"];
             ipcStruct report = s.runTask(task, "asyncLastLedgerUpload");
             Assert.Equal("asyncLastLedgerUploadEnd", report.cmd);
             Assert.Equal(3L, lastStat(CAROL, 23));
-            return code;
         }
 
         [Fact]
@@ -277,6 +282,28 @@ namespace evleLor.Tests
             Assert.Equal("asyncLedgerDownloadOneEnd", report.cmd);
             Assert.Equal(3L, lastStat(CAROL, 28));
             Assert.Contains(copyrightHash, File.ReadAllText(s.recv(CAROL, "p_tmp", "ledgerCheck", code, "ledgerTrans.txt")));
+        }
+
+        /// <summary>
+        /// The ledger holds a record newer than the file's header history: the download adds it, the
+        /// rights (copyrightAuth, a JSON text) with it.
+        /// </summary>
+        [Fact]
+        public void task28_ledgerDownloadOne_addsTheLedgersNewerRecord()
+        {
+            s.login(CAROL);
+            string lastTransData;
+            string code = s.import("newer.txt", Encoding.UTF8.GetBytes("newer body"), out lastTransData);
+            JObject transaction = (JObject)JObject.Parse(lastTransData)["transactions"];
+            lastLedgerUpload(code, "newer.txt", transaction);
+            Assert.Equal("asyncLedgerDownloadOneEnd", s.runTask(ledgerTask("28", code), "asyncLedgerDownloadOne").cmd);
+            transaction["nanotime"] = (string)transaction["nanotime"] + "1";
+            lastLedgerUpload(code, "newer.txt", transaction);
+
+            ipcStruct report = s.runTask(ledgerTask("28", code), "asyncLedgerDownloadOne");
+
+            Assert.Equal("asyncLedgerDownloadOneEnd", report.cmd);
+            Assert.Equal(3L, lastStat(CAROL, 28));
         }
 
         [Fact]

@@ -302,7 +302,7 @@ namespace evleLor.forms
                                 else
                                 {
                                     //원장의 차이 추출
-                                    newLedgers = Regex.Unescape(ledgerArr.ToString().Substring(beforeJarry.ToString().Length, (ledgerArr.ToString().Length - beforeJarry.ToString().Length - 1)));
+                                    newLedgers = ledgerArr.ToString().Substring(beforeJarry.ToString().Length, (ledgerArr.ToString().Length - beforeJarry.ToString().Length - 1));
                                 }
                             }
                             else

@@ -230,7 +230,7 @@ namespace evleLor.forms
                         }
                         else
                         {
-                            cal_tans_ans = Regex.Unescape(updLogData.ToString().Substring(localTransaction.ToString().Length, updLogData.ToString().Length - localTransaction.ToString().Length - 1));
+                            cal_tans_ans = updLogData.ToString().Substring(localTransaction.ToString().Length, updLogData.ToString().Length - localTransaction.ToString().Length - 1);
                         }
                     }
                     else
