@@ -21,11 +21,21 @@ namespace quadaLio
         }
 
         /// <summary>
+        /// 비밀번호 해시로 푼 마스터키 (블록 단위 길이). 틀린 해시는 패딩 검사를 우연히 통과해도
+        /// 블록 단위가 아닌 길이로 풀리므로 null.
+        /// </summary>
+        static byte[] loadMasterKey(byte[] passwordHash)
+        {
+            byte[] masterKey = Program.g_CryptionTool.masterKeyLoader(secuPath("masterKey.rsk"), passwordHash);
+            return masterKey != null && masterKey.Length % 16 == 0 ? masterKey : null;
+        }
+
+        /// <summary>
         /// 비밀번호 해시로 마스터키를 풀고, 그 해시로 권한키를 풀어 접근키를 만든다. 실패하면 null.
         /// </summary>
         static byte[] loadAccessKey(byte[] passwordHash, string accessKeyFile)
         {
-            byte[] masterKey = Program.g_CryptionTool.masterKeyLoader(secuPath("masterKey.rsk"), passwordHash);
+            byte[] masterKey = loadMasterKey(passwordHash);
             if (masterKey == null)
             {
                 return null;
@@ -114,7 +124,7 @@ namespace quadaLio
         {
             if (File.Exists(secuPath("masterKey.rsk")))
             {
-                byte[] masterKey = Program.g_CryptionTool.masterKeyLoader(secuPath("masterKey.rsk"), passwordHash);
+                byte[] masterKey = loadMasterKey(passwordHash);
                 return masterKey != null;
             }
             List<tbSqlStruct> userList = Program.g_sqliteTool.selectTB_USER(Program.g_appPropertyData);
@@ -140,7 +150,7 @@ namespace quadaLio
             string result = "OK";
             if (File.Exists(secuPath("masterKey.rsk")))
             {
-                byte[] masterKey = Program.g_CryptionTool.masterKeyLoader(secuPath("masterKey.rsk"), oldHash);
+                byte[] masterKey = loadMasterKey(oldHash);
                 byte[] newMasterKeyFile = masterKey == null ? null : Program.g_CryptionTool.EncrytAESCrypto(masterKey, newHash);
                 if (newMasterKeyFile == null)
                 {
