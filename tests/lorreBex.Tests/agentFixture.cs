@@ -283,16 +283,37 @@ namespace lorreBex.Tests
         {
             List<string> texts = new List<string>();
             HashSet<Form> driven = new HashSet<Form>();
+            Exception failure = null;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            DateTime started = DateTime.Now;
             timer.Tick += (s, e) =>
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                 {
+                    if (driven.Contains(form) && form.Visible && DateTime.Now - started > TimeSpan.FromMinutes(2))
+                    {
+                        // A driven dialog still open after two minutes is closed, and the test fails on it.
+                        failure = failure ?? new Exception(form.Text + " still open: " + string.Join(" ", allTexts(form)) + " / " + string.Join(" ", texts));
+                        form.Close();
+                        continue;
+                    }
                     if (_dialog != null && form.Modal && form.GetType().Name != "MessageBoxForm" && form.Visible && driven.Add(form))
                     {
                         // Outside the tick: a message box the dialog opens runs its own loop.
                         Form dialog = form;
-                        dialog.BeginInvoke((MethodInvoker)(() => _dialog(dialog)));
+                        dialog.BeginInvoke((MethodInvoker)(() =>
+                        {
+                            try
+                            {
+                                _dialog(dialog);
+                            }
+                            catch (Exception e)
+                            {
+                                // A dialog the test cannot drive is closed, and the test fails on it.
+                                failure = failure ?? new Exception(dialog.Text + ": " + string.Join(" ", allTexts(dialog)), e);
+                                dialog.Close();
+                            }
+                        }));
                         continue;
                     }
                     if (form.GetType().Name == "MessageBoxForm")
@@ -320,6 +341,10 @@ namespace lorreBex.Tests
             {
                 timer.Stop();
                 timer.Dispose();
+            }
+            if (failure != null)
+            {
+                throw failure;
             }
             return texts;
         }
