@@ -16,8 +16,8 @@ namespace lorreBexStubs
     /// Program.autoLoginSvrConnect, and for the push channel that stays open on that connection afterwards
     /// (001 asyncSendClient / asyncReceiveClient, lrTransCallbackData frames of 4480 bytes).
     /// Login: agent version, session token from the upgrade server (lrLoginData), ID ("NOID" unknown, "IDOK" mail not
-    /// yet confirmed, "IDMAILOK"), IP, MAC ("ipMacFail" when they are not those the account first logged in from,
-    /// "AutoLoginNo" when no auto-login key was ever given), then the password ("PWOK" / "PWFAIL") or the auto-login
+    /// yet confirmed, "IDMAILOK"), IP, MAC ("ipMacFail" when they are not those the account first logged in from),
+    /// then the password ("PWOK" / "PWFAIL") or the auto-login
     /// steps, then "OK" or "DUPLICATE" when the account is logged in elsewhere (the old session is closed once the
     /// user confirms). The push channel answers each request: copyright hashes registered to their owner, upload and
     /// download and export grants with tokens for the file servers (only to registered recipients), recalls and deletions
@@ -68,7 +68,7 @@ namespace lorreBexStubs
                 conn.sendCmd("ipMacFail");
                 return false;
             }
-            conn.sendCmd(acc.AUTOLOGIN_HASH.Length == 0 ? "AutoLoginNo" : "ipMacOK");
+            conn.sendCmd("ipMacOK");
 
             if (!checkPassword(conn, acc) || !acc.MAIL_CONFIRMED)
             {
@@ -121,8 +121,9 @@ namespace lorreBexStubs
         }
 
         /// <summary>
-        /// The password the agent sends, or else the auto-login steps, which only a key this server gave
-        /// (NEXTAUTOLOGINOK of an earlier auto-login) can pass.
+        /// The password the agent sends, or else the auto-login steps (the agent sends its auto-login flag in place of
+        /// the password): the key this server was given at the last auto-login (NEXTAUTOLOGINOK) must pass the
+        /// agent's check; an account with the flag set that was never given one passes its first auto-login either way.
         /// </summary>
         private bool checkPassword(sslConn conn, stubStore.account acc)
         {
@@ -138,12 +139,18 @@ namespace lorreBexStubs
                 return false;
             }
             conn.sendCmd(acc.AUTOLOGIN_HASH);
-            if (conn.readCmd() != "PWConfirmOK" || acc.AUTOLOGIN_HASH.Length == 0)
+            string confirm = conn.readCmd();
+            if (acc.AUTOLOGIN_HASH.Length == 0 ? password != "1" : confirm != "PWConfirmOK")
             {
                 conn.sendCmd("AutoLoginFail");
                 return false;
             }
             conn.sendCmd("AutoLoginSuccess");
+            if (confirm != "PWConfirmOK")
+            {
+                // PWConfirmFail: the agent sends no next key.
+                return true;
+            }
             if (conn.readCmd() != "NEXTAUTOLOGINOK")
             {
                 return false;

@@ -122,6 +122,9 @@ namespace lorreBex.Tests
             ipc(new ipcStruct { cmd = "registry save", registryKey = "EDW", registryValue = EDW });
             ipc(new ipcStruct { cmd = "vhd create", vhdPath = "C:\\", vhdName = "LorreBexDisk.vhd", vhdSize = "300" });
             ipc(new ipcStruct { cmd = "vhd mount" });
+            // AUTO_USER's password hash, as its password login stored it in the service (lorreBexLoginForm.login).
+            string pwHash = Convert.ToBase64String(System.Security.Cryptography.SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(AUTO_PASSWORD)));
+            ipc(new ipcStruct { cmd = "encryptPWHash", appPropertyData = AUTO_USER, AU_ID = AUTO_USER, AU_PW_HASH = pwHash });
         }
 
         private static string account(string id, string password)
@@ -148,8 +151,8 @@ namespace lorreBex.Tests
 
         /// <summary>
         /// The agent as the user starts it (mono out/lorreBex.exe), with AUTO_USER saved for
-        /// auto-login: the state a password login with "자동 로그인" and one earlier auto-login leave
-        /// (the login server holds the key of the next auto-login, the service its local half).
+        /// auto-login: the state a password login with "자동 로그인" leaves (the service holds the
+        /// password hash it stored; the login server holds no key yet).
         /// Returns once the main window serves 4885.
         /// </summary>
         public void startAgent()
@@ -158,17 +161,7 @@ namespace lorreBex.Tests
             {
                 return;
             }
-            string pwHash = Convert.ToBase64String(System.Security.Cryptography.SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(AUTO_PASSWORD)));
-            string next = new CryptionTool().ComputeSHA256Hash(Guid.NewGuid().ToString());
-            string date = DateTime.Now.ToString("yyyymmddHHmmss");
             string idHash = new CryptionTool().ComputeSHA256Hash(AUTO_USER);
-            string key = ipc(new ipcStruct { cmd = "encryptAutoLoginPWHash", appPropertyData = AUTO_USER, appPropertyDataHash = idHash, AU_ID = AUTO_USER, AU_AUTOLOGINPWHASH = next, AU_AUTOLOGINDATE = date });
-            ipc(new ipcStruct { cmd = "encryptPWHash", appPropertyData = AUTO_USER, appPropertyDataHash = idHash, AU_ID = AUTO_USER, AU_PW_HASH = pwHash, AU_AUTOLOGINPWHASH = next });
-            lock (m_stubs.m_store)
-            {
-                m_stubs.m_store.accounts[AUTO_USER].AUTOLOGIN_HASH = key;
-            }
-            m_stubs.m_store.save();
             lorreBexLoginForm.saveAutoLoginID(AUTO_USER);
 
             m_agent = startProgram("lorreBex", "");

@@ -81,6 +81,21 @@ namespace lorreBex.Tests
             Assert.False(result);
             Assert.Contains(messages, m => m.Contains("입력하신 정보가 맞지 않습니다"));
         }
+
+        /// <summary>
+        /// Ended and started again, the agent logs the saved account in by itself once more, with the
+        /// key the login server was given at the auto-login before, and gives it a new one.
+        /// </summary>
+        [Fact]
+        public void E_AgentAutoLogsInAgainAfterARestart()
+        {
+            m_env.startAgent();
+            string key = m_env.m_stubs.m_store.accounts[agentFixture.AUTO_USER].AUTOLOGIN_HASH;
+            Assert.NotEmpty(key);
+            m_env.useMachine(agentFixture.AUTO_USER, true);
+            Assert.True(agentFixture.answers(4885), "main window (4885) not up after the restart");
+            Assert.NotEqual(key, m_env.m_stubs.m_store.accounts[agentFixture.AUTO_USER].AUTOLOGIN_HASH);
+        }
     }
 
     public class byNameOrderer : Xunit.Sdk.ITestCaseOrderer
