@@ -74,7 +74,8 @@ namespace lorreBex
             chk_autoLogin.Checked = true;
             Enabled = false;
             Application.DoEvents();
-            if (Program.autoLogin(m_autoLoginID) && openSecureDisk())
+            // The service keeps the auto-login hashes on the wallet: it is mounted first.
+            if (openSecureDisk() && Program.autoLogin(m_autoLoginID))
             {
                 openMainForm();
                 return;
@@ -191,7 +192,12 @@ namespace lorreBex
             _ipc_struct.cmd = "user grant";
             _ipcTool.sendMessage(_ipc_struct);
 
-            // The local copy of the password hash the auto-login later checks against.
+            if (!openSecureDisk())
+            {
+                return false;
+            }
+
+            // The local copy of the password hash the auto-login later checks against (kept on the wallet).
             _ipc_struct = new ipcStruct();
             _ipc_struct.cmd = "encryptPWHash";
             _ipc_struct.appPropertyData = Program.g_appPropertyData;
@@ -199,11 +205,6 @@ namespace lorreBex
             _ipc_struct.AU_ID = Program.g_appPropertyData;
             _ipc_struct.AU_PW_HASH = Convert.ToBase64String(Program.g_passwordHash);
             _ipcTool.sendMessage(_ipc_struct);
-
-            if (!openSecureDisk())
-            {
-                return false;
-            }
 
             lorreBexProcManager _procMgr = new lorreBexProcManager();
             Thread _threadCheckLorreBexProc = new Thread(_procMgr.Start);
