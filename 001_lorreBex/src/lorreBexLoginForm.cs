@@ -194,6 +194,8 @@ namespace lorreBex
 
             if (!openSecureDisk())
             {
+                // No wallet: the session just opened is closed (login server and service).
+                Program.g_asyncSendClient.Send(loServSignal.logOut, null);
                 return false;
             }
 
