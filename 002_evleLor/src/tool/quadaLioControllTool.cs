@@ -612,10 +612,12 @@ namespace evleLor.tool
 
                             Program.g_lorreBexLogger.WriteLine("[getRaihStructList] blockHistorySize 사이즈 : " + sizeToReceive);
                             bytes2 = 0;
-                            // The buffer is sized to the announced history length. Whatever this
-                            // single Read returns is what gets kept.
+                            // The buffer is sized to the announced history length, read until all of it has come.
                             var tmp_bytes = new Byte[sizeToReceive];
-                            bytes2 = stream.Read(tmp_bytes, 0, tmp_bytes.Length);
+                            for (int read = 1; bytes2 < tmp_bytes.Length && read > 0; bytes2 += read)
+                            {
+                                read = stream.Read(tmp_bytes, bytes2, tmp_bytes.Length - bytes2);
+                            }
                             blockHistory = System.Text.Encoding.UTF8.GetString(tmp_bytes, 0, bytes2);
 
                             Program.g_lorreBexLogger.WriteLine("[getRaihStructList] blockHistory 수신 완료 : " + blockHistory);
@@ -1217,7 +1219,10 @@ namespace evleLor.tool
 
                         bytes2 = 0;
                         var tmp_bytes = new Byte[sizeToReceive];
-                        bytes2 = stream.Read(tmp_bytes, 0, tmp_bytes.Length);
+                        for (int read = 1; bytes2 < tmp_bytes.Length && read > 0; bytes2 += read)
+                        {
+                            read = stream.Read(tmp_bytes, bytes2, tmp_bytes.Length - bytes2);
+                        }
                         blockHistory = System.Text.Encoding.UTF8.GetString(tmp_bytes, 0, bytes2);
                     }
 
