@@ -61,6 +61,20 @@ namespace lorreBex
                         // Each value is wrapped in double quotes so it arrives as one argument
                         // even if it contains spaces.
                         newProcInst.StartInfo.Arguments = "\"" + Program.g_appPropertyData + "\" \"" + Program.g_appPropertyDataHash + "\" \"" + Program.g_EDW_ID + "\" \"" + Program.g_agentVersion + "\"";
+                        // Under Mono a program runs through a copy of mono named after it (bin/, as ./start makes them),
+                        // so that GetProcessesByName above finds it by its own name.
+                        if (Type.GetType("Mono.Runtime") != null)
+                        {
+                            string m_runtime = Path.Combine(strRunDir, "bin", runProcName);
+                            if (!File.Exists(m_runtime))
+                            {
+                                Directory.CreateDirectory(Path.GetDirectoryName(m_runtime));
+                                File.Copy(Process.GetCurrentProcess().MainModule.FileName, m_runtime);
+                            }
+                            newProcInst.StartInfo.Arguments = "\"" + newProcInst.StartInfo.FileName + "\" " + newProcInst.StartInfo.Arguments;
+                            newProcInst.StartInfo.FileName = m_runtime;
+                            newProcInst.StartInfo.UseShellExecute = false;
+                        }
                         // The "runas" verb asks Windows to start the helper with elevated rights.
                         newProcInst.StartInfo.Verb = "runas";
                         newProcInst.Start();
