@@ -13,8 +13,8 @@ namespace lorreBex
     /// The agent's first window (Program.Main runs it). ID and password go through the servers in
     /// the order lorreBexServerControllTool keeps its session token: EDW (control centre) → front →
     /// upgrade → login. After a login the agent tells the service (5250), mounts the secure disk,
-    /// starts quadaLio (5117) and opens lorreBexMainForm_new. An account saved with "자동 로그인"
-    /// is logged in by Program.autoLogin when the window opens.
+    /// starts quadaLio (5117), loads the user's keys there and opens lorreBexMainForm_new. An account
+    /// saved with "자동 로그인" is logged in by Program.autoLogin when the window opens.
     /// </summary>
     public partial class lorreBexLoginForm : Form
     {
@@ -77,6 +77,7 @@ namespace lorreBex
             // The service keeps the auto-login hashes on the wallet: it is mounted first.
             if (openSecureDisk() && Program.autoLogin(m_autoLoginID))
             {
+                loadUserKeys();
                 openMainForm();
                 return;
             }
@@ -215,6 +216,7 @@ namespace lorreBex
             _procMgr.addRunProcName("quadaLio");
             Thread.Sleep(2000);
             Program.g_quadaLioControllTool.tcpPingTest("127.0.0.1", 5117, 5);
+            loadUserKeys();
 
             _ipc_struct = new ipcStruct();
             _ipc_struct.cmd = "updateMACValue";
@@ -232,6 +234,18 @@ namespace lorreBex
         private bool openSecureDisk()
         {
             return Program.g_lorreBexTool.checkVhd(Program.g_agentVersion);
+        }
+
+        /// <summary>
+        /// The user's keys in quadaLio, with the login's password hash: made at the first login (no master key
+        /// yet), loaded at every other.
+        /// </summary>
+        private void loadUserKeys()
+        {
+            string m_result = Program.g_quadaLioControllTool.checkMasterKey() == "OK"
+                ? Program.g_quadaLioControllTool.fileAccessKeyLoad(Program.g_passwordHash)
+                : Program.g_quadaLioControllTool.userInitialSetting(Program.g_passwordHash);
+            Program.g_lorreBexLogger.WriteLine("[loadUserKeys] " + m_result);
         }
 
         private void openMainForm()

@@ -92,12 +92,9 @@ namespace quadaLio
             writeText(stream, "ready");
             byte[] passwordHash = readHash(stream);
 
+            // TB_USER's hash was stored by the login (the agent service's encryptPWHash).
             int result = Program.g_CryptionTool.masterKeyGen(passwordHash, 1);
             bool isLoaded = result > 0 && loadFileAccessKey(passwordHash);
-            if (isLoaded)
-            {
-                updatePasswordHash(passwordHash);
-            }
             writeText(stream, isLoaded ? "OK" : "FAIL");
         }
 
@@ -127,8 +124,9 @@ namespace quadaLio
                 byte[] masterKey = loadMasterKey(passwordHash);
                 return masterKey != null;
             }
-            List<tbSqlStruct> userList = Program.g_sqliteTool.selectTB_USER(Program.g_appPropertyData);
-            return userList != null && userList.Count > 0 && userList[0].AU_PASSWORD == Program.g_CryptionTool.SHA256ByteToString(passwordHash);
+            // TB_USER.AU_PASSWORD is the hash encrypted under itself by the agent service (encryptPWHash).
+            string m_hash = Convert.ToBase64String(passwordHash);
+            return new ipcTool().sendMessage(new ipcStruct() { cmd = "decryptLoginPWHash", appPropertyData = Program.g_appPropertyData, AU_PW_HASH = m_hash }) == m_hash;
         }
 
         static void updatePasswordHash(byte[] passwordHash)

@@ -117,6 +117,11 @@ namespace lorreBex.Tests
             }
 
             writeSettings(app, edw.m_port, front.m_port, upgrade.m_port, m_stubs.m_login.m_port);
+            // A new device: no master key of an earlier run's account in the program folder (quadaLio's Secu).
+            if (Directory.Exists(Path.Combine(app, "Secu")))
+            {
+                Directory.Delete(Path.Combine(app, "Secu"), true);
+            }
 
             // This device's EDW ID and the user's wallet, as sign-up and the first login leave them.
             ipc(new ipcStruct { cmd = "registry save", registryKey = "EDW", registryValue = EDW });

@@ -1,6 +1,7 @@
 extern alias stubs;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using lorreBex.dataStruct;
@@ -95,6 +96,22 @@ namespace lorreBex.Tests
             m_env.useMachine(agentFixture.AUTO_USER, true);
             Assert.True(agentFixture.answers(4885), "main window (4885) not up after the restart");
             Assert.NotEqual(key, m_env.m_stubs.m_store.accounts[agentFixture.AUTO_USER].AUTOLOGIN_HASH);
+        }
+
+        /// <summary>
+        /// The login loads the user's file key into quadaLio: a file imported afterwards is kept
+        /// encrypted on the secure disk.
+        /// </summary>
+        [Fact]
+        public void F_LoginLoadsTheFileKey()
+        {
+            m_env.useMachine(agentFixture.AUTO_USER, true);
+            string name = "key-" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".txt";
+            string file = Path.Combine(m_env.m_root, name);
+            File.WriteAllText(file, "plain text of a file imported after the login");
+            agentFixture.closingMessageBoxes(() => new lorreBex.action.lorrebexFileInputForm(new List<string> { file }, 1));
+            string code = new sqlTool().sendQuery(new tbSqlStruct { queryType = "selectTB_FILE" }).First(x => x.FI_FILENAME_VIEW == name).FI_FILENAMECODE;
+            Assert.DoesNotContain("plain text", File.ReadAllText(Path.Combine(m_env.m_root, "R", "alice_test.local", "p_Data", code + ".rai", name)));
         }
     }
 
