@@ -210,16 +210,28 @@ namespace lorreBex.Tests
                 m_agent.Kill();
                 m_agent.WaitForExit();
             }
-            if (m_quadaLio != null && !m_quadaLio.HasExited)
+            Process quadaLio = null;
+            // The running agent's process manager starts its own account's quadaLio when none runs: one
+            // that took 5117 first is ended, until this account's holds it.
+            for (int tries = 0; tries < 5 && (quadaLio == null || quadaLio.HasExited); tries++)
             {
-                m_quadaLio.Kill();
-                m_quadaLio.WaitForExit();
-            }
-            Process quadaLio = startProgram("quadaLio", "\"" + _user + "\" \"" + new CryptionTool().ComputeSHA256Hash(_user) + "\" \"" + EDW + "\" \"formally\"");
-            if (_agent)
-            {
-                // The agent's own quadaLio finds this one running and ends.
-                startAgent();
+                foreach (Process running in Process.GetProcessesByName("quadaLio"))
+                {
+                    running.Kill();
+                    running.WaitForExit();
+                }
+                quadaLio = startProgram("quadaLio", "\"" + _user + "\" \"" + new CryptionTool().ComputeSHA256Hash(_user) + "\" \"" + EDW + "\" \"formally\"");
+                if (_agent)
+                {
+                    // The agent's own quadaLio finds this one running and ends.
+                    startAgent();
+                }
+                for (int i = 0; i < 100 && !answers(5117) && !quadaLio.HasExited; i++)
+                {
+                    Thread.Sleep(100);
+                }
+                // One that lost 5117 to another ends on its bind.
+                Thread.Sleep(2000);
             }
             m_quadaLio = quadaLio;
             m_machineUser = _user;

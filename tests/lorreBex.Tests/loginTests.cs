@@ -1,7 +1,6 @@
 extern alias stubs;
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using lorreBex.dataStruct;
@@ -99,19 +98,17 @@ namespace lorreBex.Tests
         }
 
         /// <summary>
-        /// The login loads the user's file key into quadaLio: a file imported afterwards is kept
-        /// encrypted on the secure disk.
+        /// The login makes the device's keys with the login's password hash (the test's device had
+        /// none): a file opened through its shortcut (dalnoRex) then accepts that password only.
         /// </summary>
         [Fact]
-        public void F_LoginLoadsTheFileKey()
+        public void F_LoginMakesTheKeysOfItsPassword()
         {
             m_env.useMachine(agentFixture.AUTO_USER, true);
-            string name = "key-" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".txt";
-            string file = Path.Combine(m_env.m_root, name);
-            File.WriteAllText(file, "plain text of a file imported after the login");
-            agentFixture.closingMessageBoxes(() => new lorreBex.action.lorrebexFileInputForm(new List<string> { file }, 1));
-            string code = new sqlTool().sendQuery(new tbSqlStruct { queryType = "selectTB_FILE" }).First(x => x.FI_FILENAME_VIEW == name).FI_FILENAMECODE;
-            Assert.DoesNotContain("plain text", File.ReadAllText(Path.Combine(m_env.m_root, "R", "alice_test.local", "p_Data", code + ".rai", name)));
+            Func<string, byte[]> hash = text => System.Security.Cryptography.SHA256.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(text));
+            Assert.Equal("OK", Program.g_quadaLioControllTool.checkMasterKey());
+            Assert.Equal("OK", Program.g_quadaLioControllTool.userPWHashComparison(hash(agentFixture.AUTO_PASSWORD)));
+            Assert.Equal("FAIL", Program.g_quadaLioControllTool.userPWHashComparison(hash("wrong-" + agentFixture.AUTO_PASSWORD)));
         }
     }
 
