@@ -23,9 +23,10 @@ namespace raltaVik
         private ipcTool m_ipcTool = new ipcTool();
 
         /// <summary>
-        /// Ledgers handed over by "add transaction" until evleLor takes them, by copyright hash.
+        /// Ledgers handed over by "add transaction" until evleLor takes them, by copyright hash: one take per add,
+        /// the newest first (an add no task ever takes stays below the later ones).
         /// </summary>
-        private static ConcurrentDictionary<string, string> m_transactionMap = new ConcurrentDictionary<string, string>();
+        private static ConcurrentDictionary<string, ConcurrentStack<string>> m_transactionMap = new ConcurrentDictionary<string, ConcurrentStack<string>>();
 
         private const string NONE_MSG = "none Msg";
 
@@ -187,7 +188,7 @@ namespace raltaVik
 
                 /* ledgers */
                 case "add transaction":
-                    m_transactionMap[m_ipcStruct.FI_COPYRIGHTHASH] = m_ipcStruct.TRANSACTION;
+                    m_transactionMap.GetOrAdd(m_ipcStruct.FI_COPYRIGHTHASH, _ => new ConcurrentStack<string>()).Push(m_ipcStruct.TRANSACTION);
                     m_cmdData.responseMsg = "success";
                     break;
 
@@ -390,7 +391,8 @@ namespace raltaVik
         private static void takeTransaction(NetworkStream stream, string _copyrightHash)
         {
             string m_transaction;
-            if (!m_transactionMap.TryGetValue(_copyrightHash, out m_transaction) || m_transaction.Length == 0)
+            ConcurrentStack<string> m_transactions;
+            if (!m_transactionMap.TryGetValue(_copyrightHash, out m_transactions) || !m_transactions.TryPop(out m_transaction) || m_transaction.Length == 0)
             {
                 sendText(stream, "0");
                 return;

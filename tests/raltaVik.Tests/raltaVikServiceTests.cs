@@ -214,26 +214,34 @@ namespace raltaVik.Tests
         }
 
         [Fact]
-        public void Transactions_TakeTransactionHandsOverTheAddedLedger()
+        public void Transactions_EachTakeHandsOverOneAddedLedger()
         {
-            string ledger = "{\"copyrightHash\":\"H1\",\"level\":\"3\"}";
-            Assert.Equal("success", send(new ipcStruct { cmd = "add transaction", FI_COPYRIGHTHASH = "H1", TRANSACTION = ledger }));
+            // A file sent to two recipients: one ledger each, one task 23 each (the newest first).
+            string ledger1 = "{\"copyrightHash\":\"H1\",\"to\":\"one\"}", ledger2 = "{\"copyrightHash\":\"H1\",\"to\":\"two\"}";
+            Assert.Equal("success", send(new ipcStruct { cmd = "add transaction", FI_COPYRIGHTHASH = "H1", TRANSACTION = ledger1 }));
+            Assert.Equal("success", send(new ipcStruct { cmd = "add transaction", FI_COPYRIGHTHASH = "H1", TRANSACTION = ledger2 }));
+            Assert.Equal(ledger2, take("H1"));
+            Assert.Equal(ledger1, take("H1"));
+            Assert.Equal("0", send(new ipcStruct { cmd = "take transaction", FI_COPYRIGHTHASH = "H1" }));
+            Assert.Equal("0", send(new ipcStruct { cmd = "take transaction", FI_COPYRIGHTHASH = "unknown" }));
+        }
 
-            // As ipcTool.sendTakeTransaction.
+        // As ipcTool.sendTakeTransaction.
+        private static string take(string _copyrightHash)
+        {
             using (TcpClient tcpCli = new TcpClient("127.0.0.1", 5250))
             using (NetworkStream stream = tcpCli.GetStream())
             {
-                byte[] sendMsg = new ipcTool().StructToByte(new ipcStruct { cmd = "take transaction", FI_COPYRIGHTHASH = "H1" });
+                byte[] sendMsg = new ipcTool().StructToByte(new ipcStruct { cmd = "take transaction", FI_COPYRIGHTHASH = _copyrightHash });
                 stream.Write(sendMsg, 0, sendMsg.Length);
                 byte[] recvMsg = new byte[1024];
                 int size = Convert.ToInt32(Encoding.UTF8.GetString(recvMsg, 0, stream.Read(recvMsg, 0, recvMsg.Length)));
                 write(stream, "ready");
-                Assert.Equal(ledger, read(stream, size));
+                string ledger = read(stream, size);
                 write(stream, "ready");
                 Assert.Equal("success", Encoding.UTF8.GetString(recvMsg, 0, stream.Read(recvMsg, 0, recvMsg.Length)));
+                return ledger;
             }
-
-            Assert.Equal("0", send(new ipcStruct { cmd = "take transaction", FI_COPYRIGHTHASH = "unknown" }));
         }
 
         [Fact]
