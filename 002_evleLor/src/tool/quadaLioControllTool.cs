@@ -18,6 +18,19 @@ namespace evleLor.tool
     class quadaLioControllTool
     {
         /// <summary>
+        /// Reads until the buffer is full or the connection ends; returns the bytes read.
+        /// </summary>
+        private static int readFull(NetworkStream stream, byte[] buffer)
+        {
+            int total = 0;
+            for (int read = 1; total < buffer.Length && read > 0; total += read)
+            {
+                read = stream.Read(buffer, total, buffer.Length - total);
+            }
+            return total;
+        }
+
+        /// <summary>
         /// Fetches the raw block history text for one file code, without parsing it. Every failure,
         /// including a caught exception, returns an empty string, so callers cannot tell a missing
         /// history from a transport error.
@@ -86,10 +99,7 @@ namespace evleLor.tool
                     bytes = 0;
                     // The buffer is sized to the announced byte count, read until all of it has come.
                     data2 = new Byte[blockHistorySize];
-                    for (int read = 1; bytes < data2.Length && read > 0; bytes += read)
-                    {
-                        read = stream.Read(data2, bytes, data2.Length - bytes);
-                    }
+                    bytes = readFull(stream, data2);
                     resultRaiString = System.Text.Encoding.UTF8.GetString(data2, 0, bytes);
                     // The service reports a failure in place of the history as text beginning with
                     // "error".
@@ -614,10 +624,7 @@ namespace evleLor.tool
                             bytes2 = 0;
                             // The buffer is sized to the announced history length, read until all of it has come.
                             var tmp_bytes = new Byte[sizeToReceive];
-                            for (int read = 1; bytes2 < tmp_bytes.Length && read > 0; bytes2 += read)
-                            {
-                                read = stream.Read(tmp_bytes, bytes2, tmp_bytes.Length - bytes2);
-                            }
+                            bytes2 = readFull(stream, tmp_bytes);
                             blockHistory = System.Text.Encoding.UTF8.GetString(tmp_bytes, 0, bytes2);
 
                             Program.g_lorreBexLogger.WriteLine("[getRaihStructList] blockHistory 수신 완료 : " + blockHistory);
@@ -722,10 +729,7 @@ namespace evleLor.tool
                     stream.Write(b_sender, 0, b_sender.Length);
                     bytes2 = 0;
                     data2 = new Byte[FI_FILENAMECODE_SIZE];
-                    for (int read = 1; bytes2 < data2.Length && read > 0; bytes2 += read)
-                    {
-                        read = stream.Read(data2, bytes2, data2.Length - bytes2);
-                    }
+                    bytes2 = readFull(stream, data2);
 
                     blockHistory = System.Text.Encoding.UTF8.GetString(data2, 0, bytes2);
 
@@ -1002,10 +1006,7 @@ namespace evleLor.tool
 
                     bytes3 = 0;
                     data3 = new Byte[blockHistorySize];
-                    for (int read = 1; bytes3 < data3.Length && read > 0; bytes3 += read)
-                    {
-                        read = stream.Read(data3, bytes3, data3.Length - bytes3);
-                    }
+                    bytes3 = readFull(stream, data3);
                     resultRaiString = System.Text.Encoding.UTF8.GetString(data3, 0, bytes3);
                     if (resultRaiString.StartsWith("error"))
                     {
@@ -1219,10 +1220,7 @@ namespace evleLor.tool
 
                         bytes2 = 0;
                         var tmp_bytes = new Byte[sizeToReceive];
-                        for (int read = 1; bytes2 < tmp_bytes.Length && read > 0; bytes2 += read)
-                        {
-                            read = stream.Read(tmp_bytes, bytes2, tmp_bytes.Length - bytes2);
-                        }
+                        bytes2 = readFull(stream, tmp_bytes);
                         blockHistory = System.Text.Encoding.UTF8.GetString(tmp_bytes, 0, bytes2);
                     }
 
