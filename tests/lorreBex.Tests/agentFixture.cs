@@ -235,10 +235,6 @@ namespace lorreBex.Tests
             }
             m_quadaLio = quadaLio;
             m_machineUser = _user;
-            for (int i = 0; i < 100 && !answers(5117); i++)
-            {
-                Thread.Sleep(100);
-            }
             ipc(new ipcStruct { cmd = "agent login", appPropertyData = _user });
         }
 
