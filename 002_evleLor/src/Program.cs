@@ -130,6 +130,7 @@ namespace evleLor
                     {
                         sqliteConnection.Open();
 
+                    selectPending:
                         using (SQLiteCommand sqlCmd = new SQLiteCommand(sqliteConnection))
                         {
                             String strQry = string.Empty;
@@ -518,14 +519,14 @@ namespace evleLor
                             }
                         }
 
-                        // Marking the row PROCESS straight after the read keeps a second helper
-                        // started with the same code from selecting it again. The check and the
-                        // update are separate statements, though, not one transaction.
+                        // The row is claimed (marked PROCESS) only while it is still pending, so of
+                        // two helpers started with the same code that selected the same row, one
+                        // claims it and the other selects the next pending row.
                         using (SQLiteCommand sqlCmd = new SQLiteCommand(sqliteConnection))
                         {
                             sqlCmd.CommandText = "UPDATE TB_NTPARAM"
                                 + Program.SQLSPACE + "SET NP_STAT=@NP_STAT"
-                                + Program.SQLSPACE + "WHERE NP_IDX=@NP_IDX";
+                                + Program.SQLSPACE + "WHERE NP_IDX=@NP_IDX AND NP_STAT=@NP_STAT_PENDING";
 
                             // NP_IDX defaults to 0 if TryParse failed or if the case above did not
                             // read it. An update that then matches no row
@@ -533,15 +534,18 @@ namespace evleLor
                             // transfer starts.
                             sqlCmd.Parameters.AddWithValue("@NP_IDX", searchArgsResult.NP_IDX);
                             sqlCmd.Parameters.AddWithValue("@NP_STAT", (int)StateCode.PROCESS);
+                            sqlCmd.Parameters.AddWithValue("@NP_STAT_PENDING", (int)StateCode.NONE);
 
                             g_lorreBexLogger.WriteLine("[evleLor] starts ntparam : " + sqlCmd.CommandText);
                             g_lorreBexLogger.WriteLine("[evleLor] starts NP_IDX : " + searchArgsResult.NP_IDX);
 
-                            // Exactly one row must change. Zero means the row is gone or the index
-                            // is wrong, and the helper stops before doing any work.
+                            // Exactly one row must change. Zero with a read index means another
+                            // helper claimed the row first: the next pending row is selected (with
+                            // none left the read above ends the run). With no index the helper stops.
                             if (sqlCmd.ExecuteNonQuery() != 1)
                             {
                                 g_lorreBexLogger.WriteLine("[lorreBex Async Core Process] Work Update Failed");
+                                if (searchArgsResult.NP_IDX != 0) goto selectPending;
                                 return;
                             }
                         }

@@ -215,13 +215,18 @@ namespace evleLor.Tests
             while (m_reports.TryTake(out stale)) { }
             task.cmd = "add task";
             Assert.Equal("success", ipc(task));
-            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(m_outDir, "evleLor.exe") + "\" \"" + m_user + "\" \"" + code + "\" \"1\" \"0\" \"\" \"formally\"");
-            info.UseShellExecute = false;
-            info.WorkingDirectory = m_outDir;
-            using (Process worker = Process.Start(info))
+            using (Process worker = startWorker(code))
             {
                 Assert.True(worker.WaitForExit(120000));
             }
+        }
+
+        public Process startWorker(string code)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(m_outDir, "evleLor.exe") + "\" \"" + m_user + "\" \"" + code + "\" \"1\" \"0\" \"\" \"formally\"");
+            info.UseShellExecute = false;
+            info.WorkingDirectory = m_outDir;
+            return Process.Start(info);
         }
 
         /// <summary>

@@ -1,9 +1,12 @@
 extern alias stubs;
 
 using System;
+using System.Data.SQLite;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using lorreBex.dataStruct;
 using Newtonsoft.Json.Linq;
@@ -100,6 +103,41 @@ namespace evleLor.Tests
             Thread.Sleep(2000);
             Assert.DoesNotContain(s.m_reports.ToArray(), r => r.cmd.Length > 0);
             Assert.DoesNotContain(s.m_stubs.m_store.deliveries, d => d.CODE == code);
+        }
+
+        [Fact]
+        public void task13_twoWorkersStartedTogether_eachClaimsItsOwnRow()
+        {
+            s.login(ALICE);
+            string[] codes = { s.import("one.txt", Encoding.UTF8.GetBytes("one")), s.import("two.txt", Encoding.UTF8.GetBytes("two")) };
+            foreach (string code in codes)
+            {
+                ipcStruct task = upload(code, s.grant("upload", ALICE, BOB, code, "send"), "13", s.m_uploadPort);
+                task.cmd = "add task";
+                Assert.Equal("success", evleLorSuite.ipc(task));
+            }
+            // Both workers select the oldest pending row while the DB is held, then both try to claim it.
+            string log = Path.Combine(s.m_outDir, "log", "evleLor13.log");
+            Func<int> claims = () => File.Exists(log) ? Regex.Matches(File.ReadAllText(log), "starts NP_IDX").Count : 0;
+            int claimsBefore = claims();
+            Process[] workers;
+            using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + s.recv(ALICE, "p_DB", evleLorSuite.sha256(ALICE) + "_lorreBex.raidb") + ";Version=3;"))
+            {
+                conn.Open();
+                using (SQLiteTransaction hold = conn.BeginTransaction())
+                {
+                    workers = new[] { s.startWorker("13"), s.startWorker("13") };
+                    for (int i = 0; i < 300 && claims() < claimsBefore + 2; i++)
+                    {
+                        Thread.Sleep(200);
+                    }
+                    hold.Commit();
+                }
+            }
+            Assert.All(workers, w => Assert.True(w.WaitForExit(120000)));
+
+            Assert.All(codes, code => Assert.Single(s.m_stubs.m_store.deliveries, d => d.CODE == code));
+            Assert.Equal(0L, s.scalar(ALICE, "SELECT COUNT(*) FROM TB_NTPARAM JOIN TB_NETTASK ON NP_NT_IDX=NT_IDX WHERE NT_CODE=13 AND NP_STAT<>3"));
         }
 
         [Fact]
