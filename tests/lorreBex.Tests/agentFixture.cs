@@ -239,6 +239,21 @@ namespace lorreBex.Tests
         }
 
         /// <summary>
+        /// AUTO_USER quits: her agent starts again at its login window (no saved auto-login), so the
+        /// login server holds no session for her; the new process is up before the old one ends, as
+        /// quadaLio ends when no lorreBex process runs.
+        /// </summary>
+        public void logOutAgent()
+        {
+            lorreBexLoginForm.saveAutoLoginID(string.Empty);
+            Process loggedIn = m_agent;
+            m_agent = startProgram("lorreBex", "");
+            Thread.Sleep(2000);
+            loggedIn.Kill();
+            loggedIn.WaitForExit();
+        }
+
+        /// <summary>
         /// Starts out/&lt;name&gt;.exe the way ./start does: through a copy of mono named after the
         /// program, so that Process.GetProcessesByName finds it by its own name.
         /// </summary>

@@ -85,6 +85,15 @@ namespace lorreBex.Tests
         private static string s_name;
         private static string s_code;
 
+        /// <summary>
+        /// Whether the ledger server's chain of the file holds a record of that code.
+        /// </summary>
+        private bool ledgerHas(string code, string actionCode)
+        {
+            string dir = Path.Combine(m_env.m_stubs.m_config.dataDir, "ledger");
+            return Directory.Exists(dir) && Directory.GetFiles(dir).Select(File.ReadAllText).Any(t => t.Contains(code) && t.Contains("\"" + actionCode + "\""));
+        }
+
         private static void selectTab(lorreBexMainForm_new form, int tab)
         {
             // Away and back, so that the tab's view is read again.
@@ -232,6 +241,115 @@ namespace lorreBex.Tests
             finally
             {
                 // The service's logged-in user back to this process's account, as the other tests find it.
+                agentFixture.ipc(new ipcStruct { cmd = "agent login", appPropertyData = agentFixture.USER });
+            }
+        }
+
+        /// <summary>
+        /// A file USER sends AUTO_USER (recorded as sent), then received by her agent on her machine.
+        /// The window stays (hidden at the end, never disposed): the reports that come in later
+        /// refresh the last window made (Program.g_updateMainView), and a disposed one ends the process.
+        /// </summary>
+        private string heldByAlice(lorreBexMainForm_new form, string name)
+        {
+            string code = sendImportedFile(form, name);
+            Assert.True(waitFor(() => lorreBexFileReturnForm.recipientsOf(code).Count > 0, 90), "sent");
+            // The send's record is uploaded before the machine changes hands (its worker would end with quadaLio).
+            Assert.True(waitFor(() => ledgerHas(code, "t02"), 60), "send recorded");
+            m_env.useMachine(agentFixture.AUTO_USER, true);
+            Assert.True(waitFor(() => stored(x => x.deliveries.Any(d => d.CODE == code && d.TRANSFER == "send" && d.DOWNLOADED)), 90), "downloaded");
+            return code;
+        }
+
+        /// <summary>
+        /// AUTO_USER, holding a file USER sent her, asks him for a right on it (저작권 요청, run as her on
+        /// her machine): after his refresh his approval-waiting list (결재 대기) shows it with her as
+        /// requester, and his 승인 reaches her request list, after her refresh, as approved.
+        /// </summary>
+        [Fact]
+        public void E_CopyrightRequestReachesTheHolderAndTheApprovalComesBack()
+        {
+            string name = "held-" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".txt";
+            lorreBexMainForm_new form = openMainWindow();
+            string code = heldByAlice(form, name);
+            try
+            {
+                Program.g_appPropertyData = agentFixture.AUTO_USER;
+                agentFixture.drivingDialogs(() => new lorrebexPermissionRequestForm().ShowDialog(), dialog =>
+                {
+                    ComboBox file = agentFixture.allControls(dialog).OfType<ComboBox>().First();
+                    file.SelectedIndex = file.Items.Cast<string>().ToList().FindIndex(x => x.StartsWith(name));
+                    agentFixture.control<TextBox>(dialog).Text = name;
+                    agentFixture.control<Button>(dialog, b => b.Text == "요청").PerformClick();
+                });
+                Assert.True(waitFor(() => ledgerHas(code, "u34"), 60), "request uploaded");
+
+                Program.g_appPropertyData = agentFixture.USER;
+                m_env.useMachine(agentFixture.USER, false);
+                string requester = null;
+                Assert.True(waitFor(() =>
+                {
+                    agentFixture.closingMessageBoxes(() => invoke(form, "btn_refresh_Click"));
+                    agentFixture.drivingDialogs(() => invoke(form, "btn_approvalWait_Click"), dialog =>
+                    {
+                        ListViewItem item = agentFixture.control<ListView>(dialog).Items.Cast<ListViewItem>().FirstOrDefault(x => x.SubItems[3].Text == "대기" && x.SubItems[4].Text == name);
+                        if (item != null)
+                        {
+                            requester = item.SubItems[1].Text;
+                            item.Selected = true;
+                            agentFixture.control<Button>(dialog, b => b.Text == "승인").PerformClick();
+                        }
+                        agentFixture.control<Button>(dialog, b => b.Text == "닫기").PerformClick();
+                    });
+                    return requester != null;
+                }, 90), "approval waiting");
+                Assert.Equal(agentFixture.AUTO_USER, requester);
+                Assert.True(waitFor(() => ledgerHas(code, "u35"), 60), "approval uploaded");
+
+                m_env.useMachine(agentFixture.AUTO_USER, false);
+                Program.g_appPropertyData = agentFixture.AUTO_USER;
+                Assert.True(waitFor(() =>
+                {
+                    agentFixture.closingMessageBoxes(() => invoke(form, "btn_refresh_Click"));
+                    return new sqlTool().sendQuery(new tbSqlStruct { queryType = "selectTB_REQUEST_LISTJoinTB_FILE" }).Any(x => x.returnVal == 1 && x.RQL_REASON == name && x.RQL_STATE == 1);
+                }, 90), "approved");
+            }
+            finally
+            {
+                form.Hide();
+                Program.g_appPropertyData = agentFixture.USER;
+                agentFixture.ipc(new ipcStruct { cmd = "agent login", appPropertyData = agentFixture.USER });
+            }
+        }
+
+        /// <summary>
+        /// USER deletes the copy he sent AUTO_USER while she is logged out: his own file stays, and
+        /// hers is gone after her next login.
+        /// </summary>
+        [Fact]
+        public void F_DeletingTheSentCopyDeletesOnlyTheHolders()
+        {
+            string name = "gone-" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".txt";
+            lorreBexMainForm_new form = openMainWindow();
+            string code = heldByAlice(form, name);
+            m_env.logOutAgent();
+            m_env.useMachine(agentFixture.USER, false);
+            try
+            {
+                // The secure disk is given back to USER's quadaLio after the switch.
+                Assert.True(waitFor(() => listed(form, 1, name) != null, 60), "sender's file");
+                selectFile(form, name);
+                agentFixture.drivingDialogs(() => invoke(form, "btn_delDistFile_Click"), dialog =>
+                    agentFixture.control<Button>(dialog, b => b.Text == "삭제").PerformClick());
+                Assert.True(waitFor(() => ledgerHas(code, "u11"), 60), "deletion uploaded");
+                agentFixture.pump(5000);
+                Assert.NotNull(listed(form, 1, name));
+                m_env.useMachine(agentFixture.AUTO_USER, true);
+                Assert.True(waitFor(() => !new sqlTool().sendQuery(new tbSqlStruct { queryType = "selectTB_FILE" }).Any(x => x.FI_FILENAMECODE == code), 90), "holder's copy");
+            }
+            finally
+            {
+                form.Hide();
                 agentFixture.ipc(new ipcStruct { cmd = "agent login", appPropertyData = agentFixture.USER });
             }
         }
