@@ -287,11 +287,12 @@ namespace evleLor.Tests
 
         private void lastLedgerUpload(string code, string name, JObject transaction)
         {
-            Assert.Equal("success", evleLorSuite.ipc(new ipcStruct { cmd = "add transaction", TRANSACTION = transaction.ToString(), FI_COPYRIGHTHASH = (string)transaction["copyrightHash"] }));
+            string copyrightHash = (string)transaction["copyrightHash"];
+            Assert.Equal("success", evleLorSuite.ipc(new ipcStruct { cmd = "add transaction", TRANSACTION = transaction.ToString(), FI_COPYRIGHTHASH = copyrightHash }));
 
             ipcStruct task = ledgerTask("23", code);
             task.FI_FILENAME = name;
-            task.FI_COPYRIGHTHASH = (string)transaction["copyrightHash"];
+            task.FI_COPYRIGHTHASH = copyrightHash;
             ipcStruct report = s.runTask(task, "asyncLastLedgerUpload");
             Assert.Equal("asyncLastLedgerUploadEnd", report.cmd);
             Assert.Equal(3L, lastStat(CAROL, 23));
