@@ -110,6 +110,36 @@ namespace lorreBex.Tests
             Assert.Equal("OK", Program.g_quadaLioControllTool.userPWHashComparison(hash(agentFixture.AUTO_PASSWORD)));
             Assert.Equal("FAIL", Program.g_quadaLioControllTool.userPWHashComparison(hash("wrong-" + agentFixture.AUTO_PASSWORD)));
         }
+
+        /// <summary>
+        /// The wallet dialog's new wallet is registered under the whole name it made (a .vhd, which
+        /// an install after a removal offers again). The fixture's wallet is mounted again after it.
+        /// </summary>
+        [Fact]
+        public void G_NewWalletIsRegisteredUnderItsWholeName()
+        {
+            ipcStruct query = new ipcStruct { cmd = "registry query", appPropertyData = "raltaVik", registryKey = "vhd" };
+            string before = agentFixture.ipc(query);
+            string made = null;
+            try
+            {
+                DialogResult result = DialogResult.None;
+                agentFixture.drivingDialogs(() => result = new lorreBex.vhd.lorreBexVhdCreateForm().ShowDialog(),
+                    dialog => agentFixture.control<Button>(dialog, b => b.Text == "생성").PerformClick());
+                Assert.Equal(DialogResult.OK, result);
+                made = agentFixture.ipc(query);
+                Assert.NotEqual(before, made);
+                Assert.Matches(@"^C:\\LorreBexDisk\d{12}\.vhd$", made);
+            }
+            finally
+            {
+                agentFixture.ipc(new ipcStruct { cmd = "vhd mount", vhdPath = "C:\\", vhdName = before.Substring(3) });
+                if (made != null && made != before)
+                {
+                    System.IO.Directory.Delete(quadaLio.tool.pathTool.MapPath(made), true);
+                }
+            }
+        }
     }
 
     public class byNameOrderer : Xunit.Sdk.ITestCaseOrderer

@@ -42,7 +42,8 @@ namespace lorreBex.vhd
             param.cmd = "vhd create";
             param.registryKey = Program.g_appPropertyData;
             // A name of its own: an earlier wallet the user chose not to use (checkVhd) stays as it is.
-            param.vhdName = "LorreBexDisk" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".vhd";
+            // 28 characters: ipcStruct.vhdName carries 29.
+            param.vhdName = "LorreBexDisk" + DateTime.Now.ToString("yyMMddHHmmss") + ".vhd";
             param.vhdPath = "C:\\";
             param.vhdSize = cb_size.SelectedItem.ToString();
             param.userName = Program.g_curWindowsUserName;
