@@ -34,6 +34,7 @@ namespace evleLor.Tests
         public const string BOB = "bob@corp.test";
         public const string CAROL = "carol@corp.test";
         public const string EDW = "EDW-evleLorTests";
+        public const string PASSWORD = "device-pw1";
 
         public readonly string m_root;
         public readonly string m_outDir;
@@ -57,6 +58,11 @@ namespace evleLor.Tests
             Directory.CreateDirectory(m_root);
             Environment.SetEnvironmentVariable("LORREBEX_ROOT", m_root);
             m_outDir = Path.GetDirectoryName(new Uri(typeof(ipcStruct).Assembly.CodeBase).LocalPath);
+            // A new device: no master key of an earlier run in the program folder (quadaLio's Secu).
+            if (Directory.Exists(Path.Combine(m_outDir, "Secu")))
+            {
+                Directory.Delete(Path.Combine(m_outDir, "Secu"), true);
+            }
 
             m_service = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(m_outDir, "raltaVik.exe") + "\"") { UseShellExecute = false, WorkingDirectory = m_outDir });
             for (int i = 0; i < 100 && !answers(5250); i++)
@@ -146,6 +152,21 @@ namespace evleLor.Tests
             if ((long)scalar(user, "SELECT COUNT(*) FROM TB_DIRECTORY") == 0)
             {
                 scalar(user, "INSERT INTO TB_DIRECTORY (DI_DIRNAME, DI_SUPER_IDX, DI_SUPER_IDX_ORG, DI_ROOT_IDX, DI_LEVEL) VALUES (@p0, 0, 0, 1, 0)", "R:\\");
+            }
+            // The file key the agent's login loads (made at the device's first login), with the device's one password hash.
+            byte[] hash = SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(PASSWORD));
+            Assert.Equal("OK", quadaLioCall(quadaLioCall("checkMasterKey", Encoding.UTF8.GetBytes("giveMeCheck")) == "OK" ? "fileAccessKeyLoad" : "userInitialSetting", hash));
+        }
+
+        private string quadaLioCall(string cmd, byte[] data)
+        {
+            using (TcpClient client = new TcpClient("127.0.0.1", 5117))
+            {
+                NetworkStream stream = client.GetStream();
+                write(stream, toBytes(new ipcStruct { cmd = cmd, appPropertyData = m_user }));
+                readText(stream);
+                write(stream, data);
+                return readText(stream);
             }
         }
 

@@ -239,7 +239,7 @@ namespace evleLor.Tests
 
             Assert.True(File.Exists(s.recv(ALICE, "p_Exprot", "MyExport", code, "export.txt")));
             Assert.Equal(BOB, delivery(code, "export").RECIPIENT);
-            Assert.Equal(new FileInfo(s.recv(ALICE, "p_Data", code + ".rai", "export.txt")).Length, new FileInfo(delivery(code, "export").DATA_FILE).Length);
+            Assert.Equal("for approval", File.ReadAllText(delivery(code, "export").DATA_FILE));
         }
 
         [Fact]
@@ -256,7 +256,7 @@ namespace evleLor.Tests
 
             Assert.Equal("asyncFileExportDownloadEnd", report.cmd);
             Assert.Equal(3L, lastStat(BOB, 27));
-            Assert.True(File.Exists(s.recv(BOB, "p_Export", "ApprovalFile", code, "approve.txt")));
+            Assert.Equal("please approve", File.ReadAllText(s.recv(BOB, "p_Export", "ApprovalFile", code, "approve.txt")));
             Assert.True(delivery(code, "export").DOWNLOADED);
         }
 

@@ -160,8 +160,11 @@ namespace evleLor.forms
                 //3. AES 키 생성 및 공개키 암호화하여 헤더 업데이트
                 Program.g_lorreBexLogger.WriteLine("up3. AES 키 생성 및 공개키 암호화하여 헤더 업데이트");
 
+                // The stored copies are encrypted with the user's file key: the Tmp copies are decrypted first.
+                Program.g_quadaLioControllTool.decryptFile(headerFullPath, 2);
+                Program.g_quadaLioControllTool.decryptFile(aesEncOrgFullName, this.m_lrUploadData.FI_FILENAMECODE, 1);
                 xdc = new blockRaiStruct_str();
-                driveControlTool.ReadHeader(headerpath, ref xdc);
+                driveControlTool.ReadHeader(headerFullPath, ref xdc);
 
                 //4. 파일 AES 암호화, 기존 파일 삭제 및 이름변경
 
