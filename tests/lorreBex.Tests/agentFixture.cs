@@ -220,11 +220,15 @@ namespace lorreBex.Tests
                     running.Kill();
                     running.WaitForExit();
                 }
-                quadaLio = startProgram("quadaLio", "\"" + _user + "\" \"" + new CryptionTool().ComputeSHA256Hash(_user) + "\" \"" + EDW + "\" \"formally\"");
-                if (_agent)
+                if (_agent && (m_agent == null || m_agent.HasExited))
                 {
-                    // The agent's own quadaLio finds this one running and ends.
+                    // The agent with AUTO_USER's quadaLio: a second one started here would race it for 5117.
                     startAgent();
+                    quadaLio = m_quadaLio;
+                }
+                else
+                {
+                    quadaLio = startProgram("quadaLio", "\"" + _user + "\" \"" + new CryptionTool().ComputeSHA256Hash(_user) + "\" \"" + EDW + "\" \"formally\"");
                 }
                 for (int i = 0; i < 100 && !answers(5117) && !quadaLio.HasExited; i++)
                 {
