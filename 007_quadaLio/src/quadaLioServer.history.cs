@@ -249,7 +249,7 @@ namespace quadaLio
         }
 
         /// <summary>
-        /// blockhistory : "ready" → ipcStruct {FI_FILENAMECODE} → 크기 ("0" = 없음) → "ready" → {"transactions":[…]}
+        /// blockhistory : "ready" → ipcStruct {FI_FILENAMECODE} → 크기 ("0" = 없음) → "ready" → {"transactions":[…]} (파일의 전체 히스토리)
         /// </summary>
         private void blockhistory(NetworkStream stream)
         {
@@ -258,7 +258,22 @@ namespace quadaLio
             // evleLor 는 코드를 FI_FILENAME 에 담아 보낸다.
             string fileNameCode = request.FI_FILENAMECODE.Length > 0 ? request.FI_FILENAMECODE : request.FI_FILENAME;
 
-            sendSizedBody(stream, readOwnHistory(fileNameCode));
+            sendSizedBody(stream, readWholeHistory(fileNameCode));
+        }
+
+        /// <summary>
+        /// 원장 내려받기가 헤더에 원장을 채우고 .own 을 지운 뒤에는 헤더의 히스토리에 그 뒤 .own 에 쌓인 것을 잇는다.
+        /// 그 전 (헤더의 transactions 가 배열이 아닌 자리표시) 에는 .own 그대로.
+        /// </summary>
+        static byte[] readWholeHistory(string fileNameCode)
+        {
+            byte[] own = readOwnHistory(fileNameCode);
+            blockRaiStruct_str header = new blockRaiStruct_str();
+            if (readHeaderFile(fileNameCode, ref header) < 0 || !(JObject.Parse(header.blockHistory)["transactions"] is JArray))
+            {
+                return own;
+            }
+            return Encoding.UTF8.GetBytes(own.Length > 0 ? blockDataTool.mergeJsonHistory(header.blockHistory, Encoding.UTF8.GetString(own)) : header.blockHistory);
         }
 
         /// <summary>

@@ -177,7 +177,7 @@ namespace lorreBex.Tests
         /// <summary>
         /// An import's registration (c01) reaches the ledger server through the ledger upload
         /// (task 22), so the refresh's ledger download (task 21) keeps it in the file's header
-        /// history (the block info tab).
+        /// history (the block info tab) and in the file's history (the transaction tab).
         /// </summary>
         [Fact]
         public void ImportedFilesHistorySurvivesARefresh()
@@ -205,6 +205,8 @@ namespace lorreBex.Tests
                 agentFixture.pump(2000);
                 // The header's history starts with the record's holder (the box shows its first 1024 bytes).
                 Assert.Contains(agentFixture.USER, Program.g_quadaLioControllTool.blockHeaderHistroy(code));
+                // The download deleted the .own: the file's history (the transaction tab) is the header's.
+                Assert.NotEmpty(Program.g_quadaLioControllTool.getBlockHistory(code));
             }
             finally
             {
