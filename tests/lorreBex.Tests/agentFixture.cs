@@ -207,6 +207,12 @@ namespace lorreBex.Tests
         {
             if (_agent && m_agent != null && !m_agent.HasExited)
             {
+                // quadaLio first: its life monitor unmounts the wallet as soon as it sees no agent running.
+                foreach (Process running in Process.GetProcessesByName("quadaLio"))
+                {
+                    running.Kill();
+                    running.WaitForExit();
+                }
                 m_agent.Kill();
                 m_agent.WaitForExit();
             }
