@@ -197,6 +197,15 @@ namespace lorreBex.Tests
             }
         }
 
+        private static void endQuadaLio()
+        {
+            foreach (Process running in Process.GetProcessesByName("quadaLio"))
+            {
+                running.Kill();
+                running.WaitForExit();
+            }
+        }
+
         /// <summary>
         /// Gives this machine to another account, as that account's login would: its quadaLio on 5117 and
         /// the service's logged-in user (one account at a time holds the machine's fixed ports); with
@@ -208,11 +217,7 @@ namespace lorreBex.Tests
             if (_agent && m_agent != null && !m_agent.HasExited)
             {
                 // quadaLio first: its life monitor unmounts the wallet as soon as it sees no agent running.
-                foreach (Process running in Process.GetProcessesByName("quadaLio"))
-                {
-                    running.Kill();
-                    running.WaitForExit();
-                }
+                endQuadaLio();
                 m_agent.Kill();
                 m_agent.WaitForExit();
             }
@@ -221,11 +226,7 @@ namespace lorreBex.Tests
             // that took 5117 first is ended, until this account's holds it.
             for (int tries = 0; tries < 5 && (quadaLio == null || quadaLio.HasExited); tries++)
             {
-                foreach (Process running in Process.GetProcessesByName("quadaLio"))
-                {
-                    running.Kill();
-                    running.WaitForExit();
-                }
+                endQuadaLio();
                 if (_agent && (m_agent == null || m_agent.HasExited))
                 {
                     // The agent with AUTO_USER's quadaLio: a second one started here would race it for 5117.
