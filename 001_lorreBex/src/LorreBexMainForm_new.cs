@@ -565,6 +565,7 @@ namespace lorreBex
                     lv_fileList.Visible = false;
                     lv_sendFile.Visible = false;
                     ltv_Trace.Visible = false;
+                    lv_receiveFile.Visible = false;
                     lv_myPCdirectory.Visible = true;
 
                     wb_fileList.Visible = false;
@@ -590,6 +591,7 @@ namespace lorreBex
                     lv_fileList.Visible = false;
                     lv_myPCdirectory.Visible = false;
                     ltv_Trace.Visible = false;
+                    lv_receiveFile.Visible = false;
                     lv_sendFile.Visible = true;
 
                     wb_fileList.Visible = false;
