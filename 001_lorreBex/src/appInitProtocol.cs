@@ -20,8 +20,8 @@ namespace lorreBex
             try
             {
                 System.ServiceProcess.ServiceController svc = new System.ServiceProcess.ServiceController { ServiceName = "veltaTor lorreBex Agent Service" };
-                // Status throws if the service is not installed. The empty catch then turns that
-                // into 0.
+                // Status throws if the service is not installed. The catch then reports that
+                // as the service not running.
                 string status = svc.Status.ToString();
                 if (status != "Running")
                 {
@@ -43,6 +43,7 @@ namespace lorreBex
             }
             catch (Exception ex)
             {
+                return -2;
             }
             return 0;
         }
