@@ -169,8 +169,8 @@ namespace lorreBex
 
                 Program.g_lorreBexLogger.WriteLine("[ReceiveCallback] 현재 byte 크기 : " + state.bufAry.Length);
                 // A frame is ready either when the pieces add up to exactly BufferSize or when one
-                // read filled the buffer. Any other total, including one that goes past
-                // BufferSize, falls through to another read on this state.
+                // read filled the buffer. Any other total falls through to another read on this
+                // state, which asks only for the rest of the frame.
                 if (state.bufAry.Length == StateObject.BufferSize || bytesRead == StateObject.BufferSize)
                 {
                     lrTransCallbackData m_parsInt;
@@ -314,7 +314,7 @@ namespace lorreBex
                 else
                 {
                     // Not all data received. Get more.  
-                    Program.g_loginSSLStream.lrBeginRead(state.buffer, 0, StateObject.BufferSize,
+                    Program.g_loginSSLStream.lrBeginRead(state.buffer, 0, StateObject.BufferSize - state.bufAry.Length,
                     new AsyncCallback(ReceiveCallback), state);
                 }
                 
