@@ -38,7 +38,7 @@ namespace lorreBex.dataStruct
             int buflength = Marshal.SizeOf(obj);
             byte[] buffer = new byte[buflength];
             IntPtr ptr = Marshal.AllocHGlobal(buflength);
-            Marshal.StructureToPtr(obj, ptr, true);
+            Marshal.StructureToPtr(obj, ptr, false);
             Marshal.Copy(ptr, buffer, 0, buflength);
 
             Marshal.FreeHGlobal(ptr);
