@@ -179,15 +179,15 @@ namespace lorreBex
             
 
             // 부모 폴더 정보 찾기
-            m_parentFolder = m_inputFolderList.FirstOrDefault(x => x.DI_DIRNAME == m_parentFolderName && x.DI_LEVEL == parentFilDepth);
+            tbSqlStruct parentFolder = m_inputFolderList.FirstOrDefault(x => x.DI_DIRNAME == m_parentFolderName && x.DI_LEVEL == parentFilDepth);
             
 
             // 파일 넣기
             try
             {
-                // If no folder matched by name and level, m_parentFolder is null. The exception is
+                // If no folder matched by name and level, parentFolder is null. The exception is
                 // caught and logged below, and the file is skipped.
-                int tbDirectory_dirIDX = int.Parse(m_parentFolder.DI_IDX.ToString());
+                int tbDirectory_dirIDX = int.Parse(parentFolder.DI_IDX.ToString());
                 lorreBex.action.lorrebexFileInputForm inputForm = new action.lorrebexFileInputForm(filePath, tbDirectory_dirIDX);
                 
             }
