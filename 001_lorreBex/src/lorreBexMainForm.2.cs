@@ -285,11 +285,11 @@ namespace lorreBex
 					MessageBox.Show("잘못된 항목을 선택했습니다.");
 					return;
 				}
-				// This looks up the holder by raih.dataName compared with the file name code and
+				// This looks up the holder by raih.dataNameCode compared with the file name code and
 				// keeps the first match. If the current user is the holder, the handler returns
 				// without a prompt. Otherwise a request goes to that holder, and text is null when
 				// no record matched.
-				text = Program.g_quadaLioControllTool.getRaihStructList().Where((blockRaiStruct_str raih) => raih.dataName == selectFile).Select((blockRaiStruct_str raih) => raih.copyrightInfo).FirstOrDefault();
+				text = Program.g_quadaLioControllTool.getRaihStructList().Where((blockRaiStruct_str raih) => raih.dataNameCode == selectFile).Select((blockRaiStruct_str raih) => raih.copyrightInfo).FirstOrDefault();
 				if (text == Program.g_appPropertyData)
 				{
 					return;
@@ -544,10 +544,10 @@ namespace lorreBex
 					return;
 				}
 				m_fileNameCode = m_directoryFileNodeCollection.FirstOrDefault((directorynodeObject x) => x.NODE_FI_IDX == int.Parse(listViewItem.Name)).NODE_FI_FILENAMECODE;
-				// This check matches raih.dataName against the file name code and takes only the
-				// first record. The recall and delete handlers match on dataNameCode and check
+				// This check matches raih.dataNameCode against the file name code and takes only the
+				// first record. The recall and delete handlers also match on dataNameCode but check
 				// every record. With no matching record, text is null and the delete is refused.
-				string text = Program.g_quadaLioControllTool.getRaihStructList().Where((blockRaiStruct_str raih) => raih.dataName == m_fileNameCode).Select((blockRaiStruct_str raih) => raih.copyrightInfo)
+				string text = Program.g_quadaLioControllTool.getRaihStructList().Where((blockRaiStruct_str raih) => raih.dataNameCode == m_fileNameCode).Select((blockRaiStruct_str raih) => raih.copyrightInfo)
 					.FirstOrDefault();
 				// This differs from the Any-based checks: a single first record decides here, and
 				// a missing record blocks the action instead of allowing it.
