@@ -242,6 +242,7 @@ namespace lorreBex
                         MessageBox.Show("해당 파일은 지원하지 않는 파일 형식이므로 실행할 수 없습니다.", "파일 실행 실패", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         Program.g_lorreBexLogger.WriteLine("지원하지 않는 파일 형식을 실행시켜 실행을 시키지 못하였습니다. : " + executable);
                         isHandlingDoubleClick = false;
+                        return;
                     }
                     else
                     {
@@ -256,8 +257,7 @@ namespace lorreBex
                             MessageBox.Show("해당 파일은 지원하지 않는 파일 형식이므로 실행할 수 없습니다.", "파일 실행 실패", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             Program.g_lorreBexLogger.WriteLine("지원하지 않는 파일 형식을 실행 시켜 실행을 시키지 못하였습니다. : " + er.Message + er.StackTrace);
                             isHandlingDoubleClick = false;
-                            // This is the only launch failure that returns before the used count
-                            // is incremented.
+                            // This launch failure returns before the used count is incremented.
                             return;
                         }
                     }
@@ -489,17 +489,20 @@ namespace lorreBex
             try
             {
                 // Only an Application.Exit call or a Windows shutdown runs SL_Stop and sends the
-                // logout signal. Every close, including those two, is cancelled and the form is
-                // hidden, so the main form stays alive in the background.
+                // logout signal. Every other close is cancelled and the form is hidden, so the
+                // main form stays alive in the background.
                 if (e.CloseReason == CloseReason.ApplicationExitCall || e.CloseReason == CloseReason.WindowsShutDown)
                 {
                     // 프로그램 종료 시 SL_Stop() 함수를 호출하여 정리 작업을 수행
                     SL_Stop();
                     Program.g_asyncSendClient.Send(loServSignal.logOut, null);
                 }
-                // X 버튼 클릭 시 폼을 닫지 않고 숨김
-                this.Hide();
-                e.Cancel = true; // 폼이 닫히는 것을 막음
+                else
+                {
+                    // X 버튼 클릭 시 폼을 닫지 않고 숨김
+                    this.Hide();
+                    e.Cancel = true; // 폼이 닫히는 것을 막음
+                }
             }
             catch (Exception ex)
             {
