@@ -517,8 +517,8 @@ namespace lorreBex
                     tb_currentInfo.Text = "";
 
                     // An empty query result throws at [0]. That error is logged here, but the same
-                    // [0] read further down is then caught by the outer empty catch, which means
-                    // the click silently does nothing.
+                    // [0] read further down is then caught and logged by the outer catch, and the
+                    // click does nothing more.
                     try
                     {
                         tb_currentInfo.Text = "최신 정보" + Environment.NewLine;
@@ -591,7 +591,7 @@ namespace lorreBex
                     {
                         // The file is looked up in whatever folder list was loaded last. If it is
                         // not there, fileInfo becomes null and the ledger step below throws into
-                        // the outer empty catch.
+                        // the outer catch, which logs it.
                         fileInfo = m_directoryFileNodeCollection.FirstOrDefault(x => x.NODE_FI_IDX == _sqlObjectLst[0].FS_FI_IDX);
                     }
 
@@ -623,8 +623,9 @@ namespace lorreBex
                     #endregion
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Program.g_lorreBexLogger.WriteLine("[오류]lv_sendFile_MouseClick" + ex.Message + ex.StackTrace);
             }
 
         }
