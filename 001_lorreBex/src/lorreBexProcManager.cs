@@ -43,13 +43,13 @@ namespace lorreBex
 
                         if (runProcName.Equals("lorreBexDbConnector"))
                         {
-                            strRunDir = @"C:\lorrebexgit\lorrebexAgent\lorreBexDbConnector\bin\x86\Debug";
+                            strRunDir = Application.StartupPath;
                         } else if (runProcName.Equals("lorreBexPushFileSvr"))
                         {
-                            strRunDir = @"C:\lorrebexgit\lorrebexAgent\lorreBexPushFileSvr\bin\x86\Debug";
+                            strRunDir = Application.StartupPath;
                         } else if (runProcName.Equals("lorreBexPopFileSvr"))
                         {
-                            strRunDir = @"C:\lorrebexgit\lorrebexAgent\lorreBexPopFileSvr\bin\x86\Debug";
+                            strRunDir = Application.StartupPath;
                         } else if(runProcName.Equals("quadaLio"))
                         {
                             strRunDir = Application.StartupPath;
