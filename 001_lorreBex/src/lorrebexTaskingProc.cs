@@ -42,7 +42,14 @@ namespace lorreBex
 
                 byte[] b = new byte[System.Runtime.InteropServices.Marshal.SizeOf(typeof(ipcStruct))]; ;
 
-                nStream.Read(b, 0, b.Length);
+                int readTotal = 0;
+                while (readTotal < b.Length)
+                {
+                    int readCount = nStream.Read(b, readTotal, b.Length - readTotal);
+                    if (readCount <= 0)
+                        return;
+                    readTotal += readCount;
+                }
 
                 ipcStruct ipcData_recv = structConvertTool.ByteToStruct<ipcStruct>(b);
 
