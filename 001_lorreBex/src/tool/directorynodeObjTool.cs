@@ -90,9 +90,8 @@ namespace lorreBex.tool
                 NODE_FI_FI_DI_IDX = 0;
                 NODE_DI_ROOT_IDX = 0;
 
-                // Level-zero folders become fixed root boxes. Each box's fields are copied from a
-                // fixed position in the list (0, 1 or 2), not from the current row. This holds
-                // only while the query returns those roots first, in this order.
+                // Level-zero folders become fixed root boxes. Each box's fields are copied from
+                // the current row.
                 if (isDirectory && _sqlObj.DI_LEVEL == 0)
                 {
                     var tfTagObj = new directoryFileTagObj();
@@ -106,76 +105,74 @@ namespace lorreBex.tool
                         if (_sqlObj.DI_DIRNAME == "받은파일함")
                             result.Add(new directorynodeObject
                             {
-                                NODE_DI_DIRNAME = _sqlObjectLst[0].DI_DIRNAME,
-                                NODE_DI_IDX = (int)_sqlObjectLst[0].DI_IDX,
-                                NODE_NAME = _sqlObjectLst[0].DI_DIRNAME,
+                                NODE_DI_DIRNAME = _sqlObj.DI_DIRNAME,
+                                NODE_DI_IDX = (int)_sqlObj.DI_IDX,
+                                NODE_NAME = _sqlObj.DI_DIRNAME,
                                 NODE_TAG = "ReceiveFile",
-                                NODE_DI_SUPER_IDX = (int)_sqlObjectLst[0].DI_SUPER_IDX,
-                                NODE_DI_ROOT_IDX = (int)_sqlObjectLst[0].DI_ROOT_IDX,
-                                NODE_DI_LEVEL = (int)_sqlObjectLst[0].DI_LEVEL,
-                                NODE_TEXT = _sqlObjectLst[0].DI_DIRNAME,
+                                NODE_DI_SUPER_IDX = (int)_sqlObj.DI_SUPER_IDX,
+                                NODE_DI_ROOT_IDX = (int)_sqlObj.DI_ROOT_IDX,
+                                NODE_DI_LEVEL = (int)_sqlObj.DI_LEVEL,
+                                NODE_TEXT = _sqlObj.DI_DIRNAME,
                                 NODE_IMGIDX = 1,
                                 IS_DIRECTORY = true
                             });
                         if (_sqlObj.DI_DIRNAME == "보낼파일함")
                             result.Add(new directorynodeObject
                             {
-                                NODE_DI_DIRNAME = _sqlObjectLst[1].DI_DIRNAME,
-                                NODE_DI_IDX = (int)_sqlObjectLst[1].DI_IDX,
-                                NODE_NAME = _sqlObjectLst[1].DI_DIRNAME,
+                                NODE_DI_DIRNAME = _sqlObj.DI_DIRNAME,
+                                NODE_DI_IDX = (int)_sqlObj.DI_IDX,
+                                NODE_NAME = _sqlObj.DI_DIRNAME,
                                 NODE_TAG = "SendFile",
-                                NODE_DI_SUPER_IDX = (int)_sqlObjectLst[1].DI_SUPER_IDX,
-                                NODE_DI_ROOT_IDX = (int)_sqlObjectLst[1].DI_ROOT_IDX,
-                                NODE_DI_LEVEL = (int)_sqlObjectLst[1].DI_LEVEL,
-                                NODE_TEXT = _sqlObjectLst[1].DI_DIRNAME,
+                                NODE_DI_SUPER_IDX = (int)_sqlObj.DI_SUPER_IDX,
+                                NODE_DI_ROOT_IDX = (int)_sqlObj.DI_ROOT_IDX,
+                                NODE_DI_LEVEL = (int)_sqlObj.DI_LEVEL,
+                                NODE_TEXT = _sqlObj.DI_DIRNAME,
                                 NODE_IMGIDX = 1,
                                 IS_DIRECTORY = true
                             });
                     }else
                     {
-                        // The drive root is the folder whose name equals Program.g_vhdName. It
-                        // must be the first row of the list.
+                        // The drive root is the folder whose name equals Program.g_vhdName.
                         if (_sqlObj.DI_DIRNAME == Program.g_vhdName)
                             result.Add(new directorynodeObject
                             {
-                                NODE_DI_DIRNAME = _sqlObjectLst[0].DI_DIRNAME,
-                                NODE_DI_IDX = (int)_sqlObjectLst[0].DI_IDX,
-                                NODE_NAME = _sqlObjectLst[0].DI_DIRNAME,
+                                NODE_DI_DIRNAME = _sqlObj.DI_DIRNAME,
+                                NODE_DI_IDX = (int)_sqlObj.DI_IDX,
+                                NODE_NAME = _sqlObj.DI_DIRNAME,
                                 NODE_TAG = "Drive",
-                                NODE_DI_SUPER_IDX = (int)_sqlObjectLst[0].DI_SUPER_IDX,
-                                NODE_DI_ROOT_IDX = (int)_sqlObjectLst[0].DI_ROOT_IDX,
-                                NODE_DI_LEVEL = (int)_sqlObjectLst[0].DI_LEVEL,
-                                NODE_TEXT = _sqlObjectLst[0].DI_DIRNAME,
+                                NODE_DI_SUPER_IDX = (int)_sqlObj.DI_SUPER_IDX,
+                                NODE_DI_ROOT_IDX = (int)_sqlObj.DI_ROOT_IDX,
+                                NODE_DI_LEVEL = (int)_sqlObj.DI_LEVEL,
+                                NODE_TEXT = _sqlObj.DI_DIRNAME,
                                 NODE_IMGIDX = 0,
                                 IS_DIRECTORY = true
                             });
-                        // Row 1 supplies this node's fields. When the query returns fewer than two
-                        // rows, indexing here throws.
+                        // The current row supplies this node's fields.
                         if (_sqlObj.DI_DIRNAME == "회수함")
                             result.Add(new directorynodeObject
                             {
-                                NODE_DI_DIRNAME = _sqlObjectLst[1].DI_DIRNAME,
-                                NODE_DI_IDX = (int)_sqlObjectLst[1].DI_IDX,
-                                NODE_NAME = _sqlObjectLst[1].DI_DIRNAME,
+                                NODE_DI_DIRNAME = _sqlObj.DI_DIRNAME,
+                                NODE_DI_IDX = (int)_sqlObj.DI_IDX,
+                                NODE_NAME = _sqlObj.DI_DIRNAME,
                                 NODE_TAG = "ReturnBox",
-                                NODE_DI_SUPER_IDX = (int)_sqlObjectLst[1].DI_SUPER_IDX,
-                                NODE_DI_ROOT_IDX = (int)_sqlObjectLst[1].DI_ROOT_IDX,
-                                NODE_DI_LEVEL = (int)_sqlObjectLst[1].DI_LEVEL,
-                                NODE_TEXT = _sqlObjectLst[1].DI_DIRNAME,
+                                NODE_DI_SUPER_IDX = (int)_sqlObj.DI_SUPER_IDX,
+                                NODE_DI_ROOT_IDX = (int)_sqlObj.DI_ROOT_IDX,
+                                NODE_DI_LEVEL = (int)_sqlObj.DI_LEVEL,
+                                NODE_TEXT = _sqlObj.DI_DIRNAME,
                                 NODE_IMGIDX = 2,
                                 IS_DIRECTORY = true
                             });
                         if (_sqlObj.DI_DIRNAME == "휴지통")
                             result.Add(new directorynodeObject
                             {
-                                NODE_DI_DIRNAME = _sqlObjectLst[2].DI_DIRNAME,
-                                NODE_DI_IDX = (int)_sqlObjectLst[2].DI_IDX,
-                                NODE_NAME = _sqlObjectLst[2].DI_DIRNAME,
+                                NODE_DI_DIRNAME = _sqlObj.DI_DIRNAME,
+                                NODE_DI_IDX = (int)_sqlObj.DI_IDX,
+                                NODE_NAME = _sqlObj.DI_DIRNAME,
                                 NODE_TAG = "Recycle Bin",
-                                NODE_DI_SUPER_IDX = (int)_sqlObjectLst[2].DI_SUPER_IDX,
-                                NODE_DI_ROOT_IDX = (int)_sqlObjectLst[2].DI_ROOT_IDX,
-                                NODE_DI_LEVEL = (int)_sqlObjectLst[2].DI_LEVEL,
-                                NODE_TEXT = _sqlObjectLst[2].DI_DIRNAME,
+                                NODE_DI_SUPER_IDX = (int)_sqlObj.DI_SUPER_IDX,
+                                NODE_DI_ROOT_IDX = (int)_sqlObj.DI_ROOT_IDX,
+                                NODE_DI_LEVEL = (int)_sqlObj.DI_LEVEL,
+                                NODE_TEXT = _sqlObj.DI_DIRNAME,
                                 NODE_IMGIDX = 3,
                                 IS_DIRECTORY = true
                             });
