@@ -126,9 +126,9 @@ namespace lorreBex.tool
 
 			int dataSize = Marshal.SizeOf(typeof(WTS_SESSION_INFO));
 			// Walks the unmanaged session array one entry at a time, advancing by the managed
-			// struct size; the pointer is cast to int, so this arithmetic assumes a 32-bit address
-			// space.
-			int current = (int)pSessionInfo;
+			// struct size; the pointer is kept as IntPtr, so the arithmetic holds for any address
+			// width.
+			IntPtr current = pSessionInfo;
 			// Searches for active session's indentifires
 
 			for (int i = 0; i < nSessionInfoCount; i++)
@@ -141,7 +141,7 @@ namespace lorreBex.tool
 					userSessionId = si.SessionID;
 					break;
 				}
-				current += dataSize;
+				current = new IntPtr(current.ToInt64() + dataSize);
 			}
 			// The session array is freed before any struct copied from it is used further, so only
 			// SessionID may be kept past this point.
