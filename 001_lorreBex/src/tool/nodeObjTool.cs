@@ -158,12 +158,13 @@ namespace lorreBex.tool
                     }
                 });
                 // tmpData is reused for departments, so it must be cleared here. If the loop
-                // throws, the Clear is skipped and leftover users would end up in arr_deptData.
+                // throws, the catch below clears it instead.
                 arr_userData.AddRange(tmpData);
                 tmpData.Clear();
             }
             catch (Exception msg)
             {
+                tmpData.Clear();
                 Program.g_lorreBexLogger.WriteLine($"[GetContactsFromNode] 2문단 오류 : {msg.Message}{msg.StackTrace}\ninner : {msg.InnerException}");
             }
             try
@@ -352,9 +353,10 @@ namespace lorreBex.tool
             returnVal.Add(new nodeObject() { NODE_NAME = ((int)NodeInteractType.ISend).ToString(), NODE_TEXT = "파일 전송 목록", NODE_IMGIDX = 0, NODE_DEPT = 1, IS_DIRECTORY = true, NODE_TAG = new contactTagObj() { nodeType = NodeInteractType.Set } });
             returnVal.Add(new nodeObject() { NODE_NAME = ((int)NodeInteractType.IReceive).ToString(), NODE_TEXT = "파일 수신 목록", NODE_IMGIDX = 0, NODE_DEPT = 1, IS_DIRECTORY = true, NODE_TAG = new contactTagObj() { nodeType = NodeInteractType.Set } });
 
-            // Only favResult is iterated, so sent and received nodes appear only for users who are
-            // also favourites. sndResult and rcvResult are fetched but not iterated.
-            Parallel.ForEach(favResult, obj =>
+            // Users from favResult, sndResult and rcvResult are iterated once each, so every
+            // favourite, sent and received user gets its nodes. A user node is named by its mail,
+            // so that no folder is looked up under it as under the empty name of the roots.
+            Parallel.ForEach(favResult.Concat(sndResult).Concat(rcvResult).GroupBy(o => o.CU_IDX).Select(g => g.First()), obj =>
             {
                 NodeInteractType extNodeType = NodeInteractType.None;
                 // One user can yield up to three nodes, one per folder. Each node's nodeType holds
@@ -364,7 +366,7 @@ namespace lorreBex.tool
                     extNodeType = NodeInteractType.Element | NodeInteractType.IFavorite;
                     nodeObject node = new nodeObject()
                     {
-                        NODE_NAME = string.Empty,
+                        NODE_NAME = obj.CU_MAIL,
                         NODE_TEXT = obj.CU_NAME + " (" + obj.CU_MAIL + ")",
                         NODE_MAIL = obj.CU_MAIL,
                         NODE_DEPT = 2,
@@ -389,7 +391,7 @@ namespace lorreBex.tool
                     extNodeType = NodeInteractType.Element | NodeInteractType.ISend;
                     nodeObject node = new nodeObject()
                     {
-                        NODE_NAME = string.Empty,
+                        NODE_NAME = obj.CU_MAIL,
                         NODE_TEXT = obj.CU_NAME + " (" + obj.CU_MAIL + ")",
                         NODE_MAIL = obj.CU_MAIL,
                         NODE_DEPT = 2,
@@ -414,7 +416,7 @@ namespace lorreBex.tool
                     extNodeType = NodeInteractType.Element | NodeInteractType.IReceive;
                     nodeObject node = new nodeObject()
                     {
-                        NODE_NAME = string.Empty,
+                        NODE_NAME = obj.CU_MAIL,
                         NODE_TEXT = obj.CU_NAME + " (" + obj.CU_MAIL + ")",
                         NODE_MAIL = obj.CU_MAIL,
                         NODE_DEPT = 2,
@@ -495,10 +497,10 @@ namespace lorreBex.tool
                     nodeObject node = new nodeObject()
                     {
                         NODE_NAME = string.Empty,
-                        NODE_TEXT = obj.CU_NAME + " (" + obj.CU_MAIL + ")",
+                        NODE_TEXT = obj.CG_NAME,
                         NODE_DEPT = 0,
                         NODE_IMGIDX = 2,
-                        NODE_SUPERNODE = obj.CU_DEPARTMENTCODE,
+                        NODE_SUPERNODE = obj.CG_PARENT_CODE,
                         IS_DIRECTORY = true,
                         NODE_TAG = new contactTagObj()
                         {
@@ -532,19 +534,25 @@ namespace lorreBex.tool
                     searchOption = 1,
                     CU_MAIL = interactMail
                 });
-                // The second query uses the same mail, so it returns the same empty result.
-                // queryResult[0] below then throws and only the log line is written.
+                // An unknown mail is inserted as a minimal contact, then selected again to get
+                // its CU_IDX.
                 if(queryResult.Count == 0)
                 {
-                    queryResult = sqlTool.sendQuery(new tbSqlStruct()
+                    sqlTool.sendQuery(new tbSqlStruct()
                     {
-                        queryType = "selectTB_CONTACTUSER",
+                        queryType = "insertTB_CONTACTUSER",
                         searchOption = 1,
                         CU_DEPARTMENT = string.Empty,
                         CU_DEPARTMENTCODE = string.Empty,
                         CU_MAIL = interactMail,
                         CU_LEVEL = 0,
                         CU_LEVELNAME = string.Empty
+                    });
+                    queryResult = sqlTool.sendQuery(new tbSqlStruct()
+                    {
+                        queryType = "selectTB_CONTACTUSER",
+                        searchOption = 1,
+                        CU_MAIL = interactMail
                     });
                 }
 
@@ -606,7 +614,7 @@ namespace lorreBex.tool
                     queryType = "insertTB_FILESENDER",
                     FS_CU_IDX = senderInfo[0].CU_IDX,
                     FS_FI_IDX = tmpUserInfo[0].FI_IDX,
-                    FS_SEND_TIME = DateTime.Now.ToString("d hh:mm"),
+                    FS_SEND_TIME = DateTime.Now.ToString("yyyy-MM-dd-HH:mm"),
                     FS_RCV_STATE = 0,
                     FS_RCV_TIME = "",
                     FS_DEL_FILE = 0,
