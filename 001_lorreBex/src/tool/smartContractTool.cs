@@ -53,11 +53,20 @@ namespace lorreBex.tool
                     networkStream.Write(m_cmdStruct_byte, 0, m_cmdStruct_byte.Length);
 
                     nbytes = 0;
-                    // The buffer is sized to the announced length. A Read can still return fewer
-                    // bytes, and the parse below only sees what arrived.
+                    // The buffer is sized to the announced length. Reads repeat until it is
+                    // filled or the stream ends, and the parse below only sees what arrived.
                     buffer = new byte[tmp_jsonSize];
-                    nbytes = networkStream.Read(buffer, 0, buffer.Length);
-                    string tmp_jsonString = Encoding.UTF8.GetString(buffer, 0, nbytes);
+                    int offset = 0;
+                    while (offset < buffer.Length)
+                    {
+                        nbytes = networkStream.Read(buffer, offset, buffer.Length - offset);
+                        if (nbytes == 0)
+                        {
+                            break;
+                        }
+                        offset += nbytes;
+                    }
+                    string tmp_jsonString = Encoding.UTF8.GetString(buffer, 0, offset);
                     Program.g_lorreBexLogger.WriteLine("[getCopyright] jsonString : " + tmp_jsonString);
 
                     // An agent-side failure is reported as text beginning with "error" in place of
@@ -110,9 +119,9 @@ namespace lorreBex.tool
                     Program.g_lorreBexLogger.WriteLine("[smartContactModify] giveMeCopyrightSize : " + msg);
 
                     m_cmdStruct_byte = new byte[1024];
-                    // The announced size is the string's character count, not its UTF-8 byte
-                    // count. For example, "가나" announces 2 while 6 bytes are sent.
-                    m_cmdStruct_byte = Encoding.UTF8.GetBytes(editedCopyright.Length.ToString());
+                    // The announced size is the string's UTF-8 byte count. For example, "가나"
+                    // announces 6, matching the 6 bytes sent.
+                    m_cmdStruct_byte = Encoding.UTF8.GetBytes(Encoding.UTF8.GetByteCount(editedCopyright).ToString());
                     networkStream.Write(m_cmdStruct_byte, 0, m_cmdStruct_byte.Length);
 
                     nbytes = 0;
