@@ -194,9 +194,9 @@ namespace lorreBex.tool
         /// <param name="m_sourceNode">起点のノード</param>
         public TreeNodeCollection getCheckedNodes(TreeNode m_sourceNode)
         {
-            // The collection starts as null and is passed on as is. Add would fail on the first
-            // checked file, so callers get null back only when nothing is checked.
-            TreeNodeCollection tnc = null;
+            // The collection starts empty and receives copies of the checked file nodes, because
+            // a node already in the tree cannot be added to a second collection.
+            TreeNodeCollection tnc = new TreeNode().Nodes;
 
             getCheckedChildNodes(m_sourceNode, ref tnc);
 
@@ -217,7 +217,7 @@ namespace lorreBex.tool
                 // meaning files. Tag must be non-null on every node visited.
                 if ((tn.Checked == true) && tn.Tag.ToString().Equals("drive") == false && tn.Tag.ToString().Equals("folder") == false)
                 {
-                    m_returnList.Add(tn);
+                    m_returnList.Add((TreeNode)tn.Clone());
                 }
                 //子があれば処理を実施
                 getCheckedChildNodes(tn, ref m_returnList);
