@@ -351,6 +351,9 @@ namespace evleLor.forms
                         {
                             File.Delete(m_realHeaderFullName);
                         }
+
+                        returnInfo.cmd = "error";
+                        return returnInfo;
                     }
 
                     //원장등록시 임시 생성 파일 지우기
