@@ -148,6 +148,7 @@ namespace evleLor.tool
                     // bytes, so the largest value they can express is 99,999,999. If a field is
                     // blank or non-numeric, Convert.ToInt64 throws and the method returns -1.
                     rai_remain_size = Convert.ToInt64(System.Text.Encoding.UTF8.GetString(tmp_rai_header.copyrightAuthSize).Trim('\0'));
+                    System.Text.Decoder authDecoder = System.Text.Encoding.UTF8.GetDecoder();
                     // A do-while always runs at least once. With a size of 0 it reads 0 bytes and
                     // appends an empty string.
                     do
@@ -161,15 +162,19 @@ namespace evleLor.tool
                         cnt_for_buffer += readLen;
                         rai_remain_size -= readLen;
 
-                        // Each chunk is decoded on its own and stripped of '\0' padding left by
-                        // Array.Clear. Only the bytes that were actually read contribute text.
-                        ref_blockRaiStruct_str.copyrightAuth += System.Text.Encoding.UTF8.GetString(bytes).Trim('\0');
+                        // Chunks pass through one decoder, so a character split across chunks
+                        // stays whole, and are stripped of '\0' padding. Only the bytes that were
+                        // actually read contribute text.
+                        char[] chars = new char[authDecoder.GetCharCount(bytes, 0, readLen)];
+                        authDecoder.GetChars(bytes, 0, readLen, chars, 0);
+                        ref_blockRaiStruct_str.copyrightAuth += new string(chars).Trim('\0');
                         cnt += readLen;
 
                     } while (rai_remain_size > 0);
 
                     long cnt2 = 0;
                     rai_remain_size = Convert.ToInt64(System.Text.Encoding.UTF8.GetString(tmp_rai_header.blockHistorySize).Trim('\0'));
+                    System.Text.Decoder historyDecoder = System.Text.Encoding.UTF8.GetDecoder();
                     do
                     {
                         int read_size = bufferSize;
@@ -181,7 +186,9 @@ namespace evleLor.tool
                         cnt_for_buffer += readLen;
                         rai_remain_size -= readLen;
 
-                        ref_blockRaiStruct_str.blockHistory += System.Text.Encoding.UTF8.GetString(bytes).Trim('\0');
+                        char[] chars = new char[historyDecoder.GetCharCount(bytes, 0, readLen)];
+                        historyDecoder.GetChars(bytes, 0, readLen, chars, 0);
+                        ref_blockRaiStruct_str.blockHistory += new string(chars).Trim('\0');
                         cnt2 += readLen;
 
                     } while (rai_remain_size > 0);
@@ -242,7 +249,7 @@ namespace evleLor.tool
 
             // 3. 구조체 생성 및 tmp파일을 읽어들임
             blockRaiStruct_str _blockRaiStruct_str = new blockRaiStruct_str();
-            ReadHeader(_fileFullPath_tmp, ref _blockRaiStruct_str);
+            long headerLength = ReadHeader(_fileFullPath_tmp, ref _blockRaiStruct_str);
 
             // 4. tmp파일을 대상으로 블록고도화 하기
             try
@@ -287,6 +294,16 @@ namespace evleLor.tool
 
                 // 10. 새로만들어진 BlockHistory해시화
                 _blockRaiStruct_str.blockHash = SHA256ByteToString(getSHA256OfString(_blockRaiStruct_str.blockHistory));
+
+                // 11. 새 헤더를 tmp파일에 쓰고, 헤더 뒤의 데이터를 이어 붙인 뒤 원본에 복사
+                MakeRaiHeader(ref _blockRaiStruct_str, _fileFullPath_tmp);
+                using (FileStream srcFs = new FileStream(_fileFullPath, FileMode.Open, System.IO.FileAccess.Read))
+                using (FileStream dstFs = new FileStream(_fileFullPath_tmp, FileMode.Append, System.IO.FileAccess.Write))
+                {
+                    srcFs.Seek(headerLength, SeekOrigin.Begin);
+                    srcFs.CopyTo(dstFs);
+                }
+                File.Copy(_fileFullPath_tmp, _fileFullPath, true);
 
                 // The working copy is removed on success. On failure it stays until the next call
                 // deletes it at the copy step.
