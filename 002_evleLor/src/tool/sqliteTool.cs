@@ -2661,18 +2661,19 @@ namespace evleLor.tool
                     {
                         System.Text.StringBuilder sb = new System.Text.StringBuilder();
                         sb.AppendLine( "SET" + SQLSPACE);
+                        int qCnt = 0;
                         if (m_sqlData.NT_CODE > 0)
                         { 
-                            sb.AppendLine( string.Format("NT_CODE={0}",m_sqlData.NT_CODE) + SQLSPACE);
+                            sb.AppendLine( (qCnt++ > 0 ? "," : "") + string.Format("NT_CODE={0}",m_sqlData.NT_CODE) + SQLSPACE);
                         }
                         if (m_sqlData.NT_OWN.Length > 0)
                         {
-                            sb.AppendLine( "NT_OWN=@NT_OWN" + SQLSPACE);
+                            sb.AppendLine( (qCnt++ > 0 ? "," : "") + "NT_OWN=@NT_OWN" + SQLSPACE);
                             sqlCmd.Parameters.AddWithValue("@NT_OWN", m_sqlData.NT_OWN);
                         }
                         if (m_sqlData.NT_COUNT > 0)
                         {
-                            sb.AppendLine( string.Format("NT_COUNT={0}", m_sqlData.NT_COUNT) + SQLSPACE);
+                            sb.AppendLine( (qCnt++ > 0 ? "," : "") + string.Format("NT_COUNT={0}", m_sqlData.NT_COUNT) + SQLSPACE);
                         }
 
                         string queryString = "UPDATE TB_NETTASK "         + SQLSPACE
@@ -2682,7 +2683,8 @@ namespace evleLor.tool
                         sqlCmd.CommandText = queryString.Replace(SQLSPACE + SQLSPACE, SQLSPACE);
                         sqlCmd.Parameters.AddWithValue("@NT_IDX", m_sqlData.NT_IDX);
 
-                        m_returnVal = sqlCmd.ExecuteNonQuery();
+                        if (qCnt > 0)
+                            m_returnVal = sqlCmd.ExecuteNonQuery();
                     }
                 }
             }
@@ -2714,50 +2716,51 @@ namespace evleLor.tool
                     {
                         System.Text.StringBuilder sb = new System.Text.StringBuilder();
                         sb.AppendLine( "SET" + SQLSPACE);
+                        int qCnt = 0;
                         if (m_sqlData.NP_STAT > 0)
                         {
-                            sb.AppendLine( string.Format("NP_STAT={0}", m_sqlData.NP_STAT) + SQLSPACE);
+                            sb.AppendLine( (qCnt++ > 0 ? "," : "") + string.Format("NP_STAT={0}", m_sqlData.NP_STAT) + SQLSPACE);
                         }
                         if (m_sqlData.NP_REGDATE.Length > 0)
                         {
-                            sb.AppendLine( "NP_REGDATE=@NP_REGDATE" + SQLSPACE);
+                            sb.AppendLine( (qCnt++ > 0 ? "," : "") + "NP_REGDATE=@NP_REGDATE" + SQLSPACE);
                             sqlCmd.Parameters.AddWithValue("@NP_REGDATE", m_sqlData.NP_REGDATE);
                         }
                         if (m_sqlData.NP_NT_IDX > 0)
                         {
-                            sb.AppendLine( string.Format("NP_NT_IDX={0}", m_sqlData.NP_NT_IDX) + SQLSPACE);
+                            sb.AppendLine( (qCnt++ > 0 ? "," : "") + string.Format("NP_NT_IDX={0}", m_sqlData.NP_NT_IDX) + SQLSPACE);
                         }
                         if (m_sqlData.NP_FI_IDX > 0)
                         {
-                            sb.AppendLine( string.Format("NP_FI_IDX={0}", m_sqlData.NP_FI_IDX) + SQLSPACE);
+                            sb.AppendLine( (qCnt++ > 0 ? "," : "") + string.Format("NP_FI_IDX={0}", m_sqlData.NP_FI_IDX) + SQLSPACE);
                         }
                         if (m_sqlData.NP_WORKIP.Length > 0)
                         {
-                            sb.AppendLine( "NP_WORKIP=@NP_WORKIP" + SQLSPACE);
+                            sb.AppendLine( (qCnt++ > 0 ? "," : "") + "NP_WORKIP=@NP_WORKIP" + SQLSPACE);
                             sqlCmd.Parameters.AddWithValue("@NP_WORKIP", m_sqlData.NP_WORKIP);
                         }
                         if (m_sqlData.NP_WORKPORT > 0)
                         {
-                            sb.AppendLine( string.Format("NP_WORKPORT={0}", m_sqlData.NP_WORKPORT) + SQLSPACE);
+                            sb.AppendLine( (qCnt++ > 0 ? "," : "") + string.Format("NP_WORKPORT={0}", m_sqlData.NP_WORKPORT) + SQLSPACE);
                         }
                         if (m_sqlData.NP_RCV_USER_ID.Length > 0)
                         {
-                            sb.AppendLine("NP_RCV_USER_ID=@NP_RCV_USER_ID" + SQLSPACE);
+                            sb.AppendLine((qCnt++ > 0 ? "," : "") + "NP_RCV_USER_ID=@NP_RCV_USER_ID" + SQLSPACE);
                             sqlCmd.Parameters.AddWithValue("@NP_RCV_USER_ID", m_sqlData.NP_RCV_USER_ID);
                         }
                         if (m_sqlData.NP_RCV_USER_PK.Length > 0)
                         {
-                            sb.AppendLine("NP_RCV_USER_PK=@NP_RCV_USER_PK" + SQLSPACE);
+                            sb.AppendLine((qCnt++ > 0 ? "," : "") + "NP_RCV_USER_PK=@NP_RCV_USER_PK" + SQLSPACE);
                             sqlCmd.Parameters.AddWithValue("@NP_RCV_USER_PK", m_sqlData.NP_RCV_USER_PK);
                         }
                         if (m_sqlData.NP_EDW_ID.Length > 0)
                         {
-                            sb.AppendLine( "NP_EDW_ID=@NP_EDW_ID" + SQLSPACE);
+                            sb.AppendLine( (qCnt++ > 0 ? "," : "") + "NP_EDW_ID=@NP_EDW_ID" + SQLSPACE);
                             sqlCmd.Parameters.AddWithValue("@NP_EDW_ID", m_sqlData.NP_EDW_ID);
                         }
                         if (m_sqlData.NP_TOKEN.Length > 0)
                         {
-                            sb.AppendLine( "NP_TOKEN=@NP_TOKEN" + SQLSPACE);
+                            sb.AppendLine( (qCnt++ > 0 ? "," : "") + "NP_TOKEN=@NP_TOKEN" + SQLSPACE);
                             sqlCmd.Parameters.AddWithValue("@NP_TOKEN", m_sqlData.NP_TOKEN);
                         }
 
