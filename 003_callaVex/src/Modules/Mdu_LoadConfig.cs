@@ -77,6 +77,10 @@ namespace callaVex.Modules
                 }
 
                 file.Close();
+                if (m_strProfileDecPath.EndsWith(".dec"))
+                {
+                    try { System.IO.File.Delete(m_strProfileDecPath); } catch (Exception) { }
+                }
                 Program.g_lorreBexLogger.WriteLine("[LC] 설정 파일 읽기 성공");
 
                 // All five keys are required. If any is missing, the program exits.
