@@ -108,5 +108,28 @@ namespace System.ServiceProcess
                 Thread.Sleep(250);
             }
         }
+
+        public void WaitForStatus(ServiceControllerStatus desiredStatus, TimeSpan timeout)
+        {
+            DateTime end = DateTime.Now + timeout;
+            while (Status != desiredStatus)
+            {
+                if (DateTime.Now >= end)
+                {
+                    throw new TimeoutException("Time out has expired and the operation has not been completed.");
+                }
+                Thread.Sleep(250);
+            }
+        }
+
+        // Status is read from the running processes each time, so there is nothing cached to refresh.
+        public void Refresh()
+        {
+        }
+    }
+
+    public class TimeoutException : SystemException
+    {
+        public TimeoutException(string message) : base(message) { }
     }
 }

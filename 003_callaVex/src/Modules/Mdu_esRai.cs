@@ -41,7 +41,20 @@ namespace callaVex.Modules
             {
                 Program.g_lorreBexLogger.WriteLine("서비스를 시작합니다.");
                 m_serviceController.Start();
-                m_serviceController.WaitForStatus(ServiceControllerStatus.Running);
+                while (true)
+                {
+                    try
+                    {
+                        m_serviceController.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromMilliseconds(m_interval));
+                        break;
+                    }
+                    catch (System.ServiceProcess.TimeoutException)
+                    {
+                        m_serviceController.Refresh();
+                        if (m_serviceController.Status == ServiceControllerStatus.Stopped)
+                            break;
+                    }
+                }
                 if (ServiceStatusCheck() && RaltaVikStatus.Equals("Running"))
                 {
                     Program.g_lorreBexLogger.WriteLine("lorreBex가 정상적으로 실행중입니다.");
