@@ -41,7 +41,7 @@ namespace lorreBexRemoveCmd
 
         /// <summary>
         /// Kills every process with this name (no extension) except this one and returns how many
-        /// were killed. Exceptions from Kill are not caught here.
+        /// were killed. A process that has already exited or cannot be ended is skipped and not counted.
         /// </summary>
         private int secuFrameProcKill(String targetProcName)
         {
@@ -55,8 +55,13 @@ namespace lorreBexRemoveCmd
                 // Skips the tool's own process in case its name matches.
                 if (item.Id != p.Id)
                 {
-                    item.Kill();
-                    nProcessKillCount++;
+                    try
+                    {
+                        item.Kill();
+                        nProcessKillCount++;
+                    }
+                    catch (InvalidOperationException) { }
+                    catch (System.ComponentModel.Win32Exception) { }
                 }
             }
 
