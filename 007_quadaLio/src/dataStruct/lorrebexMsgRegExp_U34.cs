@@ -111,7 +111,7 @@ namespace quadaLio.dataStruct
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 1024)]
         public String FILE_NAME = String.Empty;
 
-        [MarshalAs(UnmanagedType.I4)]
+        [MarshalAs(UnmanagedType.I8)]
         public Int64 FILE_SIZE = new int();
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 256)]
