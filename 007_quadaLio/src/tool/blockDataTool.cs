@@ -45,6 +45,7 @@ namespace quadaLio.tool
             catch (Exception ex)
             {
                 Program.g_lorreBexLogger.WriteLine("[MakeRaiHeader] Error : " + ex.Message);
+                throw;
             }
         }
 
@@ -162,6 +163,7 @@ namespace quadaLio.tool
                     Buffer.BlockCopy(m_buffer, 0, useblockRaiStruct_byte.broadcastKey, 0, 128);
 
                     long lenStrRead = 0;
+                    Decoder m_utf8Decoder = Encoding.UTF8.GetDecoder();
                     // The NUL padding is trimmed before parsing. For example, the bytes "312"
                     // followed by five zero bytes parse as 312.
                     m_stringLen = Convert.ToInt64(Encoding.UTF8.GetString(useblockRaiStruct_byte.copyrightAuthSize).Trim((char)0x00));
@@ -178,21 +180,24 @@ namespace quadaLio.tool
                         Array.Clear(m_buffer, 0, m_bufferSize);
                         // Read may return fewer bytes than requested. The remaining count is
                         // reduced by what was actually read, so the loop continues until all of it
-                        // is consumed.
+                        // is consumed or the file ends.
                         m_readLen = rFile.Read(m_buffer, 0, tmp_bufferSize);
                         lenFileRead += m_readLen;
 
                         m_stringLen -= m_readLen;
 
-                        // Each chunk is decoded separately and its trailing NULs are trimmed. The
-                        // whole buffer is decoded, but the Array.Clear above makes the unread tail
-                        // zeros, so it adds nothing.
-                        ref_blockRaiStruct_str.copyrightAuth += Encoding.UTF8.GetString(m_buffer).Trim((char)0x00);
+                        // Each chunk is decoded through one stateful decoder, so a character split
+                        // across chunks stays whole, and its NULs are trimmed. Only the bytes
+                        // actually read are decoded.
+                        char[] m_authChars = new char[m_utf8Decoder.GetCharCount(m_buffer, 0, m_readLen)];
+                        m_utf8Decoder.GetChars(m_buffer, 0, m_readLen, m_authChars, 0);
+                        ref_blockRaiStruct_str.copyrightAuth += new string(m_authChars).Trim((char)0x00);
                         lenStrRead += m_readLen;
 
-                    } while (m_stringLen > 0);
+                    } while (m_stringLen > 0 && m_readLen > 0);
 
                     lenStrRead = 0;
+                    m_utf8Decoder.Reset();
 
                     m_stringLen = Convert.ToInt64(Encoding.UTF8.GetString(useblockRaiStruct_byte.blockHistorySize).Trim((char)0x00));
 
@@ -211,10 +216,12 @@ namespace quadaLio.tool
 
                         m_stringLen -= m_readLen;
 
-                        ref_blockRaiStruct_str.blockHistory += Encoding.UTF8.GetString(m_buffer).Trim((char)0x00);
+                        char[] m_historyChars = new char[m_utf8Decoder.GetCharCount(m_buffer, 0, m_readLen)];
+                        m_utf8Decoder.GetChars(m_buffer, 0, m_readLen, m_historyChars, 0);
+                        ref_blockRaiStruct_str.blockHistory += new string(m_historyChars).Trim((char)0x00);
                         lenStrRead += m_readLen;
 
-                    } while (m_stringLen > 0);
+                    } while (m_stringLen > 0 && m_readLen > 0);
 
                     // The offset counts bytes actually read. If the file ends early, it is smaller
                     // than the sizes stated in the header.
@@ -333,9 +340,8 @@ namespace quadaLio.tool
             catch (Exception ex)
             {
                 Program.g_lorreBexLogger.WriteLine("[AddBlockHistory] Error : " + ex.Message);
-                // Building a JObject from a bare string throws, so this statement raises inside
-                // the catch block instead of returning -2.
-                m_lastTransData = new JObject("Error");
+                // An empty object is handed back together with -2.
+                m_lastTransData = new JObject();
                 return -2;
             }
 
@@ -409,7 +415,7 @@ namespace quadaLio.tool
             catch (Exception ex)
             {
                 Program.g_lorreBexLogger.WriteLine("[AddBlockHistory] Error : " + ex.Message);
-                m_lastTransData = new JObject("Error");
+                m_lastTransData = new JObject();
                 return -2;
             }
 
@@ -938,9 +944,11 @@ namespace quadaLio.tool
 
             //기존 원본의 블록 정보를 읽음
             blockRaiStruct_str tmp_blockRaiStruct_str = new blockRaiStruct_str();
-            // The return value is not checked. A failed read leaves the fields unset, and they are
-            // then written out as empty.
-            ReadHeader(m_tmpFileFullName, ref tmp_blockRaiStruct_str);
+            // A failed read leaves the fields unset, so the original is left untouched.
+            if (ReadHeader(m_tmpFileFullName, ref tmp_blockRaiStruct_str) < 0)
+            {
+                return -2;
+            }
 
             //blockHistory 수정 시작
             try
