@@ -117,9 +117,13 @@ namespace quadaLio.tool
                 m_lorrebexMsgRegExp = getMessageInfo(m_ipcStruct);
                 checkMessageBlock(ref m_lorrebexMsgRegExp, actionCode);
                 object message = checkMessageVariable(m_lorrebexMsgRegExp, actionCode, transBlock);
-                // The int result is not checked. If makeRaiFileInfo fails, the out structs are
-                // empty and createHeaderFile still runs with them.
-                makeRaiFileInfo(_downloadFilePath, m_ipcStruct, actionCode, message, out m_lastTransData, out m_blockHistoryStruct, out m_blockRaiStruct_str);
+                // If makeRaiFileInfo fails, the out structs are empty, so no header or history
+                // record is written from them.
+                if (makeRaiFileInfo(_downloadFilePath, m_ipcStruct, actionCode, message, out m_lastTransData, out m_blockHistoryStruct, out m_blockRaiStruct_str) != 1)
+                {
+                    Program.g_lorreBexLogger.WriteLine("[makeRaiHeader] 헤더 정보 생성 실패 ");
+                    return -1;
+                }
                 if (!createHeaderFile(
                    m_blockRaiStruct_str,
                    sourceFileFullPath))
@@ -1122,8 +1126,8 @@ namespace quadaLio.tool
             }
             catch (Exception)
             {
-                // The exception is discarded without logging. makeRaiHeader does not check this
-                // return value, so it goes on to write a header from empty structs.
+                // The exception is discarded without logging. makeRaiHeader checks this return
+                // value and writes no header from the empty structs.
                 return -1;
             }
 
