@@ -20,6 +20,11 @@ namespace quadaLio.tool
 {
     class servletTool
     {
+        private static string escapeFormValue(string value)
+        {
+            return Uri.EscapeDataString(value ?? "");
+        }
+
         /// <summary>
         /// Asks the server for a transaction id; returns the trimmed reply, or "" on an empty reply
         /// or any error.
@@ -68,9 +73,9 @@ namespace quadaLio.tool
             {
                 Program.g_lorreBexLogger.WriteLine("[정보]  트랜잭션 아이디 획득 통신 요청 :   " + servletAddr);
 
-                // Values go in unescaped, so an "&" or "=" inside any of them splits or shifts the
-                // form fields. Mode "1" asks for a transaction id.
-                string bodyData = string.Format("fullNodeDomain={0}&EDWID={1}&UniqueHash={2}&Mode={3}&code={4}&level={5}&user={6}&copyrightHash={7}&preBlockHash={8}&from={9}&to={10}", strFullNode, _EDW_ID, strHash, "1", _code, _level, Program.g_appPropertyData, _copyrightHash, _preBlockHash, _from, _to);
+                // Each value is escaped so that it stays inside its own form field. Mode "1" asks
+                // for a transaction id.
+                string bodyData = string.Format("fullNodeDomain={0}&EDWID={1}&UniqueHash={2}&Mode={3}&code={4}&level={5}&user={6}&copyrightHash={7}&preBlockHash={8}&from={9}&to={10}", escapeFormValue(strFullNode), escapeFormValue(_EDW_ID), escapeFormValue(strHash), "1", escapeFormValue(_code), escapeFormValue(_level), escapeFormValue(Program.g_appPropertyData), escapeFormValue(_copyrightHash), escapeFormValue(_preBlockHash), escapeFormValue(_from), escapeFormValue(_to));
 
                 byte[] data = Encoding.UTF8.GetBytes(bodyData);
 
@@ -168,7 +173,7 @@ namespace quadaLio.tool
             {
                 Program.g_lorreBexLogger.WriteLine("[정보] 저작권 해시 획득 통신 요청 :   " + servletAddr);            
 
-                var strMsg = string.Format("fullNodeDomain={0}&EDWID={1}&UniqueHash={2}&Mode={3}&code={4}&level={5}&user={6}", strFullNode, _EDW_ID, strHash, "0", code, level, user);
+                var strMsg = string.Format("fullNodeDomain={0}&EDWID={1}&UniqueHash={2}&Mode={3}&code={4}&level={5}&user={6}", escapeFormValue(strFullNode), escapeFormValue(_EDW_ID), escapeFormValue(strHash), "0", escapeFormValue(code), escapeFormValue(level), escapeFormValue(user));
 
                 byte[] data = Encoding.UTF8.GetBytes(strMsg);
 
