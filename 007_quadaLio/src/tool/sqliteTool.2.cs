@@ -396,6 +396,10 @@ namespace quadaLio.tool
                                 andStringBuilder.AppendLine("FI_SERVER_REGISTER = " + m_sqlData.FI_SERVER_REGISTER);
                                 Program.g_lorreBexLogger.WriteLine("[selectTB_FILE][m_sqlData.FI_SERVER_REGISTER] : " + m_sqlData.FI_SERVER_REGISTER);
                             }
+                            if (nSearchCount == 0)
+                            {
+                                andStringBuilder.Length = 0;
+                            }
                         }
 
                         // {0} is always 1, so only rows with FI_USABLE = 1 are returned. {1}
@@ -537,6 +541,10 @@ namespace quadaLio.tool
                                 andStringBuilder.AppendLine("FI_DI_IDX = " + m_sqlData.FI_DI_IDX);
                                 Program.g_lorreBexLogger.WriteLine("[selectTB_FILE][m_sqlData.FI_DI_IDX] : " + m_sqlData.FI_DI_IDX);
                             }
+                            if (nSearchCount == 0)
+                            {
+                                andStringBuilder.Length = 0;
+                            }
                         }
 
                         // Only identity, name, size, folder and server-registration columns are
@@ -620,9 +628,9 @@ namespace quadaLio.tool
                         // "WHERE 1=1" condition.
                         if (m_sqlData.searchOption == 1)
                         {
-                            andStringBuilder.AppendLine("AND");
                             if (m_sqlData.FI_IDX > 0)
                             {
+                                andStringBuilder.AppendLine("AND");
                                 andStringBuilder.AppendLine("FI_IDX = " + m_sqlData.FI_IDX);
                                 Program.g_lorreBexLogger.WriteLine("[selectTB_FileJoinDirectory][m_sqlData.FI_IDX] : " + m_sqlData.FI_IDX);
                             }
