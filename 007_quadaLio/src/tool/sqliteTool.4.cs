@@ -68,6 +68,10 @@ namespace quadaLio.tool
                                 sqlCmd.Parameters.AddWithValue("@DI_DIRNAME", m_sqlData.DI_DIRNAME);
                                 Program.g_lorreBexLogger.WriteLine("[selectTB_DIRECTORY][m_sqlData.DI_DIRNAME] : " + m_sqlData.DI_DIRNAME);
                             }
+                            if (countWhere == 0)
+                            {
+                                sbQuery.Clear();
+                            }
                         }
 
                         // "WHERE 1=1" is always true, so it lets every appended condition start
@@ -391,6 +395,10 @@ namespace quadaLio.tool
                             {
                                 sbQuery.AppendLine(string.Format("NT_COUNT={0}", m_sqlData.NT_COUNT) + SQLSPACE);
                             }
+                            else
+                            {
+                                sbQuery.Clear();
+                            }
                         }
 
                         string sqlCmdText =
@@ -439,7 +447,7 @@ namespace quadaLio.tool
                     using (SQLiteCommand sqlCmd = new SQLiteCommand(con))
                     {
                         StringBuilder sbQuery = new StringBuilder();
-                        // Same pattern as TB_NETTASK: WHERE is added here and exactly one
+                        // Same pattern as TB_NETTASK: WHERE is kept only when exactly one
                         // condition follows, chosen by the priority order of the chain below.
                         if (m_sqlData.searchOption == 1)
                         {
@@ -496,6 +504,10 @@ namespace quadaLio.tool
                             {
                                 sbQuery.AppendLine("NP_TOKEN=@NP_TOKEN" + SQLSPACE);
                                 sqlCmd.Parameters.AddWithValue("@NP_TOKEN", m_sqlData.NP_TOKEN);
+                            }
+                            else
+                            {
+                                sbQuery.Clear();
                             }
                         }
 
