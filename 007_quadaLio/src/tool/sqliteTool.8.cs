@@ -616,6 +616,7 @@ namespace quadaLio.tool
                         var sb = new StringBuilder();
                         sb.AppendLine("SET" + this.SQLSPACE);
                         
+                        var setLen = sb.Length;
                         // Each flag is written only when it is greater than zero, so zero cannot
                         // be stored through this method. A call with all three at zero leaves the
                         // SET clause with no assignments.
@@ -626,12 +627,12 @@ namespace quadaLio.tool
 
                         if( m_sqlData.CU_ISEND > 0)
                         {
-                            sb.AppendLine(string.Format("CU_ISEND={0}",         m_sqlData.CU_ISEND) + this.SQLSPACE);
+                            sb.AppendLine((sb.Length > setLen ? "," : "") + string.Format("CU_ISEND={0}",         m_sqlData.CU_ISEND) + this.SQLSPACE);
                         }
 
                         if( m_sqlData.CU_IRECEIVE > 0)
                         {
-                            sb.AppendLine(string.Format("CU_IRECEIVE={0}",      m_sqlData.CU_IRECEIVE) + this.SQLSPACE);
+                            sb.AppendLine((sb.Length > setLen ? "," : "") + string.Format("CU_IRECEIVE={0}",      m_sqlData.CU_IRECEIVE) + this.SQLSPACE);
                         }
 
 
@@ -683,6 +684,7 @@ namespace quadaLio.tool
                         var sb = new StringBuilder();
                         sb.AppendLine("SET" + this.SQLSPACE);
                         
+                        var setLen = sb.Length;
                         // Each column is written only when its value is positive, so this method
                         // cannot set NT_CODE or NT_COUNT to zero or to a negative value.
                         if( m_sqlData.NT_CODE > 0)
@@ -695,7 +697,7 @@ namespace quadaLio.tool
                         // the numeric fields.
                         if( m_sqlData.NT_OWN.Length > 0)
                         {
-                            sb.AppendLine("NT_OWN=@NT_OWN" + this.SQLSPACE);
+                            sb.AppendLine((sb.Length > setLen ? "," : "") + "NT_OWN=@NT_OWN" + this.SQLSPACE);
                             // This parameter is added while the SET text is still being built. It
                             // stays bound only when NT_OWN is actually part of the statement.
                             sqlCmd.Parameters.AddWithValue("@NT_OWN", m_sqlData.NT_OWN);
@@ -703,7 +705,7 @@ namespace quadaLio.tool
 
                         if( m_sqlData.NT_COUNT > 0)
                         {
-                            sb.AppendLine(string.Format("NT_COUNT={0}",         m_sqlData.NT_COUNT) + this.SQLSPACE);
+                            sb.AppendLine((sb.Length > setLen ? "," : "") + string.Format("NT_COUNT={0}",         m_sqlData.NT_COUNT) + this.SQLSPACE);
                         }
 
                         var query = "UPDATE TB_NETTASK "    + this.SQLSPACE +
