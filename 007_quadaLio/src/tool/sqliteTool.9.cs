@@ -40,7 +40,7 @@ namespace quadaLio.tool
                         // statement.
                         if (m_sqlData.NP_STAT > 0)
                         {
-                            query2.AppendLine($"NP_STAT={m_sqlData.NP_STAT}" + SQLSPACE);
+                            query2.AppendLine($"NP_STAT={m_sqlData.NP_STAT}," + SQLSPACE);
                         }
 
                         // A null string field throws here on Length. The catch below turns that
@@ -48,60 +48,63 @@ namespace quadaLio.tool
                         // that is not meant to change.
                         if (m_sqlData.NP_REGDATE.Length > 0)
                         {
-                            query2.AppendLine("NP_REGDATE=@NP_REGDATE" + SQLSPACE);
+                            query2.AppendLine("NP_REGDATE=@NP_REGDATE," + SQLSPACE);
                             sqlCmd.Parameters.AddWithValue("@NP_REGDATE", m_sqlData.NP_REGDATE);
                         }
 
                         if (m_sqlData.NP_NT_IDX > 0)
                         {
-                            query2.AppendLine($"NP_NT_IDX={m_sqlData.NP_NT_IDX}" + SQLSPACE);
+                            query2.AppendLine($"NP_NT_IDX={m_sqlData.NP_NT_IDX}," + SQLSPACE);
                         }
 
                         if (m_sqlData.NP_FI_IDX > 0)
                         {
-                            query2.AppendLine($"NP_FI_IDX={m_sqlData.NP_FI_IDX}" + SQLSPACE);
+                            query2.AppendLine($"NP_FI_IDX={m_sqlData.NP_FI_IDX}," + SQLSPACE);
                         }
 
                         if (m_sqlData.NP_WORKIP.Length > 0)
                         {
-                            query2.AppendLine("NP_WORKIP=@NP_WORKIP" + SQLSPACE);
+                            query2.AppendLine("NP_WORKIP=@NP_WORKIP," + SQLSPACE);
                             sqlCmd.Parameters.AddWithValue("@NP_WORKIP", m_sqlData.NP_WORKIP);
                         }
 
                         if (m_sqlData.NP_WORKPORT > 0)
                         {
-                            query2.AppendLine($"NP_WORKPORT={m_sqlData.NP_WORKPORT}" + SQLSPACE);
+                            query2.AppendLine($"NP_WORKPORT={m_sqlData.NP_WORKPORT}," + SQLSPACE);
                         }
 
                         if (m_sqlData.NP_RCV_USER_ID.Length > 0)
                         {
-                            query2.AppendLine("NP_RCV_USER_ID=@NP_RCV_USER_ID" + SQLSPACE);
+                            query2.AppendLine("NP_RCV_USER_ID=@NP_RCV_USER_ID," + SQLSPACE);
                             sqlCmd.Parameters.AddWithValue("@NP_RCV_USER_ID", m_sqlData.NP_RCV_USER_ID);
                         }
 
                         if (m_sqlData.NP_RCV_USER_PK.Length > 0)
                         {
-                            query2.AppendLine("NP_RCV_USER_PK=@NP_RCV_USER_PK" + SQLSPACE);
+                            query2.AppendLine("NP_RCV_USER_PK=@NP_RCV_USER_PK," + SQLSPACE);
                             sqlCmd.Parameters.AddWithValue("@NP_RCV_USER_PK", m_sqlData.NP_RCV_USER_PK);
                         }
 
                         if (m_sqlData.NP_EDW_ID.Length > 0)
                         {
-                            query2.AppendLine("NP_EDW_ID=@NP_EDW_ID" + SQLSPACE);
+                            query2.AppendLine("NP_EDW_ID=@NP_EDW_ID," + SQLSPACE);
                             sqlCmd.Parameters.AddWithValue("@NP_EDW_ID", m_sqlData.NP_EDW_ID);
                         }
 
                         if (m_sqlData.NP_TOKEN.Length > 0)
                         {
-                            query2.AppendLine("NP_TOKEN=@NP_TOKEN" + SQLSPACE);
+                            query2.AppendLine("NP_TOKEN=@NP_TOKEN," + SQLSPACE);
                             sqlCmd.Parameters.AddWithValue("@NP_TOKEN", m_sqlData.NP_TOKEN);
                         }
 
                         // SQLSPACE joins each fragment, and the Replace below collapses doubled
                         // separators. Each fragment also already ends in SQLSPACE, so one pass of
                         // the Replace turns a pair into a single one.
+                        string setText = query2.ToString();
+                        int lastComma = setText.LastIndexOf(',');
+                        if (lastComma >= 0) setText = setText.Remove(lastComma, 1);
                         string query = "UPDATE TB_NTPARAM " + SQLSPACE
-                           + $"{query2}" + SQLSPACE
+                           + $"{setText}" + SQLSPACE
                            + "WHERE NP_IDX = @NP_IDX"
 
                            ;
