@@ -39,9 +39,9 @@ namespace quadaLio.tool
             int size = Marshal.SizeOf(obj);
             byte[] bytes = new byte[size];
             IntPtr intPtr = Marshal.AllocHGlobal(size);
-            // true frees old contents at the new, uninitialised block; the output size is always
+            // false skips freeing old contents, as the new block is uninitialised; the output size is always
             // Marshal.SizeOf(obj).
-            Marshal.StructureToPtr(obj, intPtr, true);
+            Marshal.StructureToPtr(obj, intPtr, false);
             Marshal.Copy(intPtr, bytes, 0, size);
             Marshal.FreeHGlobal(intPtr);
 
