@@ -52,7 +52,7 @@ namespace lorreBex
                 }
 
                 var jsonList = Program.g_quadaLioControllTool.getRaihStructList()
-                    .Where(raih => raih.dataName == selectFile)
+                    .Where(raih => raih.dataNameCode == selectFile)
                     .Select(raih => raih.copyrightInfo)
                     .FirstOrDefault();
 
