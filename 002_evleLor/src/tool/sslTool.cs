@@ -109,18 +109,22 @@ namespace evleLor.tool
             }
             catch (ArgumentNullException ane)
             {
+                setAuthentResult = -1;
                 Program.g_lorreBexLogger.WriteLine("[setAuthenticate] 서버 접속 ArgumentNullException 오류 발생 : " + ane.Message + ane.InnerException);
             }
             catch (ObjectDisposedException ode)
             {
+                setAuthentResult = -1;
                 Program.g_lorreBexLogger.WriteLine("[setAuthenticate] 서버 접속 ObjectDisposedException 오류 발생 : " + ode.Message + ode.InnerException);
             }
             catch (InvalidOperationException ioe)
             {
+                setAuthentResult = -1;
                 Program.g_lorreBexLogger.WriteLine("[setAuthenticate] 서버 접속 InvalidOperationException 오류 발생 : " + ioe.Message + ioe.InnerException);
             }
             catch (AuthenticationException ae)
             {
+                setAuthentResult = -1;
                 if (ae.InnerException != null && ae.InnerException.Message.Contains("받은 인증서가 만료되었습니다"))
                 {
                     Program.g_lorreBexLogger.WriteLine("[setAuthenticate] 인증서가 만료되어 재발급을 진행하겠습니다.");
@@ -141,6 +145,7 @@ namespace evleLor.tool
             }
             catch (Exception e)
             {
+                setAuthentResult = -1;
                 Program.g_lorreBexLogger.WriteLine("[setAuthenticate] 서버 접속 Exception 오류 발생 : " + e.Message + e.InnerException);
             }
 
@@ -179,18 +184,22 @@ namespace evleLor.tool
             }
             catch (ArgumentNullException ane)
             {
+                setAuthentResult = -1;
                 Program.g_lorreBexLogger.WriteLine("[setAuthenticate] 서버 접속 ArgumentNullException 오류 발생 : " + ane.Message + ane.InnerException);
             }
             catch (ObjectDisposedException ode)
             {
+                setAuthentResult = -1;
                 Program.g_lorreBexLogger.WriteLine("[setAuthenticate] 서버 접속 ObjectDisposedException 오류 발생 : " + ode.Message + ode.InnerException);
             }
             catch (InvalidOperationException ioe)
             {
+                setAuthentResult = -1;
                 Program.g_lorreBexLogger.WriteLine("[setAuthenticate] 서버 접속 InvalidOperationException 오류 발생 : " + ioe.Message + ioe.InnerException);
             }
             catch (AuthenticationException ae)
             {
+                setAuthentResult = -1;
                 if (ae.InnerException != null && ae.InnerException.Message.Contains("받은 인증서가 만료되었습니다"))
                 {
                     Program.g_lorreBexLogger.WriteLine("[setAuthenticate] 인증서가 만료되어 재발급을 진행하겠습니다.");
@@ -211,6 +220,7 @@ namespace evleLor.tool
             }
             catch (Exception e)
             {
+                setAuthentResult = -1;
                 Program.g_lorreBexLogger.WriteLine("[setAuthenticate] 서버 접속 Exception 오류 발생 : " + e.Message + e.InnerException);
             }
 
@@ -270,6 +280,10 @@ namespace evleLor.tool
             sendData.AU_ID = m_AU_ID;
             sendData.EDW_ID = this.m_EDW_ID;
             sendData.NODE_NAME = this.m_nodeName;
+            if (nResult == -1)
+            {
+                return nResult;
+            }
             tmp_authenResult = setAuthenticate(tmp_crtFullPath, tmp_pfxFullPath);
 
             if (tmp_authenResult == 1)
@@ -321,7 +335,7 @@ namespace evleLor.tool
                         this.LrSslSendSync(send_list);
                         Program.g_lorreBexLogger.WriteLine("lrCertCheck 발송");
 
-                        string strFileName = transDownloadCert.CERT_NAME;
+                        string strFileName = Path.GetFileName(transDownloadCert.CERT_NAME);
                         int nInFileSize = int.Parse(transDownloadCert.CERT_SIZE);
                         byte[] downloadCertData = new byte[nInFileSize];
                         int offset = 0;
@@ -401,7 +415,7 @@ namespace evleLor.tool
                 this.LrSslSendSync(send_list);
                 Program.g_lorreBexLogger.WriteLine("lrCertCheck 발송");
 
-                string strFileName = transDownloadCert.CERT_NAME;
+                string strFileName = Path.GetFileName(transDownloadCert.CERT_NAME);
                 int nInFileSize = int.Parse(transDownloadCert.CERT_SIZE);
                 byte[] downloadCertData = new byte[nInFileSize];
                 int offset = 0;
@@ -505,6 +519,10 @@ namespace evleLor.tool
             sendData.AU_ID = m_AU_ID;
             sendData.EDW_ID = this.m_EDW_ID;
             sendData.NODE_NAME = this.m_nodeName;
+            if (nResult == -1)
+            {
+                return nResult;
+            }
             tmp_authenResult = setAuthenticateSrv(tmp_crtFullPath, tmp_pfxFullPath);
 
             if (tmp_authenResult == 1)
@@ -556,7 +574,7 @@ namespace evleLor.tool
                         this.LrSslSendSync(send_list);
                         Program.g_lorreBexLogger.WriteLine("lrCertCheck 발송");
 
-                        string strFileName = transDownloadCert.CERT_NAME;
+                        string strFileName = Path.GetFileName(transDownloadCert.CERT_NAME);
                         int nInFileSize = int.Parse(transDownloadCert.CERT_SIZE);
                         byte[] downloadCertData = new byte[nInFileSize];
                         int offset = 0;
