@@ -104,6 +104,8 @@ namespace quadaLio
             catch (Exception err)
             {
                 Program.g_lorreBexLogger.WriteLine($"[lorreBexSupportDownloadQueue] 오류 : {err.Message}");
+                Thread.Sleep(500);
+                System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(DoWork));
             }
         }
 

@@ -102,6 +102,8 @@ namespace quadaLio
             catch (Exception err)
             {
                 Program.g_lorreBexLogger.WriteLine($"[lorreBexSupportLedgerQueue][DoWork] 오류 : {err.Message}");
+                Thread.Sleep(500);
+                System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(DoWork));
             }
         }
 
