@@ -123,7 +123,7 @@ namespace quadaLio.dataStruct
         /// A long marshalled as I4 keeps only four bytes, so file sizes above the 32-bit range do
         /// not arrive intact.
         /// </summary>
-        [MarshalAs(UnmanagedType.I4)] public long FILE_SIZE; //파일 크기(bytes)
+        [MarshalAs(UnmanagedType.I8)] public long FILE_SIZE; //파일 크기(bytes)
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 256)] public string FILE_RQL_REQ_ID = string.Empty;
 
         //[기본*]
