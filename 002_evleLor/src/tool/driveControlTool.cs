@@ -524,7 +524,7 @@ namespace evleLor.tool
             blockRaiStruct_str tmp_blockRaiStruct_str = new blockRaiStruct_str();
 
             //해당 헤더 정보를 불러옴
-            ReadHeader(temp_targetFileFullPath, ref tmp_blockRaiStruct_str);
+            long headerLength = ReadHeader(temp_targetFileFullPath, ref tmp_blockRaiStruct_str);
 
 
             //새로운 BlockHistory를 생성
@@ -559,6 +559,16 @@ namespace evleLor.tool
                 tmp_blockRaiStruct_str.blockHistory = mainHistoryObj.ToString();
                 tmp_blockRaiStruct_str.blockHistorySize = System.Convert.ToString(stringToByte(tmp_blockRaiStruct_str.blockHistory).Length);
                 tmp_blockRaiStruct_str.blockHash = SHA256ByteToString(getSHA256OfString(tmp_blockRaiStruct_str.blockHistory));
+
+                //새 헤더를 임시 파일에 쓰고, 헤더 뒤의 데이터를 이어 붙인 뒤 원본에 복사
+                MakeRaiHeader(ref tmp_blockRaiStruct_str, temp_targetFileFullPath);
+                using (FileStream srcFs = new FileStream(targetFileFullPath, FileMode.Open, FileAccess.Read))
+                using (FileStream dstFs = new FileStream(temp_targetFileFullPath, FileMode.Append, FileAccess.Write))
+                {
+                    srcFs.Seek(headerLength, SeekOrigin.Begin);
+                    srcFs.CopyTo(dstFs);
+                }
+                File.Copy(temp_targetFileFullPath, targetFileFullPath, true);
 
                 if (File.Exists(temp_targetFileFullPath))
                     File.Delete(temp_targetFileFullPath);
