@@ -323,6 +323,7 @@ namespace evleLor.tool
                     // 0.? : 저작권자 허용 대상
                     long copyrightReadLength = 0;
                     i64TargetByteLength = Convert.ToInt64(System.Text.Encoding.UTF8.GetString(m_blockRaiStruct_byte.copyrightAuthSize).Trim('\0'));
+                    System.Text.Decoder authDecoder = System.Text.Encoding.UTF8.GetDecoder();
                     while (true)
                     {
                         int tmpReadByte = i32block_bytes;
@@ -335,7 +336,9 @@ namespace evleLor.tool
                         i64TotalReadByte += i32ReadSize;
                         i64TargetByteLength -= i32ReadSize;
 
-                        ref_blockRaiStruct_str.copyrightAuth += System.Text.Encoding.UTF8.GetString(btfileReadBuffer).Trim('\0');
+                        char[] chars = new char[authDecoder.GetCharCount(btfileReadBuffer, 0, i32ReadSize)];
+                        authDecoder.GetChars(btfileReadBuffer, 0, i32ReadSize, chars, 0);
+                        ref_blockRaiStruct_str.copyrightAuth += new string(chars).Trim('\0');
 
                         copyrightReadLength += i32ReadSize;
 
@@ -347,6 +350,7 @@ namespace evleLor.tool
                     // 0.? : 블록 히스토리
                     long blockHistoryReadLength = 0;
                     i64TargetByteLength = Convert.ToInt64(System.Text.Encoding.UTF8.GetString(m_blockRaiStruct_byte.blockHistorySize).Trim('\0'));
+                    System.Text.Decoder historyDecoder = System.Text.Encoding.UTF8.GetDecoder();
                     while (true)
                     {
                         int tmpReadByte = i32block_bytes;
@@ -359,7 +363,9 @@ namespace evleLor.tool
                         i64TotalReadByte += i32ReadSize;
                         i64TargetByteLength -= i32ReadSize;
 
-                        ref_blockRaiStruct_str.blockHistory += System.Text.Encoding.UTF8.GetString(btfileReadBuffer).Trim('\0');
+                        char[] chars = new char[historyDecoder.GetCharCount(btfileReadBuffer, 0, i32ReadSize)];
+                        historyDecoder.GetChars(btfileReadBuffer, 0, i32ReadSize, chars, 0);
+                        ref_blockRaiStruct_str.blockHistory += new string(chars).Trim('\0');
 
                         blockHistoryReadLength += i32ReadSize;
 
