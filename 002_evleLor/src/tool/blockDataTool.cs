@@ -170,7 +170,7 @@ namespace evleLor.tool
                         ref_blockRaiStruct_str.copyrightAuth += new string(chars).Trim('\0');
                         cnt += readLen;
 
-                    } while (rai_remain_size > 0);
+                    } while (rai_remain_size > 0 && readLen > 0);
 
                     long cnt2 = 0;
                     rai_remain_size = Convert.ToInt64(System.Text.Encoding.UTF8.GetString(tmp_rai_header.blockHistorySize).Trim('\0'));
@@ -191,7 +191,7 @@ namespace evleLor.tool
                         ref_blockRaiStruct_str.blockHistory += new string(chars).Trim('\0');
                         cnt2 += readLen;
 
-                    } while (rai_remain_size > 0);
+                    } while (rai_remain_size > 0 && readLen > 0);
 
                     header_Length = cnt_for_buffer;
                 }
