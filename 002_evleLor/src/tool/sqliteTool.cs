@@ -929,6 +929,10 @@ namespace evleLor.tool
 
                                 Program.g_lorreBexLogger.WriteLine("[selectTB_FILE][m_sqlData.FI_SERVER_REGISTER] : " + m_sqlData.FI_SERVER_REGISTER);
                             }
+                            if (qCnt == 0)
+                            {
+                                sb.Length = 0;
+                            }
                         }
                         string queryString = string.Format(  
                               "SELECT " + SQLSPACE + "FI_IDX,"
@@ -1018,9 +1022,9 @@ namespace evleLor.tool
                         if (m_sqlData.searchOption == 1)
                         {
                             // Appended after WHERE 1=1. The only filter offered is FI_IDX.
-                            sb.AppendLine("AND");
                             if (m_sqlData.FI_IDX > 0)
                             {
+                                sb.AppendLine("AND");
                                 sb.AppendLine("FI_IDX = " + m_sqlData.FI_IDX);
                                 Program.g_lorreBexLogger.WriteLine("[selectTB_FileJoinDirectory][m_sqlData.FI_IDX] : " + m_sqlData.FI_IDX);
                             }
@@ -1131,6 +1135,10 @@ namespace evleLor.tool
 
                                 Program.g_lorreBexLogger.WriteLine("[selectTB_DIRECTORY][m_sqlData.DI_DIRNAME] : " + m_sqlData.DI_DIRNAME);
                             }
+                            if (qCnt == 0)
+                            {
+                                sb.Length = 0;
+                            }
                         }
                         string queryString = string.Format( 
                                                         "SELECT"
@@ -1209,6 +1217,10 @@ namespace evleLor.tool
                             else if (m_sqlData.NT_COUNT > 0)
                             {
                                 sb.AppendLine(string.Format("NT_COUNT={0}", m_sqlData.NT_COUNT) + SQLSPACE);
+                            }
+                            else
+                            {
+                                sb.Clear();
                             }
                         }
                         string queryString = "SELECT *"
@@ -1335,6 +1347,10 @@ namespace evleLor.tool
                                 // The token value is bound but kept out of the log.
                                 Program.g_lorreBexLogger.WriteLine("[selectTB_NTPARAM][m_sqlData.NP_TOKEN] : (hidden)");
                             }
+                            else
+                            {
+                                sb.Clear();
+                            }
                         }
                         string queryString = "SELECT *"
                                           + SQLSPACE + "FROM TB_NTPARAM" + SQLSPACE
@@ -1451,9 +1467,9 @@ namespace evleLor.tool
                         System.Text.StringBuilder sb = new System.Text.StringBuilder();
                         if (m_sqlData.searchOption == 1)
                         {
-                            sb.AppendLine(" AND ");
                             if (m_sqlData.FI_FILENAMECODE.Length > 0)
                             {
+                                sb.AppendLine(" AND ");
                                 sb.AppendLine("FI_FILENAMECODE=@FI_FILENAMECODE");
                                 sqlCmd.Parameters.AddWithValue("@FI_FILENAMECODE", m_sqlData.FI_FILENAMECODE);
                                 Program.g_lorreBexLogger.WriteLine("[selectIDX][m_sqlData.FI_FILENAMECODE] : " + m_sqlData.FI_FILENAMECODE);
@@ -1509,9 +1525,9 @@ namespace evleLor.tool
                         System.Text.StringBuilder sb = new System.Text.StringBuilder();
                         if (m_sqlData.searchOption == 1)
                         {
-                            sb.AppendLine(" AND ");
                             if (m_sqlData.FI_FILENAMECODE.Length > 0)
                             {
+                                sb.AppendLine(" AND ");
                                 sb.AppendLine("FI_FILENAMECODE=@FI_FILENAMECODE");
                                 sqlCmd.Parameters.AddWithValue("@FI_FILENAMECODE", m_sqlData.FI_FILENAMECODE);
                                 Program.g_lorreBexLogger.WriteLine("[selectIDXUnusable][m_sqlData.FI_FILENAMECODE] : " + m_sqlData.FI_FILENAMECODE);
@@ -2771,7 +2787,8 @@ namespace evleLor.tool
                         sqlCmd.CommandText = queryString.Replace(SQLSPACE + SQLSPACE, SQLSPACE);
                         sqlCmd.Parameters.AddWithValue("@NP_IDX", m_sqlData.NP_IDX);
 
-                        m_returnVal = sqlCmd.ExecuteNonQuery();
+                        if (qCnt > 0)
+                            m_returnVal = sqlCmd.ExecuteNonQuery();
                     }
                 }
             }
@@ -3085,6 +3102,10 @@ namespace evleLor.tool
                                 sb.AppendLine("FI_FILENAMECODE = @FI_FILENAMECODE");
                                 sqlCmd.Parameters.AddWithValue("@FI_FILENAMECODE", m_sqlData.FI_FILENAMECODE);
                             }
+                            if (qCnt == 0)
+                            {
+                                sb.Length = 0;
+                            }
                         }
 
                         string queryString = string.Format(  
@@ -3245,8 +3266,8 @@ namespace evleLor.tool
             return tbSqlStructList;
         }
         /// <summary>
-        /// Returns every request id. With searchOption 1 the appended "AND " has no condition
-        /// following it.
+        /// Returns every request id. searchOption 1 adds no condition, so it returns the same
+        /// rows.
         /// </summary>
         public List<tbSqlStruct> selectAP_IDX(tbSqlStruct m_sqlData)
         {
@@ -3263,7 +3284,6 @@ namespace evleLor.tool
                         if (m_sqlData.searchOption == 1)
                         {
                             int qCnt = 0;
-                            sb.AppendLine("AND ");
                         }
 
                         string queryString = string.Format( "SELECT " + SQLSPACE + "RQL_IDX"

@@ -81,11 +81,11 @@ namespace quadaLio.tool
                         // other value lists every usable file.
                         if (m_sqlData.searchOption == 1)
                         {
-                            query.AppendLine(" AND ");
                             // A null FI_FILENAMECODE throws here; the catch below logs it and the
                             // method returns an empty list.
                             if (m_sqlData.FI_FILENAMECODE.Length > 0)
                             {
+                                query.AppendLine(" AND ");
                                 query.AppendLine("FI_FILENAMECODE=@FI_FILENAMECODE");
                                 sqlCmd.Parameters.AddWithValue("@FI_FILENAMECODE", m_sqlData.FI_FILENAMECODE);
                                 Program.g_lorreBexLogger.WriteLine("[selectIDX][m_sqlData.FI_FILENAMECODE] : " + m_sqlData.FI_FILENAMECODE);
@@ -145,9 +145,9 @@ namespace quadaLio.tool
                         StringBuilder query = new StringBuilder();
                         if (m_sqlData.searchOption == 1)
                         {
-                            query.AppendLine(" AND ");
                             if (m_sqlData.FI_FILENAMECODE.Length > 0)
                             {
+                                query.AppendLine(" AND ");
                                 query.AppendLine("FI_FILENAMECODE=@FI_FILENAMECODE");
                                 sqlCmd.Parameters.AddWithValue("@FI_FILENAMECODE", m_sqlData.FI_FILENAMECODE);
                                 Program.g_lorreBexLogger.WriteLine("[selectIDXUnusable][m_sqlData.FI_FILENAMECODE] : " + m_sqlData.FI_FILENAMECODE);
@@ -524,12 +524,12 @@ namespace quadaLio.tool
                         if (m_sqlData.searchOption == 1)
                         {
                             int queryCheck=0;
-                            // The leading AND is always written when searchOption is 1, so the
-                            // index condition that follows has to be present for the SQL to parse.
-                            query.AppendLine("AND ");
+                            // The leading AND is written only together with the index condition,
+                            // so without CTR_FI_IDX every trace row is read.
                             if (m_sqlData.CTR_FI_IDX > 0)
                             {
                                 queryCheck++;
+                                query.AppendLine("AND ");
                                 // CTR_FI_IDX is a long, so it is concatenated into the SQL text
                                 // rather than bound as a parameter.
                                 query.AppendLine("CTR_FI_IDX = " + m_sqlData.CTR_FI_IDX);

@@ -618,8 +618,8 @@ namespace quadaLio.tool
                         
                         var setLen = sb.Length;
                         // Each flag is written only when it is greater than zero, so zero cannot
-                        // be stored through this method. A call with all three at zero leaves the
-                        // SET clause with no assignments.
+                        // be stored through this method. A call with all three at zero executes
+                        // nothing and returns 0.
                         if( m_sqlData.CU_FAVORITE > 0)
                         {
                             sb.AppendLine(string.Format("CU_FAVORITE={0}",      m_sqlData.CU_FAVORITE) + this.SQLSPACE);
@@ -647,7 +647,8 @@ namespace quadaLio.tool
 
                         sqlCmd.Parameters.AddWithValue("@CU_IDX",       m_sqlData.CU_IDX);
 
-                        reVal = sqlCmd.ExecuteNonQuery();
+                        if( sb.Length > setLen)
+                            reVal = sqlCmd.ExecuteNonQuery();
                     }
                 }
 
@@ -719,7 +720,8 @@ namespace quadaLio.tool
                         // does not matter here, because the parameters are matched by name.
                         sqlCmd.Parameters.AddWithValue("@NT_IDX",       m_sqlData.NT_IDX);
 
-                        reVal = sqlCmd.ExecuteNonQuery();
+                        if( sb.Length > setLen)
+                            reVal = sqlCmd.ExecuteNonQuery();
                     }
                 }
 

@@ -115,7 +115,8 @@ namespace quadaLio.tool
                         sqlCmd.Parameters.AddWithValue("@NP_IDX", m_sqlData.NP_IDX);
 
                         //* 정상적인 경우 1 , 오류인경우 -1 체크  
-                        res = sqlCmd.ExecuteNonQuery();
+                        if (lastComma >= 0)
+                            res = sqlCmd.ExecuteNonQuery();
                     }
                 }
             }
@@ -504,6 +505,10 @@ namespace quadaLio.tool
                                 sqlCmd.Parameters.AddWithValue("@FI_FILENAMECODE", m_sqlData.FI_FILENAMECODE);
                             }
 
+                            if (chkCount == 0)
+                            {
+                                whereString.Length = 0;
+                            }
                         }
 
                         string query = string.Format(
