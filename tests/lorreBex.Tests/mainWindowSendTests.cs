@@ -232,6 +232,14 @@ namespace lorreBex.Tests
                     ListViewItem item = field<ListView>(form, "lv_receiveFile").Items.Cast<ListViewItem>().FirstOrDefault(x => x.Text == s_name);
                     Assert.NotNull(item);
                     Assert.Equal("receiveFile", item.Tag);
+                    // Straight from the received tab to the PC folder and sent tabs, the received list is hidden.
+                    TabControl tabs = field<TabControl>(form, "tc_dirViewer");
+                    foreach (int other in new[] { 1, 2 })
+                    {
+                        tabs.SelectedIndex = 3;
+                        tabs.SelectedIndex = other;
+                        Assert.False(field<ListView>(form, "lv_receiveFile").Visible, "received list on tab " + other);
+                    }
                 }
                 finally
                 {

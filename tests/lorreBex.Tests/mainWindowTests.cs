@@ -167,6 +167,10 @@ namespace lorreBex.Tests
             tbSqlStruct user = new sqlTool().sendQuery(new tbSqlStruct { queryType = "selectTB_CONTACTUSER" }).First(x => x.CU_MAIL == mail);
             Assert.Equal(groupRow.CG_CODE, user.CU_DEPARTMENTCODE);
             Assert.Contains(new nodeObjTool().GetNodeObjCollection(NodeViewType.Contact, string.Empty), n => n.NODE_MAIL == mail && n.NODE_SUPERNODE == groupRow.CG_CODE);
+            // Added as sent-to and received-from, though not a favourite: listed under both in the favourites tree.
+            List<nodeObject> interact = new nodeObjTool().GetNodeObjCollection(NodeViewType.InteractContact, string.Empty);
+            Assert.Contains(interact, n => n.NODE_MAIL == mail && n.NODE_SUPERNODE == ((int)NodeInteractType.ISend).ToString());
+            Assert.Contains(interact, n => n.NODE_MAIL == mail && n.NODE_SUPERNODE == ((int)NodeInteractType.IReceive).ToString());
         }
 
         [Fact]

@@ -7,6 +7,7 @@ using lorreBex.dataStruct;
 using Newtonsoft.Json.Linq;
 using quadaLio;
 using quadaLio.dataStruct;
+using quadaLio.tool;
 using Xunit;
 
 namespace quadaLio.Tests
@@ -158,6 +159,20 @@ namespace quadaLio.Tests
                 JArray transactions = (JArray)JObject.Parse(Encoding.UTF8.GetString(c.readExact(size)))["transactions"];
                 Assert.Equal("c01", (string)Assert.Single(transactions)["code"]);
             }
+        }
+
+        [Fact]
+        public void header_readsBackAKoreanHistoryLongerThanOneReadChunk()
+        {
+            string path = Path.Combine(m_fixture.m_root, Guid.NewGuid().ToString("N") + ".raih");
+            blockRaiStruct_str header = new blockRaiStruct_str() { copyrightAuth = "{}", copyrightAuthSize = "2" };
+            header.blockHistory = "{\"transactions\":[{\"to\":\"" + new string('가', 400) + "\"}]}";
+            header.blockHistorySize = Encoding.UTF8.GetByteCount(header.blockHistory).ToString();
+            blockDataTool.MakeRaiHeader(ref header, path);
+
+            blockRaiStruct_str read = new blockRaiStruct_str();
+            Assert.True(blockDataTool.ReadHeader(path, ref read) > 0);
+            Assert.Equal(header.blockHistory, read.blockHistory);
         }
 
         [Fact]
