@@ -19,8 +19,6 @@ namespace lorreBex
 
         // 입력한 폴더 경로 
         string m_folderPath = string.Empty;
-        // 상위 폴더 정보
-        tbSqlStruct m_parentFolder = new tbSqlStruct();
         //상위 폴더 깊이
         int m_parentDepth = 0;
 

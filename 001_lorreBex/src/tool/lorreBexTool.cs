@@ -133,7 +133,7 @@ namespace lorreBex.tool
 
 			for (int i = 0; i < nSessionInfoCount; i++)
 			{
-				WTS_SESSION_INFO si = (WTS_SESSION_INFO)Marshal.PtrToStructure((System.IntPtr)current, typeof(WTS_SESSION_INFO));
+				WTS_SESSION_INFO si = (WTS_SESSION_INFO)Marshal.PtrToStructure(current, typeof(WTS_SESSION_INFO));
 				// Takes the first active session only; if none is active, userSessionId stays 0
 				// and the token query runs against session 0.
 				if (WTS_CONNECTSTATE_CLASS.WTSActive == si.State)

@@ -104,7 +104,7 @@ namespace quadaLio.tool
                         int lastComma = setText.LastIndexOf(',');
                         if (lastComma >= 0) setText = setText.Remove(lastComma, 1);
                         string query = "UPDATE TB_NTPARAM " + SQLSPACE
-                           + $"{setText}" + SQLSPACE
+                           + setText + SQLSPACE
                            + "WHERE NP_IDX = @NP_IDX"
 
                            ;
