@@ -3281,10 +3281,6 @@ namespace evleLor.tool
                     using (SQLiteCommand sqlCmd = new SQLiteCommand(connection))
                     {
                         System.Text.StringBuilder sb = new System.Text.StringBuilder();
-                        if (m_sqlData.searchOption == 1)
-                        {
-                            int qCnt = 0;
-                        }
 
                         string queryString = string.Format( "SELECT " + SQLSPACE + "RQL_IDX"
                                                         + SQLSPACE + "FROM TB_REQUEST_LIST"
