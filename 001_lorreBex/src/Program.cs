@@ -544,14 +544,14 @@ namespace lorreBex
                 _commandData.cmd = m_autoLoginFlag;
                 g_loginSSLStream.LrSslSendSync<cmdData>(_commandData);
 
+                _retrunCommandData = g_loginSSLStream.LrSslReadSync<cmdData>();
+                g_lorreBexLogger.WriteLine("자동로그인 여부 확인 : " + _retrunCommandData.cmd);
+
                 if (_retrunCommandData.cmd == "AutoLoginNo")
                 {
                     MessageBox.Show(" 자동로그인을 할 수 없습니다. ", "링크라이", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
                     Environment.Exit(0);
                 }
-
-                _retrunCommandData = g_loginSSLStream.LrSslReadSync<cmdData>();
-                g_lorreBexLogger.WriteLine("자동로그인 여부 확인 : " + _retrunCommandData.cmd);
 
                 _commandData.cmd = "giveMePWHash";
                 g_loginSSLStream.LrSslSendSync<cmdData>(_commandData);

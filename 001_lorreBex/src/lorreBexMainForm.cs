@@ -376,24 +376,23 @@ namespace lorreBex
                         SelectedImageIndex = item.NODE_IMGIDX,
                     };
                     ltv_dirViewer.Nodes.Add(tNode);
-                }
-                // Second-level nodes are matched against tNode, which after the loop above is the
-                // last top-level node added.
-                foreach (var nodeItem in directoryNodeCollection)
-                {
-                    if (nodeItem.NODE_DI_SUPER_IDX == Int32.Parse(tNode.Name))
+                    // Second-level nodes are matched against each top-level node as it is added.
+                    foreach (var nodeItem in directoryNodeCollection)
                     {
-                        wNode = new TreeNode
+                        if (nodeItem.NODE_DI_SUPER_IDX == Int32.Parse(tNode.Name))
                         {
-                            Text = nodeItem.NODE_TEXT,
-                            Tag = nodeItem.NODE_TAG,
-                            Name = nodeItem.NODE_DI_IDX.ToString(),
-                            ImageIndex = nodeItem.NODE_IMGIDX,
-                            SelectedImageIndex = nodeItem.NODE_IMGIDX
-                        };
-                        tNode.Nodes.Add(wNode);
-                    }
+                            wNode = new TreeNode
+                            {
+                                Text = nodeItem.NODE_TEXT,
+                                Tag = nodeItem.NODE_TAG,
+                                Name = nodeItem.NODE_DI_IDX.ToString(),
+                                ImageIndex = nodeItem.NODE_IMGIDX,
+                                SelectedImageIndex = nodeItem.NODE_IMGIDX
+                            };
+                            tNode.Nodes.Add(wNode);
+                        }
 
+                    }
                 }
 
             }

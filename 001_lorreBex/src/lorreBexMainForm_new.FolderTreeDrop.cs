@@ -496,7 +496,7 @@ namespace lorreBex
                                         }
                                         else if (m_targetInfo.NODE_DI_ROOT_IDX == 1)
                                         {
-                                            if (MessageBox.Show("파일을 복원하시겠습니까?", "링크라이", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                                            if (m_selectDirInfo.NODE_DI_SUPER_IDX == 3 && MessageBox.Show("파일을 복원하시겠습니까?", "링크라이", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                                                 return;
                                         }
                                         else if (m_targetInfo.NODE_DI_IDX == 3)

@@ -1902,7 +1902,7 @@ namespace lorreBex.tool
 
                         bytesRead = 0;
                         buffer1 = new byte[tmp_jsonSize];
-                        bytesRead = networkStream.Read(buffer1, 0, buffer1.Length);
+                        bytesRead = readAnnounced(networkStream, buffer1);
                         //jsonString
                         var jsonString = Encoding.UTF8.GetString(buffer1, 0, bytesRead);
                         Program.g_lorreBexLogger.WriteLine("[getCopyright] jsonString : " + jsonString);
@@ -2487,7 +2487,7 @@ namespace lorreBex.tool
 
                         bytesRead = 0;
                         buffer1 = new byte[m_defaultFileAuthSize];
-                        bytesRead = networkStream.Read(buffer1, 0, buffer1.Length);
+                        bytesRead = readAnnounced(networkStream, buffer1);
 
                         returnString = Encoding.UTF8.GetString(buffer1, 0, bytesRead);
 
@@ -2545,7 +2545,7 @@ namespace lorreBex.tool
 
                         bytesRead = 0;
                         buffer1 = new byte[m_defaultFileAuthSize];
-                        bytesRead = networkStream.Read(buffer1, 0, buffer1.Length);
+                        bytesRead = readAnnounced(networkStream, buffer1);
 
                         returnString = Encoding.UTF8.GetString(buffer1, 0, bytesRead);
 
@@ -2688,7 +2688,7 @@ namespace lorreBex.tool
 
                         bytesRead = 0;
                         buffer1 = new byte[m_InfoGuardSize];
-                        bytesRead = networkStream.Read(buffer1, 0, buffer1.Length);
+                        bytesRead = readAnnounced(networkStream, buffer1);
 
                         returnString = Encoding.UTF8.GetString(buffer1, 0, bytesRead);
 

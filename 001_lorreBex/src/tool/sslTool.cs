@@ -1380,7 +1380,7 @@ namespace lorreBex.tool
                         return true;
                 }
             }
-            return true;
+            return sslPolicyErrors == SslPolicyErrors.None;
         }
 
         private static string AddCertificate(string certUrl, string password)
@@ -1446,7 +1446,7 @@ namespace lorreBex.tool
 
         public void Dispose()
         {
-            this.m_sslStream.Close();
+            this.m_sslStream?.Close();
         }
     }
 }
