@@ -71,7 +71,7 @@ namespace evleLor.forms
             _sendData.appPropertyData = Program.g_appPropertyData;
             _sendData.registryKey = "rsaPriKey";
             String  _rsaPubKey = oIpcTool.sendMessage(_sendData);
-            Program.g_lorreBexLogger.WriteLine("암호키 로드 : " + Program.g_appPropertyData + " - " + _rsaPubKey);
+            Program.g_lorreBexLogger.WriteLine("암호키 로드 : " + Program.g_appPropertyData + " - " + (string.IsNullOrEmpty(_rsaPubKey) ? "없음" : "로드됨"));
             
             //0 일반 파일 다운로드
             if (this.m_lrTransData == null)

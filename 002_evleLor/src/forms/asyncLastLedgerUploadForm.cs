@@ -255,6 +255,11 @@ namespace evleLor.forms
 
                     recvCmd = structConvertTool.ByteToStruct<cmdData>(buff);
                     Program.g_lorreBexLogger.WriteLine("===[loSvrDebugLog]=== R end: " + recvCmd.cmd);
+                    if (!recvCmd.cmd.Equals("OK"))
+                    {
+                        returnStruct.cmd = "error";
+                        return returnStruct;
+                    }
 
                     Program.g_lorreBexLogger.WriteLine("[][][][][ size:" + Marshal.SizeOf(lrledgerData));
 

@@ -143,7 +143,7 @@ namespace evleLor.forms
 
                             //own 파일 크기 전송
                             string resultData = lrSupControll.getOwnHistory(raihInfo.dataName);
-                            int resultDataSize = resultData.Length;
+                            int resultDataSize = System.Text.Encoding.UTF8.GetByteCount(resultData);
 
                             cmdInfo = new cmdData();
                             cmdInfo.cmd = resultDataSize.ToString();

@@ -3239,6 +3239,8 @@ namespace evleLor.tool
                         Program.g_lorreBexLogger.WriteLine("[insertTB_REQUEST_LIST][queryString] : " + queryString);
                         sqlCmd.CommandText = queryString.Replace(SQLSPACE + SQLSPACE, SQLSPACE);
 
+                        sqlCmd.Parameters.AddWithValue("@RQL_FILENAME", m_sqlData.FI_FILENAME);
+                        sqlCmd.Parameters.AddWithValue("@RQL_FILENAMECODE", m_sqlData.FI_FILENAMECODE);
                         sqlCmd.Parameters.AddWithValue("@RQL_APPROVER", m_sqlData.RQL_APPROVER);
                         sqlCmd.Parameters.AddWithValue("@RQL_DRAFTER", m_sqlData.RQL_DRAFTER);
                         sqlCmd.Parameters.AddWithValue("@RQL_REGDATE", m_sqlData.RQL_REGDATE);

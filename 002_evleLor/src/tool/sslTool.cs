@@ -1415,7 +1415,7 @@ namespace evleLor.tool
                         return true;
                 }
             }
-            return true;
+            return sslPolicyErrors == SslPolicyErrors.None;
         }
 
         private static string AddCertificate(string certUrl, string password)
@@ -1481,7 +1481,7 @@ namespace evleLor.tool
 
         public void Dispose()
         {
-            this.m_sslStream.Close();
+            this.m_sslStream?.Close();
         }
     }
 }
