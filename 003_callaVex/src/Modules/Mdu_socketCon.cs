@@ -163,11 +163,11 @@ namespace callaVex.Modules
         }
 
         /// <summary>
-        /// 서버 인증서 확인 : 에이전트의 서버 접속(001 sslTool.validateCertificate)과 같이 받아들인다.
+        /// 서버 인증서 확인 : 에이전트의 서버 접속(001 sslTool.validateCertificate)과 같이 신뢰하는 인증서만 받아들인다.
         /// </summary>
         private static bool validateCertificate(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
         {
-            return true;
+            return sslPolicyErrors == SslPolicyErrors.None;
         }
     }
 }

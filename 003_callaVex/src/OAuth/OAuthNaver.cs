@@ -134,19 +134,19 @@ namespace callaVex.OAuth
             Program.g_lorreBexLogger.WriteLine("토큰 발급 요청 시작");
             string tokenRequestBody = string.Format("code={0}&state={1}&client_id={2}&client_secret={3}&grant_type=authorization_code", code, state, m_clientID, m_clientSecret);
 
-            // 발급 url 설정하기
-            HttpWebRequest tokenRequest = (HttpWebRequest)WebRequest.Create(m_tokenEndpoint);
-            tokenRequest.Method = "POST";
-            tokenRequest.ContentType = "application/x-www-form-urlencoded";
-            tokenRequest.Accept = "Accept=text/html,application/xhtml+xml,application/xml;q=0.9,*/*;q=0.8";
-            byte[] _byteVersion = System.Text.Encoding.ASCII.GetBytes(tokenRequestBody);
-            tokenRequest.ContentLength = _byteVersion.Length;
-            Stream stream = tokenRequest.GetRequestStream();
-            await stream.WriteAsync(_byteVersion, 0, _byteVersion.Length);
-            stream.Close();
-
             try
             {
+                // 발급 url 설정하기
+                HttpWebRequest tokenRequest = (HttpWebRequest)WebRequest.Create(m_tokenEndpoint);
+                tokenRequest.Method = "POST";
+                tokenRequest.ContentType = "application/x-www-form-urlencoded";
+                tokenRequest.Accept = "Accept=text/html,application/xhtml+xml,application/xml;q=0.9,*/*;q=0.8";
+                byte[] _byteVersion = System.Text.Encoding.ASCII.GetBytes(tokenRequestBody);
+                tokenRequest.ContentLength = _byteVersion.Length;
+                Stream stream = tokenRequest.GetRequestStream();
+                await stream.WriteAsync(_byteVersion, 0, _byteVersion.Length);
+                stream.Close();
+
                 // 응답 대기하기。
                 WebResponse tokenResponse = await tokenRequest.GetResponseAsync();
                 using (StreamReader reader = new StreamReader(tokenResponse.GetResponseStream()))
@@ -178,31 +178,44 @@ namespace callaVex.OAuth
                     }
                 }
             }
+            catch (Exception ex)
+            {
+                Program.g_lorreBexLogger.WriteLine("OAuth 인증 실패 : " + ex);
+                MessageBox.Show("네이버 인증에 실패했습니다. 다시 시도해주세요");
+            }
         }
 
         private async void userinfoCall(string access_token)
         {
             Program.g_lorreBexLogger.WriteLine("유저 정보 호출 시작");
-            HttpWebRequest userinfoRequest = (HttpWebRequest)WebRequest.Create(m_userInfoEndpoint);
-            userinfoRequest.Method = "GET";
-            userinfoRequest.Headers.Add(string.Format("Authorization: Bearer {0}", access_token));
-
-            userinfoRequest.ContentType = "application/x-www-form-urlencoded";
-            userinfoRequest.Accept = "Accept=text/html,application/xhtml+xml,application/xml;q=0.9,*/*;q=0.8";
-
-            WebResponse userinfoResponse = await userinfoRequest.GetResponseAsync();
-            using (StreamReader userinfoResponseReader = new StreamReader(userinfoResponse.GetResponseStream()))
+            try
             {
-                // reads response body
-                string userinfoResponseText = await userinfoResponseReader.ReadToEndAsync();
-                Program.g_lorreBexLogger.WriteLine(userinfoResponseText);
+                HttpWebRequest userinfoRequest = (HttpWebRequest)WebRequest.Create(m_userInfoEndpoint);
+                userinfoRequest.Method = "GET";
+                userinfoRequest.Headers.Add(string.Format("Authorization: Bearer {0}", access_token));
 
-                var jsoUinfo = JObject.Parse(userinfoResponseText);
-                UserDTO.Instance.AU_SOCIALNAME = jsoUinfo["response"]["name"].ToString();
-                UserDTO.Instance.AUTHTYPE = "네이버";
-                m_ParentForm.Close();
+                userinfoRequest.ContentType = "application/x-www-form-urlencoded";
+                userinfoRequest.Accept = "Accept=text/html,application/xhtml+xml,application/xml;q=0.9,*/*;q=0.8";
+
+                WebResponse userinfoResponse = await userinfoRequest.GetResponseAsync();
+                using (StreamReader userinfoResponseReader = new StreamReader(userinfoResponse.GetResponseStream()))
+                {
+                    // reads response body
+                    string userinfoResponseText = await userinfoResponseReader.ReadToEndAsync();
+                    Program.g_lorreBexLogger.WriteLine(userinfoResponseText);
+
+                    var jsoUinfo = JObject.Parse(userinfoResponseText);
+                    UserDTO.Instance.AU_SOCIALNAME = jsoUinfo["response"]["name"].ToString();
+                    UserDTO.Instance.AUTHTYPE = "네이버";
+                    m_ParentForm.Close();
+                }
+                Program.g_lorreBexLogger.WriteLine("OAuth 인증 완료");
             }
-            Program.g_lorreBexLogger.WriteLine("OAuth 인증 완료");
+            catch (Exception ex)
+            {
+                Program.g_lorreBexLogger.WriteLine("OAuth 인증 실패 : " + ex);
+                MessageBox.Show("네이버 인증에 실패했습니다. 다시 시도해주세요");
+            }
         }
 
         public static string randomDataBase64url(uint length)
