@@ -222,10 +222,8 @@ namespace quadaLio
 
                 try
                 {
-                    System.IO.File.Delete(DataPath);
-
                     //사본파일을 암호화된 파일명으로 변경.
-                    System.IO.File.Copy(RunPath, DataPath);
+                    System.IO.File.Copy(RunPath, DataPath, true);
                     System.IO.File.Delete(RunPath);
 
                     Program.g_lorreBexLogger.WriteLine("[ProcessExists] 파일 암호화 저장");

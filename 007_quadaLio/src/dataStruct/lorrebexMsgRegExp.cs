@@ -120,8 +120,8 @@ namespace quadaLio.dataStruct
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)] public string HINT_TRANJACTION_ID_END = string.Empty; //트랜젝션 ID (이전트랜잭션)
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 1024)] public string FILE_NAME = string.Empty; //파일 명
         /// <summary>
-        /// A long marshalled as I4 keeps only four bytes, so file sizes above the 32-bit range do
-        /// not arrive intact.
+        /// A long is marshalled as I8, all eight bytes, so file sizes above the 32-bit range
+        /// arrive intact.
         /// </summary>
         [MarshalAs(UnmanagedType.I8)] public long FILE_SIZE; //파일 크기(bytes)
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 256)] public string FILE_RQL_REQ_ID = string.Empty;

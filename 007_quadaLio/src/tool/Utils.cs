@@ -352,11 +352,11 @@ namespace quadaLio.tool
                 thdSoldier.Start();
                 thdAge.Start();
 
-                // The results are read after a fixed one-second wait rather than by joining the
-                // threads. A detector that has not assigned its string by then appears with an
-                // empty value in the report. Its background thread keeps running and its late
-                // result is dropped.
-                System.Threading.Thread.Sleep(1000);
+                // The results are read once every detector has finished.
+                foreach (Thread thd in new[] { thdRRN, thdDriver, thdCar, thdPhone, thdMail, thdAdress, thdPassport, thdBank, thdCredit, thdHealth, thdKorean, thdBusiness, thdSoldier, thdAge })
+                {
+                    thd.Join();
+                }
 
                 strFindInfo += "주민등록번호 : " + strRRNResult + Environment.NewLine;
                 strFindInfo += "운전먼허번호 : " + strDriverResult + Environment.NewLine;
