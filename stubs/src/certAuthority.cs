@@ -29,6 +29,12 @@ namespace lorreBexStubs
                 {
                     openssl("req -x509 -newkey rsa:2048 -nodes -keyout ca.key -out ca.crt -days 3650 -subj \"/CN=lorreBexStubs CA\"");
                 }
+                // The clients accept only a server chain this machine trusts, so the root is trusted here, as a
+                // user's machine trusts its servers' CA: Mono's TLS looks roots up in the user's
+                // .mono/new-certs/Trust folder under their OpenSSL subject hash.
+                string trust = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "new-certs", "Trust");
+                Directory.CreateDirectory(trust);
+                File.Copy(Path.Combine(dir, "ca.crt"), Path.Combine(trust, openssl("x509 -in ca.crt -noout -subject_hash").Trim() + ".0"), true);
             }
         }
 
@@ -115,7 +121,7 @@ namespace lorreBexStubs
                 + " -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1", password);
         }
 
-        private void openssl(string arguments, string password = null)
+        private string openssl(string arguments, string password = null)
         {
             ProcessStartInfo info = new ProcessStartInfo("openssl", arguments)
             {
@@ -131,12 +137,13 @@ namespace lorreBexStubs
             using (Process process = Process.Start(info))
             {
                 string error = process.StandardError.ReadToEnd();
-                process.StandardOutput.ReadToEnd();
+                string output = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
                 if (process.ExitCode != 0)
                 {
                     throw new InvalidOperationException("openssl " + arguments + ": " + error);
                 }
+                return output;
             }
         }
     }
