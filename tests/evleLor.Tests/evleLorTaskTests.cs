@@ -106,6 +106,22 @@ namespace evleLor.Tests
         }
 
         [Fact]
+        public void task12_fileUpload_unreachableServerLeavesNoDecryptedCopy()
+        {
+            s.login(ALICE);
+            string code = s.import("offline.txt", Encoding.UTF8.GetBytes("never sent"));
+            System.Net.Sockets.TcpListener closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            closed.Start();
+            int port = ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
+            closed.Stop();
+            s.queue(upload(code, s.grant("upload", ALICE, BOB, code, "send"), "12", port), "asyncUpload");
+
+            Assert.Equal(3L, lastStat(ALICE, 12));
+            Assert.Empty(Directory.GetFiles(s.recv(ALICE, "p_Tmp", "decryptFile", code), "*", SearchOption.AllDirectories));
+            Assert.DoesNotContain(s.m_stubs.m_store.deliveries, d => d.CODE == code);
+        }
+
+        [Fact]
         public void task13_twoWorkersStartedTogether_eachClaimsItsOwnRow()
         {
             s.login(ALICE);
@@ -308,6 +324,27 @@ namespace evleLor.Tests
             Assert.Single(chain);
             Assert.Equal("c01", (string)chain[0]["CODE"]);
             Assert.Equal(CAROL, (string)chain[0]["USER"]);
+        }
+
+        [Fact]
+        public void task23_lastLedgerUpload_refusedByTheServerReportsNoEnd()
+        {
+            s.login(CAROL);
+            string lastTransData;
+            string code = s.import("refused.txt", Encoding.UTF8.GetBytes("refused body"), out lastTransData);
+            JObject transaction = (JObject)JObject.Parse(lastTransData)["transactions"];
+            string copyrightHash = (string)transaction["copyrightHash"];
+            // A transaction made by another user: the ledger server refuses it.
+            transaction["user"] = BOB;
+            Assert.Equal("success", evleLorSuite.ipc(new ipcStruct { cmd = "add transaction", TRANSACTION = transaction.ToString(), FI_COPYRIGHTHASH = copyrightHash }));
+            ipcStruct task = ledgerTask("23", code);
+            task.FI_FILENAME = "refused.txt";
+            task.FI_COPYRIGHTHASH = copyrightHash;
+            s.queue(task, "asyncLastLedgerUpload");
+
+            Assert.Equal(3L, lastStat(CAROL, 23));
+            Thread.Sleep(2000);
+            Assert.DoesNotContain(s.m_reports.ToArray(), r => r.cmd == "asyncLastLedgerUploadEnd");
         }
 
         [Fact]

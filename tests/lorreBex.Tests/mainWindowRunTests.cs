@@ -178,6 +178,15 @@ namespace lorreBex.Tests
                 typeof(lorreBexMainForm_new).GetField("m_selectedDragItem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, fileItem);
                 agentFixture.closingMessageBoxes(() => invoke(form, "lv_fileList_DragDrop", list, dropAt(list, folderItem.Bounds, file)));
                 Assert.Equal(targetRow.DI_IDX, new sqlTool().sendQuery(new tbSqlStruct { queryType = "selectTB_FILE" }).First(x => x.FI_FILENAME_VIEW == file).FI_DI_IDX);
+
+                // A file dragged from the list onto a folder in the tree goes into it, asking nothing: only a file
+                // from the recycle bin is restored.
+                string second = importFile(unique("tree") + ".txt", "moved onto the tree");
+                typeof(lorreBexMainForm_new).GetField("m_selectedDragItem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, listed(form, 1, second));
+                tree.ExpandAll();
+                targetNode = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).First(n => n.Text == target);
+                Assert.Empty(agentFixture.closingMessageBoxes(() => invoke(form, "ltv_dirViewer_DragDrop", tree, dropAt(tree, targetNode.Bounds, second))));
+                Assert.Equal(targetRow.DI_IDX, new sqlTool().sendQuery(new tbSqlStruct { queryType = "selectTB_FILE" }).First(x => x.FI_FILENAME_VIEW == second).FI_DI_IDX);
             }
             finally
             {

@@ -34,9 +34,10 @@ namespace quadaLio.Tests
                     Assert.Equal("OK", c.read());
                 }
 
-                // the resident number lies in the encrypted head of the stored file
+                // the resident number lies in the encrypted head of the stored file; the rest of the list is a line long
+                // enough that the detectors take more than a second
                 JObject created;
-                string code = new quadaLioServerTests(m_fixture).inputFile("staff.txt", "hong 900101-1234568 hong@example.com\r\nnothing else to see in the rest of this list", out created);
+                string code = new quadaLioServerTests(m_fixture).inputFile("staff.txt", "hong 900101-1234568 hong@example.com\r\n" + string.Concat(System.Linq.Enumerable.Repeat("nothing else to see in the rest of this list ", 100000)), out created);
                 Assert.DoesNotContain("900101", File.ReadAllText(Path.Combine(m_fixture.recvDir("p_Data"), code + ".rai", "staff.txt")));
                 long fileIdx = client5117.query(new tbSqlStruct() { queryType = "selectTB_FILE", searchOption = 1, FI_FILENAMECODE = code })[0].FI_IDX;
 
