@@ -410,12 +410,12 @@ namespace lorreBex
                         {
                             try
                             {
-                                // CloseMainWindow only asks the program to close. WaitForExit has
-                                // no timeout, so a program that stays open, for example on a save
-                                // prompt, blocks the UI thread. Exceptions from processes that
-                                // have already exited are ignored.
+                                // CloseMainWindow only asks the program to close. The wait is
+                                // bounded, so a program that stays open, for example on a save
+                                // prompt, does not block the UI thread. Exceptions from processes
+                                // that have already exited are ignored.
                                 processss.CloseMainWindow();
-                                processss.WaitForExit();
+                                processss.WaitForExit(10000);
                             }
                             catch { }
                             if (Process.GetProcessesByName(Path.GetFileNameWithoutExtension(executable)).Length == 0)

@@ -449,10 +449,8 @@ namespace lorreBex.tool
                         Program.g_lorreBexLogger.WriteLine("[editCopyrightAuth] giveMeCopyrightSize : " + readstring);
 
                         serializedStructure = new byte[1024];
-                        // The announced size is editedCopyright.Length in UTF-16 characters, not
-                        // UTF-8 bytes. For non-ASCII text, such as Korean, the byte count sent
-                        // below is larger.
-                        serializedStructure = Encoding.UTF8.GetBytes(editedCopyright.Length.ToString());
+                        // The announced size is the UTF-8 byte count of the text sent below.
+                        serializedStructure = Encoding.UTF8.GetBytes(Encoding.UTF8.GetByteCount(editedCopyright).ToString());
                         networkStream.Write(serializedStructure, 0, serializedStructure.Length);
                         bytesRead = 0;
                         buffer1 = new byte[1024];
@@ -1596,9 +1594,8 @@ namespace lorreBex.tool
                         string blockHash = structConvertTool.ByteToStruct<cmdData>(serializedStructure).cmd;
 
 
-                        // The announced size is the character count of _blockHistory. For
-                        // non-ASCII text, the UTF-8 bytes written at the end are more than this.
-                        int blockHistorySize = _blockHistory.Length;
+                        // The announced size is the UTF-8 byte count written at the end.
+                        int blockHistorySize = Encoding.UTF8.GetByteCount(_blockHistory);
                         serializedStructure = structConvertTool.StructToByte<cmdData>(new cmdData
                         {
                             cmd = blockHistorySize.ToString()
