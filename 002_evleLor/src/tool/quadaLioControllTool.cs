@@ -805,10 +805,9 @@ namespace evleLor.tool
                     responseData = structConvertTool.ByteToStruct<cmdData>(bytes);
 
 
-                    // The size sent is the string's character count. This equals the UTF-8 byte
-                    // count only for single-byte text; for example, three Korean characters count
-                    // as 3 but encode to 9 bytes.
-                    int blockHistorySize = _blockHistory.Length;
+                    // The size sent is the UTF-8 byte count; for example, three Korean characters
+                    // encode to 9 bytes.
+                    int blockHistorySize = Encoding.UTF8.GetByteCount(_blockHistory);
                     sendData = new cmdData();
                     sendData.cmd = blockHistorySize.ToString();//블록 히스토리 사이즈 전송
                     b_sender = structConvertTool.StructToByte(sendData);
@@ -1280,9 +1279,8 @@ namespace evleLor.tool
                     Program.g_lorreBexLogger.WriteLine("[editCopyrightAuth] giveMeCopyrightSize : " + giveMeCopyrightSize);
 
                     var sender2 = new Byte[1024];
-                    // The size sent is the character count. For multi-byte text this is smaller
-                    // than the number of UTF-8 bytes written below.
-                    sender2 = Encoding.UTF8.GetBytes(editedCopyright.Length.ToString());
+                    // The size sent is the number of UTF-8 bytes written below.
+                    sender2 = Encoding.UTF8.GetBytes(Encoding.UTF8.GetByteCount(editedCopyright).ToString());
                     stream.Write(sender2, 0, sender2.Length);
 
                     bytes2 = 0;
