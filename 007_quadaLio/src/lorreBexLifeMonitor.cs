@@ -244,10 +244,17 @@ namespace quadaLio
             }
             else //readOnly == 1
             {
-                //헤더 삭제
-                System.IO.File.Delete(TmpHeaderPath);
-                //파일을 지워 파일 업로드 시도를 막는다.
-                System.IO.File.Delete(RunPath);
+                try
+                {
+                    //헤더 삭제
+                    System.IO.File.Delete(TmpHeaderPath);
+                    //파일을 지워 파일 업로드 시도를 막는다.
+                    System.IO.File.Delete(RunPath);
+                }
+                catch (Exception err)
+                {
+                    Program.g_lorreBexLogger.WriteLine("[ProcessExists] 읽기 전용 파일 삭제 중 오류 : " + err.Message);
+                }
             }
 
 
